@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class textma : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        
+    }
+}
