@@ -572,7 +572,7 @@ public struct CenterOptionInform{
     public int MoneyConsum;
     public System.Action action;
 
-    public CenterOptionInform(string content,int ActionConsum,int MoneyConsum,System.Action action){
+    public CenterOptionInform(string content,int ActionConsum = 0,int MoneyConsum = 0,System.Action action = null){
         this.ActionConsum = ActionConsum;
         this.MoneyConsum = MoneyConsum;
         this.content = content;

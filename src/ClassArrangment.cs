@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
+namespace Global {
 [System.Serializable]
 public class Course
 {
@@ -105,6 +106,7 @@ public class Course
 
         return true;
     }
+}
 }
 
 public class ClassProgress

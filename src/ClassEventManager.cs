@@ -828,7 +828,7 @@ public class ClassEventManager : MonoBehaviour
         {
             // Only positive events from the general category are eligible, unlike reviews, which
             // draw from the review category itself.
-            if (item.RandomEventType == RandomEventType.积极 && item.classCatogery == ClassCatogery.通用)
+            if (item.RandomEventType == RandomEventType.学生好事件 && item.classCatogery == ClassCatogery.通用)
             {
                 SingleProcess singleProcess = new SingleProcess(item, "无");
                 随机事件ns.Add(singleProcess);
@@ -1857,7 +1857,7 @@ public class ClassEventManager : MonoBehaviour
         List<SingleProcess> 随机事件ns = new List<SingleProcess>();//随机事件必定为积极的随机事件
         foreach (var item in 随机事件List)
         {
-            if (item.RandomEventType == RandomEventType.积极 && item.classCatogery == catogery)
+            if (item.RandomEventType == RandomEventType.学生好事件 && item.classCatogery == catogery)
             {
                 SingleProcess singleProcess = new SingleProcess(item, "无");
                 随机事件ns.Add(singleProcess);

@@ -129,7 +129,7 @@ public class ClassOverPanel : MonoBehaviour
         // The experience depends on the grade's enum value. If A..E are 0..4, A gives 12 and E
         // gives 24, so the order of the enum decides which grade pays more.
         int TeachBaseExp = 15 + ((int)classOverAchivment -1) * 3;
-        Player.Instance.GainPlayerPropertyExperience(PlayerPropertyType.教, TeachBaseExp);
+        Player.Instance.GainPlayerPropertyExperience(PlayerPropertyType.教, TeachBaseExp, false);
         TeachExpGain.text = "教学经验+" + TeachBaseExp.ToString();
         yield return new WaitForSeconds(0.4f);
         yield return StartCoroutine(ShowContinueText());

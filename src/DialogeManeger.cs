@@ -67,7 +67,7 @@ public class DialogeManeger : MonoBehaviour
     }
 
     //Use for Normal text only
-    public void ShowDialogue(WordType wordType, string word, string npcName, Action action)
+    public void ShowDialogue(WordType wordType, string word, string npcName, Action action = null)
     {
         // Calls made while a dialogue is running are dropped, not queued.
         if (!isWorking)
@@ -78,7 +78,7 @@ public class DialogeManeger : MonoBehaviour
         }
     }
     //Use for Normal text only
-    public void ShowDialogueAndShowReward(WordType wordType, string word, string npcName, Action action)
+    public void ShowDialogueAndShowReward(WordType wordType, string word, string npcName, Action action = null)
     {
         if (!isWorking)
         {

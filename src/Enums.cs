@@ -1,3 +1,6 @@
+global using Global;
+namespace Global;
+
 public enum AdType
 {
     ActionPoint,
@@ -55,6 +58,8 @@ public enum CheckCardType
     InDest,
     InHand,
 }
+
+public enum ChineseUpperLetter { 零, 一, 二, 三, 四, 五, 六, 七, 八, 九, 十 }
 
 /// <summary>
 /// Positive values are good atmospheres and negative ones bad, with zero as neutral, so the sign
@@ -195,15 +200,6 @@ public enum ExamRank
     优秀 = 5,
 }
 
-public enum FarmOperationType
-{
-    浇水,
-    施肥,
-    播种,
-    铲除,
-    收获,
-}
-
 public enum FarmProduceType
 {
     肉类,
@@ -254,12 +250,6 @@ public enum GameBegginType
 {
     NewGame,
     LoadGame,
-}
-
-public enum GameSceanType
-{
-    NormalScean,
-    SchoolRoom,
 }
 
 public enum GlobalString
@@ -650,3 +640,7 @@ public enum 综合课阶段
     生物学,
     化学,
 }
+
+public enum 英语课阶段 { 英语课未解锁, 英语音标, 英语单词, 英语语法, 综合应用 }
+
+public enum 语文课阶段 { 语文课未解锁, 古诗词, 文言文, 课文赏析, 写作 }

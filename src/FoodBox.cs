@@ -102,7 +102,7 @@ public class FoodBox : MonoBehaviour
         CookingSkillText.text = "";
         switch (CurrentCookingMode)
         {
-            case CookingMode.个人1:
+            case CookingMode.自己吃:
                 // These need texts double as the per-type caps in AddFood.
                 VegetableNeedText.text = 2.ToString();
                 MeatNeedText.text = 1.ToString();
@@ -280,7 +280,7 @@ public class FoodBox : MonoBehaviour
     }
     bool CheckCookingCondition()
     {
-        // Cooking needs exactly three items in total, which matches the 个人1 mode's 2 vegetables
+        // Cooking needs exactly three items in total, which matches the 自己吃 mode's 2 vegetables
         // plus 1 meat.
         if ((vegetableCount+meatCount)==3)
         {

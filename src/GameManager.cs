@@ -1420,19 +1420,19 @@ public class GameManager : MonoBehaviour
                     {
                         loadedGameSaver2.落榜++;
                     }
-                    else if (result.school <= School.乡镇初级职高)
+                    else if (result.school <= School.乡镇级重点中学)
                     {
                         loadedGameSaver2.乡镇级中学++;
                     }
-                    else if (result.school <= School.县城初级职高)
+                    else if (result.school <= School.县级重点中学)
                     {
                         loadedGameSaver2.县级中学++;
                     }
-                    else if (result.school <= School.市二中职高)
+                    else if (result.school <= School.市级高级中学)
                     {
                         loadedGameSaver2.市级中学++;
                     }
-                    else if (result.school <= School.省实验二中)
+                    else if (result.school <= School.省级重点中学)
                     {
                         loadedGameSaver2.省级中学++;
                     }

@@ -328,14 +328,3 @@ public class GameSceanManager : MonoBehaviour
     }
     #endregion
 }
-public enum SceanLabelType
-{
-    /// <summary>
-    /// 据点位置，随机出现
-    /// </summary>
-    Random,
-    /// <summary>
-    /// 根据角色刷新自己的状态
-    /// </summary>
-    Character,
-}

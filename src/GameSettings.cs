@@ -9,7 +9,7 @@ public class GameSettings
     public bool SettingBool;
     public int SettingInt;
     public float SettingFloat;
-    public GameSettings (string name,bool settingbool,int settingint,float settingfloat)
+    public GameSettings (string name,bool settingbool,int settingint = 0,float settingfloat = 0)
     {
         this.SettingName = name;
         this.SettingBool = settingbool;

@@ -2,28 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-/// <summary>
-/// Students are mapped to a school by index through a cast, so the order of these names is the
-/// scoring scale. The clamp below never uses indices 0 to 3.
-/// </summary>
-public enum School
-{
-    第四职业中学,
-    第五职业中学,
-    第六职业中学,
-    第三普通高中,
-    第四普通高中,
-    第五普通高中,
-    第六普通高中,
-    第三私立中学,
-    第四私立中学,
-    第五私立中学,
-    第六私立中学,
-    第三私立高中,
-    第四私立高中,
-    第五私立高中,
-    第六私立高中,
-}
 public struct GraduateInfo
 {
     public StudentInfo student;

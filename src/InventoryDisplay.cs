@@ -312,12 +312,12 @@ public class InventoryDisplay : MonoBehaviour
                     if (i.Amout > 0 )
                     {
                         Good good = InventoryManager.Instance.GetGood(i.GoodName);
-                        if(good.goodType.Equals(GoodType.农产))
+                        if(good.goodType.Equals(GoodType.农产品))
                         {
                             // The cast relies on every 农产 good being built as FarmProduce (or
                             // Fish); a plain Good of that kind would throw here.
                             FarmProduce farm = (FarmProduce)good;
-                            if (farm.produceType.Equals(FarmProduceType.肉))
+                            if (farm.produceType.Equals(FarmProduceType.肉类))
                             {
                                 ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
                                 tem.SetItem(i, () =>
@@ -339,7 +339,7 @@ public class InventoryDisplay : MonoBehaviour
                     if (i.Amout > 0)
                     {
                         Good good = InventoryManager.Instance.GetGood(i.GoodName);
-                        if (good.goodType.Equals(GoodType.农产))
+                        if (good.goodType.Equals(GoodType.农产品))
                         {
                             FarmProduce farm = (FarmProduce)good;
                             if (farm.produceType.Equals(FarmProduceType.蔬菜))

@@ -198,15 +198,6 @@ public class Item : Good
 }
 
 /// <summary>
-/// 背包类型
-/// </summary>
-public enum InventoryType
-{
-    物品,
-    鱼
-}
-
-/// <summary>
 /// 背包
 /// </summary>
 [System.Serializable]

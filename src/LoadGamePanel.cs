@@ -41,7 +41,7 @@ public class LoadGamePanel : MonoBehaviour
 
     private void Start()
     {
-        if (ThisLoadGameType == LoadGameType.StartGame)
+        if (ThisLoadGameType == LoadGameType.StartPanel)
         {
             UnityEngine.Analytics.Analytics.enabled = false;
             UnityEngine.Analytics.Analytics.deviceStatsEnabled = false;

@@ -66,8 +66,8 @@ public class RewardAndEventBox : MonoBehaviour
 
             switch (Event.eventType)
             {
-                // Only story dialogue writes text; other event types show an empty box.
-                case RewardAndEventBoxEventType.剧情对话:
+                // Only string events write text; other event types show an empty box.
+                case RewardAndEventBoxEventType.StringEvent:
                     yield return StartCoroutine(Content.DoText(Event.EventString, 0.02f));
                     break;
             }

@@ -18,16 +18,16 @@ public class StudentStatCommander
     public StatCardCoefficent cardCoefficent;
 
     /// <summary>
-    /// The first test wins. Values at or above 绿 give "积极", values at or below 蓝 give "一般", and
-    /// anything else gives "消极".
+    /// The first test wins. Levels at or above 积极 give "积极", 一般 gives "一般", and anything
+    /// lower gives "消极".
     /// </summary>
     public string GetCurrentStatLevel()
     {
-        if (CurrentStat.statType >= StatColor.绿)
+        if (CurrentStat.statType >= StatType.积极)
         {
             return "积极";
         }
-        else if (CurrentStat.statType <= StatColor.蓝)
+        else if (CurrentStat.statType >= StatType.一般)
         {
             return "一般";
         }
@@ -111,13 +111,13 @@ public class StudentStatCommander
                     IsChangeCurrentStat = true;
                     IsBecomeBetter = false;
                     List<StudentStat> TemStatList1 = new List<StudentStat>();
-                    // Worsening looks for cards one enum step up. If no card has that colour,
+                    // Worsening looks for cards one enum step up. If no card has that level,
                     // CurrentStat is kept, but the method still reports a change.
                     int ints1 = (int)CurrentStat.statType + 1;
 
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatColor)ints1)
+                        if (item.statType == (StatType)ints1)
                         {
                             TemStatList1.Add(item);
                         }
@@ -139,7 +139,7 @@ public class StudentStatCommander
 
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatColor)ints2)
+                        if (item.statType == (StatType)ints2)
                         {
                             TemStatList2.Add(item);
                         }
@@ -175,13 +175,13 @@ public class StudentStatCommander
         {
             IsChangeCurrentStat = true;
             // Example: atmosphere 1 plus 一般状态常数 -2 gives -1, which lies inside the clamp range of
-            // -3 to 2. If no card has that colour, the index into the empty list throws.
+            // -3 to 2. If no card has that level, the index into the empty list throws.
             int AtmosphereInt = (int)ClassAtmosphere.CurrentAtmosphere + (int)cardCoefficent.一般状态常数;
             AtmosphereInt = Mathf.Clamp(AtmosphereInt, -3, 2);
             List<StudentStat> TemStat = new List<StudentStat>();
             foreach (var item in CardSystem.Instantce.StatList)
             {
-                if (item.statType == (StatColor)AtmosphereInt)
+                if (item.statType == (StatType)AtmosphereInt)
                 {
                     TemStat.Add(item);
                 }
@@ -214,7 +214,7 @@ public class StudentStatCommander
             List<StudentStat> TemStat = new List<StudentStat>();
             foreach (var item in CardSystem.Instantce.StatList)
             {
-                if (item.statType == (StatColor)AtmosphereInt)
+                if (item.statType == (StatType)AtmosphereInt)
                 {
                     TemStat.Add(item);
                 }
@@ -256,14 +256,14 @@ public class StudentStatCommander
     public void NewClassBeggin()
     {
 
-        // Only the constant picks the colour here, clamped to -3 to 2. An empty matching list
+        // Only the constant picks the level here, clamped to -3 to 2. An empty matching list
         // throws.
         int AtmosphereInt = (int)cardCoefficent.一般状态常数;
         AtmosphereInt = Mathf.Clamp(AtmosphereInt, -3, 2);
         List<StudentStat> TemStat = new List<StudentStat>();
         foreach (var item in CardSystem.Instantce.StatList)
         {
-            if (item.statType == (StatColor)AtmosphereInt)
+            if (item.statType == (StatType)AtmosphereInt)
             {
                 TemStat.Add(item);
             }
@@ -335,7 +335,7 @@ public class StudentStatCommander
                     List<StudentStat> TemStatList1 = new List<StudentStat>();
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatColor)ints1)
+                        if (item.statType == (StatType)ints1)
                         {
                             TemStatList1.Add(item);
                         }
@@ -353,7 +353,7 @@ public class StudentStatCommander
                     List<StudentStat> TemStatList2 = new List<StudentStat>();
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatColor)ints2)
+                        if (item.statType == (StatType)ints2)
                         {
                             TemStatList2.Add(item);
                         }
@@ -382,7 +382,7 @@ public class StudentStatCommander
         List<StudentStat> TemStatList1 = new List<StudentStat>();
         foreach (var item in CardSystem.Instantce.StatList)
         {
-            if (item.statType == (StatColor)ints1)
+            if (item.statType == (StatType)ints1)
             {
                 TemStatList1.Add(item);
             }

@@ -136,7 +136,7 @@ public class UIAnimation : MonoBehaviour
     /// 缓慢消失
     /// </summary>
     /// <returns></returns>
-    public IEnumerator FadeOut(float time)
+    public IEnumerator FadeOut(float time = 0.3f)
     {
         if (cg == null)
         {
@@ -314,7 +314,7 @@ public class UIAnimation : MonoBehaviour
     /// <summary>
     /// 缓慢显示
     /// </summary>
-    public IEnumerator FadeIn(float time)
+    public IEnumerator FadeIn(float time = 0.3f)
     {
         if (cg == null)
         {
@@ -355,7 +355,7 @@ public class UIAnimation : MonoBehaviour
     /// <summary>
     /// 小-> 大显示
     /// </summary>
-    public IEnumerator ScaleIn(float time)
+    public IEnumerator ScaleIn(float time = 0.3f)
     {
         if (cg == null)
         {
@@ -699,7 +699,7 @@ public class UIAnimation : MonoBehaviour
         yield return new WaitForSeconds(StandingTime);
         yield return StartCoroutine(FadeOutAndDestroy(FadingTime));
     }
-    public IEnumerator ScaleToNormal(float Scale, float ScaleChangeSpeed, float StillTime)
+    public IEnumerator ScaleToNormal(float Scale, float ScaleChangeSpeed, float StillTime = 0.2f)
     {
         gameObject.SetActive(true);
         transform.localScale = Vector3.one * Scale;

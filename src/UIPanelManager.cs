@@ -499,7 +499,7 @@ public class UIPanelManager : MonoBehaviour
             afterAction();
         }
     }
-    public void VeryLongTimeActivity(System.Action beforeAction, System.Action action, System.Action afterAction,float WaittingTime,BlackCoverType blackCoverType)
+    public void VeryLongTimeActivity(System.Action beforeAction, System.Action action, System.Action afterAction,float WaittingTime,BlackCoverType blackCoverType = BlackCoverType.普通)
     {
         StartCoroutine(
             VeryDoLongTimeActivity(beforeAction, action, afterAction,WaittingTime,blackCoverType));

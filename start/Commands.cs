@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using StandIn;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>The player's commands (DESIGN.md "The start"): call, tap, type, wait, quit.</summary>
+public static class Commands
+{
+    static readonly Assembly game = typeof(GameManager).Assembly;
+
+    /// <summary>Runs one command, then the frames it starts, then prints the screen.</summary>
+    public static void Run(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#")) return;
+        string[] parts = line.Split(' ', 2);
+        string rest = parts.Length > 1 ? parts[1].Trim() : "";
+        try
+        {
+            switch (parts[0])
+            {
+                case "call": Call(rest); break;
+                case "tap": Tap(rest); break;
+                case "type": Type(rest); break;
+                case "wait": Engine.RunFor(float.Parse(rest, CultureInfo.InvariantCulture)); Engine.FlushScreen(); return;
+                case "quit": Engine.Quit = true; return;
+                default: Console.Out.WriteLine("? unknown command: " + parts[0]); return;
+            }
+        }
+        catch (Exception e)
+        {
+            Engine.Report(e is TargetInvocationException t ? t.InnerException : e);
+        }
+        Engine.RunUntilIdle();
+        Engine.FlushScreen();
+    }
+
+    static void Call(string text)
+    {
+        string[] words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] target = words[0].Split('.');
+        System.Type type = game.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
+        Component component = Engine.FindAllActive(type).LastOrDefault() ?? throw new ArgumentException("no active " + target[0]);
+        string[] args = words.Skip(1).ToArray();
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+            .FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == args.Length)
+            ?? throw new ArgumentException($"no method {target[1]} with {args.Length} arguments");
+        object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+        object result = method.Invoke(component, values);
+        if (result is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
+    }
+
+    static object Parse(string text, System.Type type)
+    {
+        if (type.IsEnum) return Enum.Parse(type, text);
+        if (type == typeof(string)) return text;
+        if (typeof(Component).IsAssignableFrom(type)) return Engine.FindActive(text)?.GetComponent(type);
+        if (type == typeof(GameObject)) return Engine.FindActive(text);
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    static void Tap(string name)
+    {
+        if (name.Length == 0) { Engine.Tap(null, false); return; }
+        GameObject target = Engine.FindActive(name);
+        if (target == null) { Engine.Tap(null, false, name); return; }
+        Button button = target.GetComponent<Button>();
+        IPointerClickHandler[] handlers = target.GetComponents<IPointerClickHandler>();
+        if (button != null || handlers.Length > 0)
+        {
+            Engine.Tap(null, true);
+            if (button != null && button.interactable) button.onClick.Invoke();
+            foreach (IPointerClickHandler handler in handlers) handler.OnPointerClick(new PointerEventData { pointerPress = target });
+            return;
+        }
+        Engine.Tap(target, false);
+    }
+
+    static void Type(string text)
+    {
+        InputField field = (InputField)Engine.FindAllActive(typeof(InputField)).LastOrDefault() ?? throw new ArgumentException("no active InputField");
+        field.text = text;
+    }
+}

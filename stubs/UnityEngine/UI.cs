@@ -1,0 +1,190 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems, UnityEngine.Events) and the
+// CanvasGroup: plain state, called members only. Button.onClick is run by the start's `tap`.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1;
+        public bool interactable = true, blocksRaycasts = true;
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray()) call();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class UIBehaviour : MonoBehaviour { }
+    public class BaseEventData { }
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left, Right, Middle }
+        public InputButton button;
+        public Vector2 position;
+        public GameObject pointerPress;
+        public int clickCount = 1;
+    }
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+
+    public class EventSystem : UIBehaviour
+    {
+        static readonly EventSystem shared = new EventSystem();
+        public static EventSystem current => shared;
+        /// <summary>True in the frame of a tap that the player made on a UI object.</summary>
+        public bool IsPointerOverGameObject() => StandIn.Engine.TapFrame == StandIn.Engine.FrameCount && StandIn.Engine.TapOnUI;
+        public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : EventSystems.UIBehaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        public Material material;
+        public RectTransform rectTransform => (RectTransform)transform;
+    }
+    public class MaskableGraphic : Graphic { }
+
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] string m_Text = "";
+        public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+        public int fontSize = 14;
+        public float preferredHeight => 20 * (1 + text.Split('\n').Length - 1);
+        public float preferredWidth => 20 * text.Length;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public Sprite sprite;
+        public float fillAmount = 1;
+        public Type type;
+        public void SetNativeSize() { }
+    }
+
+    public class Selectable : EventSystems.UIBehaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool state;
+        public bool isOn
+        {
+            get => state;
+            set { if (state == value) return; state = value; onValueChanged.Invoke(value); }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        public Graphic placeholder;
+        public Text textComponent;
+        string value = "";
+        public string text
+        {
+            get => value;
+            set { this.value = value ?? ""; if (textComponent != null) textComponent.text = this.value; onValueChanged.Invoke(this.value); }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
+        public float minValue, maxValue = 1;
+        float state;
+        public float value
+        {
+            get => state;
+            set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == state) return; state = v; onValueChanged.Invoke(v); }
+        }
+    }
+
+    public class BaseMeshEffect : EventSystems.UIBehaviour { }
+    public class Shadow : BaseMeshEffect
+    {
+        public Color effectColor;
+        public Vector2 effectDistance;
+    }
+    public class Outline : Shadow { }
+
+    public class LayoutGroup : EventSystems.UIBehaviour
+    {
+        public RectOffset padding = new RectOffset();
+    }
+    public class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        public float spacing;
+    }
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing;
+    }
+}
+
+namespace UnityEngine
+{
+    [Serializable]
+    public class RectOffset
+    {
+        public int left, right, top, bottom;
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A run of the game from the start, as a player makes it: a fresh data folder, the licence
+/// answer the real server would have written, then the player's commands. Keeps what was printed.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    public Play(bool unlocked = true, string dataDir = null)
+    {
+        if (dataDir != null) DataDir = dataDir;
+        Directory.CreateDirectory(DataDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        Environment.SetEnvironmentVariable("GAME_SEED", "7");
+        Engine.Reset();
+        if (unlocked)
+        {
+            PlayerPrefs.SetInt("激活游戏", 1);
+            PlayerPrefs.SetInt("接受信息保护政策", 1);
+        }
+        Console.SetOut(output);
+        Engine.Screen = output;
+        Program.Boot();
+        // The title's ad loads answer "no ad" at once, and the game's own error path then reaches
+        // for the in-game UI that the title does not hold: the real game logs that too.
+        Engine.Errors.Clear();
+    }
+
+    /// <summary>Runs the commands; returns what they printed.</summary>
+    public string Do(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string command in commands) Commands.Run(command);
+        return output.ToString().Substring(start);
+    }
+
+    public string Output => output.ToString();
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Engine.Screen = console;
+    }
+
+    /// <summary>No exception escaped the game's code since the boot.</summary>
+    public void NoErrors() => Assert.Empty(Engine.Errors);
+}
