@@ -20,6 +20,8 @@ namespace StandIn
         static readonly List<(MonoBehaviour owner, string method, float due, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
         static readonly Dictionary<UnityEngine.UI.Text, string> printed = new Dictionary<UnityEngine.UI.Text, string>();
+        static readonly Dictionary<UnityEngine.UI.Text, (string, string)> shown = new Dictionary<UnityEngine.UI.Text, (string, string)>();
+        static readonly List<UnityEngine.UI.Text> shownOrder = new List<UnityEngine.UI.Text>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
 
@@ -42,7 +44,7 @@ namespace StandIn
         public static void Reset()
         {
             foreach (GameObject root in roots.ToList()) DestroyNow(root);
-            roots.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); printed.Clear(); Errors.Clear();
+            roots.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); printed.Clear(); shown.Clear(); shownOrder.Clear(); Errors.Clear();
             pendingScene = null; CurrentScene = ""; Quit = false; TapFrame = -1;
             Application.ResetDataPath();
             PlayerPrefs.Reload();
@@ -272,6 +274,7 @@ namespace StandIn
         {
             FrameCount++;
             Time += FrameTime;
+            DestroyDue();
             List<MonoBehaviour> behaviours = AllObjects().Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour mb in behaviours)
@@ -293,8 +296,8 @@ namespace StandIn
             }
             foreach (Coroutine co in coroutines.ToList())
                 if (!co.done && co.endOfFrame) Step(co);
-            foreach (var d in destroys.ToList())
-                if (d.due <= Time + 1e-5f) { destroys.Remove(d); DestroyNow(d.target); }
+            DestroyDue();
+            Look();
             if (pendingScene != null)
             {
                 string scene = pendingScene;
@@ -304,6 +307,12 @@ namespace StandIn
                 CurrentScene = scene;
                 SceneBuilder?.Invoke(scene);
             }
+        }
+
+        static void DestroyDue()
+        {
+            foreach (var d in destroys.ToList())
+                if (d.due <= Time + 1e-5f) { destroys.Remove(d); DestroyNow(d.target); }
         }
 
         /// <summary>Runs frames until nothing waits, or for maxSeconds of game time at most (at least one frame).</summary>
@@ -336,8 +345,8 @@ namespace StandIn
             TapOnUI = onUI;
         }
 
-        /// <summary>Prints each active Text whose text changed since it was last printed.</summary>
-        public static void FlushScreen()
+        /// <summary>Notes each active Text whose text changed since it was last printed, with the value it shows now.</summary>
+        static void Look()
         {
             foreach (GameObject go in AllObjects())
             {
@@ -346,10 +355,25 @@ namespace StandIn
                 {
                     string value = text.text ?? "";
                     if (printed.TryGetValue(text, out string last) && last == value) continue;
-                    printed[text] = value;
-                    if (value.Trim().Length > 0) Screen.WriteLine($"[{go.name}] {value}");
+                    if (!shown.ContainsKey(text)) shownOrder.Add(text);
+                    shown[text] = (go.name, value);
                 }
             }
+        }
+
+        /// <summary>Prints each Text shown since the last print whose text changed since it was last printed, with the last value it showed.</summary>
+        public static void FlushScreen()
+        {
+            Look();
+            foreach (UnityEngine.UI.Text text in shownOrder)
+            {
+                (string name, string value) = shown[text];
+                if (printed.TryGetValue(text, out string last) && last == value) continue;
+                if (!text.destroyed) printed[text] = value;
+                if (value.Trim().Length > 0) Screen.WriteLine($"[{name}] {value}");
+            }
+            shown.Clear();
+            shownOrder.Clear();
             Screen.Flush();
         }
     }

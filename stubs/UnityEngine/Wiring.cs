@@ -14,6 +14,10 @@ namespace StandIn
     public static class Wiring
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        /// <summary>Called for each object made for a field, before its own fields are filled: the start adds what the editor put on it.</summary>
+        public static Action<GameObject> Made;
+        /// <summary>Game types that are parts of a panel, never a reference to an ancestor: a field of one always gets its own object (as the engine's own types do).</summary>
+        public static readonly HashSet<Type> Parts = new HashSet<Type>();
 
         /// <summary>The fields Unity serializes: public or [SerializeField], not [NonSerialized], not static or readonly.</summary>
         public static IEnumerable<FieldInfo> SerializedFields(Type type)
@@ -52,7 +56,7 @@ namespace StandIn
             if (type == typeof(GameObject)) return NewChild(name, owner, null, depth);
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                if (type != typeof(Transform) && type != typeof(RectTransform))
+                if (type.Assembly != typeof(Wiring).Assembly && !Parts.Contains(type))
                     for (Transform t = owner.transform; t != null; t = t.parent)
                     {
                         Component found = t.gameObject.GetComponent(type);
@@ -75,11 +79,13 @@ namespace StandIn
         static GameObject NewChild(string name, GameObject owner, Type component, int depth)
         {
             if (depth >= 8) return null;
-            // A part drawn by the engine (a Text, an Image, a Button) shows with its panel; a panel,
-            // a template or a plain object starts closed.
-            GameObject child = new GameObject(name, component != null && component.Assembly == typeof(Wiring).Assembly);
+            // A scene object's panels and templates start closed, and so does a plain object that a
+            // panel toggles; the parts of a panel (a Text, a display, a slot) show with it.
+            bool open = component != null && (depth > 0 || component.Assembly == typeof(Wiring).Assembly);
+            GameObject child = new GameObject(name, open);
             child.transform.SetParent(owner.transform, false);
             if (component != null) child.AddComponent(component);
+            Made?.Invoke(child);
             foreach (Component c in child.components.ToList())
                 if (c is MonoBehaviour) FillComponent(c, depth + 1);
             return child;

@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+
+/// <summary>
+/// The places the editor held as prefabs (GameSceanManager.SceanPrefabsList), in their plainest
+/// working form: each with its world objects named to match the settings data, and the shops'
+/// lists. No art: an icon is an object with a collider to tap.
+/// </summary>
+public static class Places
+{
+    class Icon
+    {
+        public string Object, Name, Activity, TargetPlace, LimitAfter, Trigger, AfterTrigger;
+        public TalkingIconType Type;
+        public GlobalString? Limit;
+    }
+
+    static Icon I(TalkingIconType type, string name, string activity = null, GlobalString? limit = null, string after = null) =>
+        new Icon { Object = name, Type = type, Name = name, Activity = activity, Limit = limit, LimitAfter = after };
+    static Icon Go(string target) => new Icon { Object = "去" + target, Type = TalkingIconType.GoPlace, TargetPlace = target };
+
+    static readonly Icon[] Office =
+    {
+        I(TalkingIconType.OpenLetterPanel, "信件"), I(TalkingIconType.OpenNotePanel, "公告栏"),
+        I(TalkingIconType.OpenStudentInfoPanel, "学生档案"), I(TalkingIconType.Repair, "修缮"),
+        I(TalkingIconType.OpenGraduateStudentPanel, "毕业生"),
+        I(TalkingIconType.Item, "备课案", "日常", GlobalString.看过备课案了, "看过了"),
+        I(TalkingIconType.Item, "猫", "日常", GlobalString.撸过猫了, "撸过了"),
+    };
+
+    /// <summary>A character's label: its states at this place, each an icon shown on the days the character is in it.</summary>
+    static (string character, TalkingIconType type, GlobalString limit, string[] states) C(string character, TalkingIconType type, GlobalString limit, params string[] states) =>
+        (character, type, limit, states);
+
+    public static void Build(GameSceanManager manager, InventoryManager inventory)
+    {
+        GameObject templates = new GameObject("Places");
+        templates.SetActive(false);
+        var places = new List<GameScean>
+        {
+            Place(templates, "办公室早晨", GameSceanType.SchoolRoom, Office),
+            Place(templates, "办公室", GameSceanType.SchoolRoom, Office),
+            Place(templates, "办公室对话", GameSceanType.SchoolRoom),
+            Place(templates, "教室早晨", GameSceanType.SchoolRoom),
+            Place(templates, "教室", GameSceanType.SchoolRoom),
+            Place(templates, "厨房", GameSceanType.SchoolRoom, I(TalkingIconType.Item, "灶台", "日常", GlobalString.做过饭了, "做过饭了")),
+            Place(templates, "操场", GameSceanType.universal, Go("办公室"), Go("教室"), Go("厨房"),
+                new Icon { Object = "菜地", Type = TalkingIconType.GoToFarm }),
+            Place(templates, "湖边", GameSceanType.universal, new[] { new Icon { Object = "钓鱼", Type = TalkingIconType.Fishing } },
+                new[] { C("老张", TalkingIconType.Character, GlobalString.和老张探讨钓鱼, "钓鱼", "要鱼饵"),
+                        C("刘大妈", TalkingIconType.Npc, GlobalString.和刘大妈聊天, "洗衣服", "要鱼") },
+                "发现蚯蚓", "发现泥鳅"),
+            Place(templates, "山脚", GameSceanType.universal, new[] { I(TalkingIconType.Item, "山路", "日常") },
+                new[] { C("陶老", TalkingIconType.Character, GlobalString.和隐士探讨学问, "散步", "要肉"),
+                        C("李二狗", TalkingIconType.Character, GlobalString.和李二狗聊天, "歇脚", "要口粮") },
+                "发现野草莓", "发现蘑菇", "发现竹笋", "发现木材", "发现枸杞"),
+            Place(templates, "田野", GameSceanType.universal, new[] { I(TalkingIconType.Npc, "农民", "日常", GlobalString.和路人农民交谈, "聊过了") },
+                new[] { C("老农", TalkingIconType.Character, GlobalString.农伯伯请教种植, "种地", "要帮忙"),
+                        C("陈奶奶", TalkingIconType.Npc, GlobalString.和陈奶奶聊天, "乘凉", "要帮忙") },
+                "发现柿子", "发现枇杷", "发现紫苏", "发现田鸡"),
+            Place(templates, "印刷厂", GameSceanType.universal,
+                new[] { I(TalkingIconType.Npc, "何小芳", "日常", GlobalString.和小芳玩, "聊过了"), I(TalkingIconType.Npc, "工人", "日常", GlobalString.帮忙卸货, "聊过了") },
+                new[] { C("何厂长", TalkingIconType.Npc, GlobalString.听厂长抱怨, "巡厂", "要帮忙") }),
+            Place(templates, "集市", GameSceanType.universal,
+                new[] { I(TalkingIconType.Npc, "肉铺", "日常"), I(TalkingIconType.Npc, "菜摊", "日常"), I(TalkingIconType.Npc, "杂货店", "日常"),
+                        I(TalkingIconType.Npc, "阿明", "日常"),
+                        new Icon { Object = "修车人", Type = TalkingIconType.EventTrigger, Name = "修车人", Activity = "日常", Trigger = "拥有二手车了", AfterTrigger = "买过车了" } },
+                new[] { C("肥波", TalkingIconType.Npc, GlobalString.已经帮过肥波了, "收饲料") }),
+        };
+        manager.SceanPrefabsList = places;
+        Object.Instantiate(places[0], manager.transform);
+
+        inventory.MeatStore = new List<string> { "鸡肉", "猪肉", "牛肉" };
+        inventory.VegetableStore = new List<string> { "白菜种子", "土豆种子", "玉米种子", "白菜", "土豆" };
+        inventory.杂货店 = new List<string> { "普通鱼饵", "高级鱼饵", "史丹利", "活动器材" };
+        inventory.印刷厂 = new List<string> { "作业本", "普通试卷", "进阶试卷" };
+    }
+
+    static GameScean Place(GameObject templates, string name, GameSceanType type, params Icon[] icons) =>
+        Place(templates, name, type, icons, new (string, TalkingIconType, GlobalString, string[])[0]);
+
+    static GameScean Place(GameObject templates, string name, GameSceanType type, Icon[] icons,
+        (string character, TalkingIconType type, GlobalString limit, string[] states)[] characters, params string[] pickups)
+    {
+        GameObject place = new GameObject(name);
+        place.transform.SetParent(templates.transform, false);
+        GameScean scean = place.AddComponent<GameScean>();
+        scean.sceanType = type;
+        scean.PlaceName = name;
+        scean.LabelDisplayInfoList = new List<LabelDisplayInfo>();
+        foreach (Icon icon in icons) MakeIcon(place, icon);
+        foreach (var c in characters)
+        {
+            var label = new LabelDisplayInfo { LabelNum = scean.LabelDisplayInfoList.Count + 1, LabelName = c.character, labelType = SceanLabelType.Character, CharacterName = c.character };
+            foreach (string state in c.states)
+            {
+                GameObject item = MakeIcon(place, new Icon
+                {
+                    Object = c.character + state, Type = c.type, Name = c.character, Activity = state.StartsWith("要") || state == "收饲料" ? "委托" : "日常",
+                    Limit = c.limit, LimitAfter = "聊过了",
+                });
+                CharacterStatInfo info = item.AddComponent<CharacterStatInfo>();
+                info.CharacterName = c.character;
+                info.CharacterStatName = state;
+                label.LabelItem.Add(item);
+            }
+            scean.LabelDisplayInfoList.Add(label);
+        }
+        if (pickups.Length > 0)
+        {
+            GameObject pickup = new GameObject(name + "拾取");
+            pickup.transform.SetParent(place.transform, false);
+            pickup.AddComponent<BoxCollider2D>();
+            RandomEventBtn btn = pickup.AddComponent<RandomEventBtn>();
+            btn.RandomEventContent = pickups;
+            btn.AppearRate = 1;
+            btn.EventName = name + "拾取";
+            Wiring.Fill(pickup);
+        }
+        Wiring.Fill(place);
+        return scean;
+    }
+
+    static GameObject MakeIcon(GameObject place, Icon icon)
+    {
+        GameObject go = new GameObject(icon.Object);
+        go.transform.SetParent(place.transform, false);
+        go.AddComponent<BoxCollider2D>();
+        TalkingIcon t = go.AddComponent<TalkingIcon>();
+        t.talkingIconType = icon.Type;
+        t.Name = icon.Name ?? icon.Object;
+        t.TargetPlaceName = icon.TargetPlace ?? "";
+        t.ActivityName = icon.Activity ?? "";
+        if (icon.Limit != null)
+        {
+            t.IsThisActivityHasOneDayTimeLimit = true;
+            t.globalString = icon.Limit.Value;
+            t.LimitTime = 1;
+            t.OutOfLimitActivity = icon.LimitAfter;
+        }
+        t.EventTriggetName = icon.Trigger ?? "";
+        t.OutOfEventTriggetActivity = icon.AfterTrigger ?? "";
+        Wiring.Fill(go);
+        return go;
+    }
+}
