@@ -59,7 +59,20 @@ public enum CheckCardType
     InHand,
 }
 
-public enum ChineseUpperLetter { 零, 一, 二, 三, 四, 五, 六, 七, 八, 九, 十 }
+public enum ChineseUpperLetter
+{
+    零,
+    一,
+    二,
+    三,
+    四,
+    五,
+    六,
+    七,
+    八,
+    九,
+    十,
+}
 
 /// <summary>
 /// Positive values are good atmospheres and negative ones bad, with zero as neutral, so the sign
@@ -641,6 +654,20 @@ public enum 综合课阶段
     化学,
 }
 
-public enum 英语课阶段 { 英语课未解锁, 英语音标, 英语单词, 英语语法, 综合应用 }
+public enum 英语课阶段
+{
+    英语课未解锁,
+    英语音标,
+    英语单词,
+    英语语法,
+    综合应用,
+}
 
-public enum 语文课阶段 { 语文课未解锁, 古诗词, 文言文, 课文赏析, 写作 }
+public enum 语文课阶段
+{
+    语文课未解锁,
+    古诗词,
+    文言文,
+    课文赏析,
+    写作,
+}

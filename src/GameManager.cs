@@ -772,6 +772,8 @@ public class GameManager : MonoBehaviour
     {
         CardSystem.Instantce.ClearSitStudent();
         CardSystem.Instantce.SitStudentImmidiatly();
+        // The class-over panel reads the lesson's seats from ClassEventManager.
+        ClassEventManager.Instance.NoEmptySit = new List<StudentSit>(CardSystem.Instantce.NoEmptySitList);
         CardSystem.Instantce.ReSetClassInfo();
 
         yield return StartCoroutine(classItemAnimator.DoShowStudentSit());

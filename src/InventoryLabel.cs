@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 /// <summary>
 /// One tab button; its sprite shows whether it is the tab currently chosen.
 /// </summary>
-public class InventoryLabel : MonoBehaviour
+public class InventoryLabel : MonoBehaviour, IPointerClickHandler
 {
 
     /// <summary>
@@ -53,6 +54,14 @@ public class InventoryLabel : MonoBehaviour
         OnclickAction = onclickAction;
     }
 
+
+    public void OnPointerClick(PointerEventData pointerEventData)
+    {
+        if (OnclickAction != null)
+        {
+            OnclickAction();
+        }
+    }
 
     public void LabelActive()
     {

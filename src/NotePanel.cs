@@ -20,10 +20,13 @@ public class NotePanel : MonoBehaviour
 
     public void ShowTodayNode()
     {
-        // Always restarts at the first note; an empty TodayNoteList throws on the index below.
+        // Always restarts at the first note; with no notes the board stays empty.
         CurrentNodeCount = 0;
-        Content.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Content;
-        Sender.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Sender;
+        if (DialogeManeger.Instance.TodayNoteList.Count > 0)
+        {
+            Content.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Content;
+            Sender.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Sender;
+        }
 
         UpdateDisplay();
 

@@ -157,12 +157,13 @@ public class StudentSit : MonoBehaviour
     }
 
     /// <summary>
-    /// A fresh StudentStatCommander is created on every seating, which drops any earlier stat
-    /// state.
+    /// A fresh StudentStatCommander, holding the opening stat, is created on every seating, which
+    /// drops any earlier stat state.
     /// </summary>
     public void SitStudent(StudentInfo studentInfo)
     {
         statCommander = new StudentStatCommander();
+        statCommander.NewNewssBeggin();
 
         this.studentInfo = studentInfo;
         StudentInfoDisplay.SetActive(true);

@@ -67,15 +67,14 @@ public class StudentEventPanel : MonoBehaviour
 
     /// <summary>
     /// Advances the index to the first entry whose GetWeatherBadEventtype() is true and sets
-    /// isShowTime to mark that it found one. The loop stops at Count - 1 without testing that last
-    /// entry, so on leaving the loop with isShowTime still false the callers end the panel instead
-    /// of showing it. Example: with 5 entries where only index 2 returns true, starting at 0 leaves
-    /// the index at 2 and isShowTime true.
+    /// isShowTime to mark that it found one; on leaving the loop with isShowTime still false the
+    /// callers end the panel. Example: with 5 entries where only index 2 returns true, starting at
+    /// 0 leaves the index at 2 and isShowTime true.
     /// </summary>
     void MoveToNextStudent()
     {
 
-        while (CurrentDisplayStudentCount< ClassEventManager.Instance. StudentEventAndStudentList.Count - 1)
+        while (CurrentDisplayStudentCount< ClassEventManager.Instance. StudentEventAndStudentList.Count)
         {
             if (ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].GetWeatherBadEventtype())
             {

@@ -32,9 +32,13 @@ public static class Commands
                 default: Console.Out.WriteLine("? unknown command: " + parts[0]); return;
             }
         }
-        catch (Exception e)
+        catch (TargetInvocationException e)
         {
-            Engine.Report(e is TargetInvocationException t ? t.InnerException : e);
+            Engine.Report(e.InnerException);
+        }
+        catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is FormatException)
+        {
+            Console.Out.WriteLine("? " + e.Message);
         }
         Engine.RunUntilIdle();
         Engine.FlushScreen();
@@ -46,6 +50,10 @@ public static class Commands
         string[] target = words[0].Split('.');
         System.Type type = game.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
         Component component = Engine.FindAllActive(type).LastOrDefault() ?? throw new ArgumentException("no active " + target[0]);
+        // The activation panel covers the title: while it is open, only it and the privacy panel take presses.
+        UnlockPanel locker = UnityEngine.Object.FindObjectOfType<UnlockPanel>();
+        if (locker != null && !component.transform.IsChildOf(locker.transform) && component.GetComponentInParent<InformationProtectPanel>() == null)
+            throw new InvalidOperationException("the activation panel covers " + target[0]);
         string[] args = words.Skip(1).ToArray();
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == args.Length)
@@ -67,7 +75,7 @@ public static class Commands
     static void Tap(string name)
     {
         if (name.Length == 0) { Engine.Tap(null, false); return; }
-        GameObject target = Engine.FindActive(name);
+        GameObject target = name.Contains('/') ? FindActivePath(name.Split('/')) : Engine.FindActive(name) ?? Showing(name);
         if (target == null) { Engine.Tap(null, false, name); return; }
         Button button = target.GetComponent<Button>();
         IPointerClickHandler[] handlers = target.GetComponents<IPointerClickHandler>();
@@ -80,6 +88,26 @@ public static class Commands
         }
         Engine.Tap(target, false);
     }
+
+    /// <summary>Where no object has the name: the clickable object showing it as its text (a row of a list made from one template).</summary>
+    static GameObject Showing(string text) => Engine.FindAllActive(typeof(Text)).Cast<Text>().Where(t => t.text == text)
+        .Select(t => Clickable(t.transform)).LastOrDefault(g => g != null);
+
+    static GameObject Clickable(Transform t)
+    {
+        for (; t != null; t = t.parent)
+            if (t.GetComponent<Button>() != null || t.GetComponents<IPointerClickHandler>().Length > 0) return t.gameObject;
+        return null;
+    }
+
+    /// <summary>The active object at the end of a path of names ("Parent/Child"), where a name alone is not one object.</summary>
+    static GameObject FindActivePath(string[] path) => Engine.AllObjects().LastOrDefault(g =>
+    {
+        Transform t = g.transform;
+        for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+            if (t == null || t.name != path[i]) return false;
+        return g.activeInHierarchy;
+    });
 
     static void Type(string text)
     {

@@ -5,19 +5,22 @@ using StandIn;
 
 public static class Program
 {
-    /// <summary>Opens the title scene and runs its opening.</summary>
-    public static void Boot()
+    /// <summary>Opens the title scene (or the scene named, as the editor plays an open scene) and runs its opening.</summary>
+    public static void Boot(string scene = Scenes.Title)
     {
         Engine.SceneBuilder = Scenes.Build;
-        Engine.OpenScene(Scenes.Title);
+        Engine.SceneInBuild = Scenes.InBuild;
+        // Only a scene outside the game's build (the analytics demo's menu) opens by name: the game
+        // itself starts at the title, behind its activation check.
+        Engine.OpenScene(Scenes.InBuild(scene) ? Scenes.Title : scene);
         Engine.RunUntilIdle();
         Engine.FlushScreen();
     }
 
-    public static int Main()
+    public static int Main(string[] args)
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
-        Boot();
+        Boot(args.Length > 0 ? args[0] : Scenes.Title);
         string line;
         while (!Engine.Quit && (line = Console.ReadLine()) != null)
             Commands.Run(line);

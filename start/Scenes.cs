@@ -37,6 +37,7 @@ public static class Scenes
         { (typeof(NewBeforeClass), "morningStudentDisplayList"), 6 },
         { (typeof(ShowExamOverPanel), "showExamStudents"), 6 },
         { (typeof(GraduateShowGradePanel), "graduateShowAllStudentGradeList"), 6 },
+        { (typeof(GraduateStudentPanel), "showSingleGraduateStudentList"), 6 },
         { (typeof(ClassItemAnimator), "StudentSitList"), 6 },
         { (typeof(ShowStudentAtBegginingPanel), "ContentAnimator"), 6 },
         { (typeof(OutsideActivityPanel), "singelOutsideActivityDisplays"), 4 },
@@ -46,6 +47,13 @@ public static class Scenes
         { (typeof(InventoryDisplay), "LabelList"), 6 },
         { (typeof(FarmPanel), "FarmVegetableDisplayList"), 6 },
         { (typeof(MapPanel), "PlaceIconList"), 6 },
+        { (typeof(SingleSelectCourseDisplay), "Stars"), 4 },
+        { (typeof(TeachProcessDisplay), "Stars"), 4 },
+        { (typeof(TeachProcessDisplay), "StarsElement"), 4 },
+        { (typeof(ClassOverPanel), "singleStudentResultDisplaysList"), 6 },
+        { (typeof(CardSystem), "SitList"), 6 },
+        { (typeof(MyCard), "CardPosList"), 5 },
+        { (typeof(ClassStatDisplay), "StarList"), 4 },
     };
 
     /// <summary>Components the editor put beside another on the same object (the code gets them with GetComponent).</summary>
@@ -53,6 +61,83 @@ public static class Scenes
     {
         { typeof(TextManager), new[] { typeof(Text) } },
         { typeof(DialougeBox), new[] { typeof(UIAnimation) } },
+        { typeof(SelectCoursePanel), new[] { typeof(UIAnimation) } },
+        { typeof(NewSelectCoursePanel), new[] { typeof(UIAnimation) } },
+        { typeof(TeachProcessDisplay), new[] { typeof(UIAnimation) } },
+        { typeof(ClassRemainder), new[] { typeof(UIAnimation) } },
+        { typeof(OptionDisplay), new[] { typeof(UIAnimation) } },
+        { typeof(ReviewOption), new[] { typeof(Button) } },
+        { typeof(ShowActionConsumDisplay), new[] { typeof(Text) } },
+        { typeof(ChattingOption), new[] { typeof(Button) } },
+        { typeof(LetterDisplay), new[] { typeof(UIAnimation) } },
+        { typeof(ReplyOptions), new[] { typeof(UIAnimation) } },
+        { typeof(Reminder), new[] { typeof(UIAnimation) } },
+        { typeof(SingleReplayOption), new[] { typeof(Button) } },
+        { typeof(MorningStudentDisplay), new[] { typeof(UIAnimation) } },
+        { typeof(WorldOptionsBox), new[] { typeof(UIAnimation) } },
+        { typeof(CernterOption), new[] { typeof(UIAnimation) } },
+        { typeof(InventoryDisplay), new[] { typeof(UIAnimation) } },
+        { typeof(ShowGood), new[] { typeof(Button) } },
+        { typeof(FishSwim), new[] { typeof(Animator), typeof(Image) } },
+    };
+
+    /// <summary>Components the editor put on the object a field names, beside the field's own type: (component, field) → what.</summary>
+    static readonly Dictionary<(Type, string), Type[]> OnField = new Dictionary<(Type, string), Type[]>
+    {
+        { (typeof(AfterClass), "SelectStudentComfirm"), new[] { typeof(SelectStudentComfirmBoard) } },
+        { (typeof(CanteenPanelDisplay), "FoodBox"), new[] { typeof(FoodBox) } },
+        { (typeof(WorldOptionDisplay), "ActionConsumGo"), new[] { typeof(Text) } },
+        { (typeof(WorldOptionDisplay), "MoneyConcumGo"), new[] { typeof(Text) } },
+        { (typeof(SkillPanel), "PropertyButton"), new[] { typeof(Image) } },
+        { (typeof(SkillPanel), "InventoryButton"), new[] { typeof(Image) } },
+        { (typeof(SkillPanel), "PropertyPanel"), new[] { typeof(MyPropertyPanel) } },
+        { (typeof(SkillPanel), "InventoryPanel"), new[] { typeof(MyInventoryPanel) } },
+        { (typeof(MyInventoryPanel), "FarmProduceButton"), new[] { typeof(Image) } },
+        { (typeof(MyInventoryPanel), "OtherGoodButton"), new[] { typeof(Image) } },
+        { (typeof(MyInventoryPanel), "ShowColectionButton"), new[] { typeof(Image) } },
+        { (typeof(BeforeFishing), "ShowResultText"), new[] { typeof(Text) } },
+        { (typeof(ShowFishPanel), "fishNutrition"), new[] { typeof(Text) } },
+        { (typeof(ChattingWithStudentPanel), "ContinueChattingBtn"), new[] { typeof(Text), typeof(Button) } },
+        { (typeof(ChattingWithStudentPanel), "ShowStudenGainPrefabs"), new[] { typeof(Text) } },
+        { (typeof(StudentExamResultPanel), "ShowStudentGrade"), new[] { typeof(Text) } },
+        { (typeof(StudentExamResultPanel), "Content1"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentExamResultPanel), "Content2"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentExamResultPanel), "Content3"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentExamResultPanel), "MiddleBtn"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentExamResultPanel), "studentDisplay"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentExamResultPanel), "NagtiveStudentDisplay"), new[] { typeof(UIAnimation) } },
+        { (typeof(BlackCover), "OnlyShowText"), new[] { typeof(Text), typeof(UIAnimation) } },
+        { (typeof(GraduateSingleStduentDisplay), "ShowMoneyGain"), new[] { typeof(Text) } },
+        { (typeof(GraduateSingleStduentDisplay), "ShowFameGain"), new[] { typeof(Text) } },
+        { (typeof(GraduateShowGradePanel), "TotalMoney"), new[] { typeof(Text) } },
+        { (typeof(GraduateShowGradePanel), "TotalFame"), new[] { typeof(Text) } },
+        { (typeof(StudentEventPanel), "Content1"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "Content2"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "Content3"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "Content4"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "LeftBtn"), new[] { typeof(UIAnimation), typeof(Text) } },
+        { (typeof(StudentEventPanel), "RightBtn"), new[] { typeof(UIAnimation), typeof(Text) } },
+        { (typeof(StudentEventPanel), "MiddleBtn"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentSit), "ShowStudentGainPrefabs"), new[] { typeof(Text) } },
+        { (typeof(SingleStudentResultDisplay), "ShowStudentGainPrefabs"), new[] { typeof(Text) } },
+        { (typeof(TeachProcessDisplay), "ShowGainText"), new[] { typeof(Text) } },
+        { (typeof(CardSystem), "ShowTurnLabel"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentSit), "studentWordPrefabs"), new[] { typeof(UIAnimation) } },
+        { (typeof(MyCard), "CardPrefabs"), new[] { typeof(CarDisplay), typeof(UIAnimation) } },
+        { (typeof(ClassWordSystem), "TeacherWordPrefabs"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentQualityPanel), "QualityPrefabs"), new[] { typeof(SingleQuality), typeof(Image) } },
+        { (typeof(StudentInfoPanel), "SingleStudentDisplayPrefabs"), new[] { typeof(SingleStudentDisplay) } },
+        // Text buttons (the label on the button itself): the code relabels them while they or their panel are hidden.
+        { (typeof(GameSceanManager), "LeavePlaceBtn"), new[] { typeof(Text) } },
+        { (typeof(LetterTextVertical), "LineText"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "studentDisplay"), new[] { typeof(UIAnimation) } },
+        { (typeof(StudentEventPanel), "NagtiveStudentDisplay"), new[] { typeof(UIAnimation) } },
+    };
+
+    /// <summary>Buttons the editor put on an object and wired to a public method of a component beside them: component → method.</summary>
+    static readonly Dictionary<Type, string> Clicks = new Dictionary<Type, string>
+    {
+        { typeof(SingleCernterOption), nameof(SingleCernterOption.SelectTHis) },
     };
 
     public static void Build(string scene)
@@ -64,19 +149,29 @@ public static class Scenes
             case Title: BuildTitle(LoadGameType.StartPanel); break;
             case "02-Main": BuildTitle(LoadGameType.RestartPanel); break;
             case "01-GameScene": BuildGame(); break;
-            default: Root(scene, typeof(Entry)).SetActive(true); break;
+            case "Entry": Root(scene, typeof(Entry)).SetActive(true); break;
         }
     }
+
+    /// <summary>The scenes in the build. The analytics demo's menu (Entry) is not: the start opens it only when asked by name.</summary>
+    public static bool InBuild(string scene) => scene == Title || scene == "02-Main" || scene == "01-GameScene";
 
     /// <summary>What the editor put on an object made for a field, before its fields are filled.</summary>
     static void AsTheEditorHeldIt(GameObject go)
     {
+        if (go.transform.parent != null)
+            foreach (Component owner in go.transform.parent.GetComponents<Component>())
+                if (OnField.TryGetValue((owner.GetType(), go.name), out Type[] with))
+                    foreach (Type w in with)
+                        if (go.GetComponent(w) == null) go.AddComponent(w);
         foreach (Component c in go.GetComponents<Component>().ToList())
         {
             Type type = c.GetType();
             if (Beside.TryGetValue(type, out Type[] beside))
                 foreach (Type b in beside)
                     if (go.GetComponent(b) == null) go.AddComponent(b);
+            if (Clicks.TryGetValue(type, out string click))
+                (go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(() => type.GetMethod(click).Invoke(c, null));
             // A panel's own animation sits on the panel.
             foreach (FieldInfo f in Wiring.SerializedFields(type))
                 if (f.FieldType == typeof(UIAnimation) && (f.Name.ToLower() == "animator" || f.Name.ToLower() == "uianimation")
@@ -87,12 +182,15 @@ public static class Scenes
                 && go.GetComponentInChildren<Text>(true) == null)
                 new GameObject(go.name + ".Text", typeof(Text)).transform.SetParent(go.transform, false);
             foreach (FieldInfo f in Wiring.SerializedFields(type))
-                if (Slots.TryGetValue((type, f.Name), out int count) && f.GetValue(c) == null)
+                // The editor's list replaces what a field initializer made.
+                if (Slots.TryGetValue((type, f.Name), out int count) && (f.GetValue(c) == null || ((IList)f.GetValue(c)).Count == 0))
                 {
                     IList list = (IList)Activator.CreateInstance(f.FieldType);
                     Type element = f.FieldType.GetGenericArguments()[0];
                     for (int i = 0; i < count; i++)
                     {
+                        // A list of pictures: the editor's entries, with no art here.
+                        if (!typeof(Component).IsAssignableFrom(element)) { list.Add(null); continue; }
                         GameObject slot = new GameObject(f.Name + i);
                         slot.transform.SetParent(go.transform, false);
                         slot.AddComponent(element);
@@ -148,6 +246,11 @@ public static class Scenes
         camera.AddComponent<Camera>();
         GameObject canvas = Root("Canvas", typeof(UIPanelManager));
         UIPanelManager ui = canvas.GetComponent<UIPanelManager>();
+        // The panel layer holds only the panels the code opens (DestroyAllPanel clears it): the
+        // scene's own UI and the prefabs its fields name sit outside it.
+        GameObject sceneUI = new GameObject("SceneUI");
+        sceneUI.SetActive(false);
+        foreach (Transform child in canvas.transform) child.SetParent(sceneUI.transform, false);
         List<GameObject> roots = managers.Select(t => Root(t.Name, t)).ToList();
 
         // References the editor set across the scene: one UI, one cover.
@@ -155,22 +258,77 @@ public static class Scenes
         game.Canvas = canvas.transform;
         game.BlackCover = ui.BlackCover;
         game.EndDayCover = ui.EndDayCover;
+        // The player's name as the editor set it on Player (letters, envelopes and [玩家名] use it; the code never sets it).
+        Get<Player>(roots).PlayerName = "老师";
         Open(ui.NormalUI, ui.BottemLeft, ui.AbovePanel.gameObject, ui.AboveCover.gameObject);
+        // The always-shown action points and money (each DisplayLabel rewrites its own Text).
+        foreach (DisplayType shown in new[] { DisplayType.ActionPoint, DisplayType.Money })
+        {
+            GameObject label = new GameObject(shown.ToString(), typeof(Text));
+            label.transform.SetParent(ui.NormalUI.transform, false);
+            label.AddComponent<DisplayLabel>().DisplayText = label.GetComponent<Text>();
+            label.GetComponent<DisplayLabel>().displayType = shown;
+        }
         // The place's name and its leave button are the UI's, not children of the place holder.
         GameSceanManager places = Get<GameSceanManager>(roots);
         places.LeavePlaceBtn.transform.SetParent(ui.NormalUI.transform, false);
         places.PlaceDisplayText.transform.SetParent(ui.NormalUI.transform, false);
 
         string[] map = { "操场", "田野", "印刷厂", "湖边", "山脚", "集市" };
+        // Where each place lies on the map (a trip costs 4 action points a unit of distance).
+        Vector2[] location = { new Vector2(0, 0), new Vector2(-1.5f, 1), new Vector2(2, 1), new Vector2(-2, -1.5f), new Vector2(1, 3), new Vector2(2.5f, -1.5f) };
         for (int i = 0; i < map.Length; i++)
         {
             PlaceIcon icon = ui.MapPanelPrefabs.PlaceIconList[i];
             icon.name = icon.TargetPlaceName = map[i];
-            icon.PlaceLocation = new Vector2(100 * i, 0);
+            icon.PlaceLocation = location[i];
+            // The icon itself is the button the map wires (MapPanel.SetMapPanel).
+            icon.btn = icon.gameObject.AddComponent<Button>();
         }
+        // The after-class activity board: one slot for each outdoor activity, in the enum's order.
+        List<SingelOutsideActivityDisplay> activities = ui.AfterClassPrefabs.activityPanel.singelOutsideActivityDisplays;
+        for (int i = 0; i < activities.Count; i++) activities[i].name = (activities[i].activityType = (OutsideActivityType)i).ToString();
         Places.Build(Get<GameSceanManager>(roots), Get<InventoryManager>(roots));
+        // The farm's chosen seed is the one its operation panel shows; each plot has its number, and
+        // its harvest pop-up the crop's picture beside the count. No good starts chosen in a pick list.
+        UnityEngine.Object.Destroy(ui.FarmPanelPrefabs.SelectGood.gameObject);
+        ui.FarmPanelPrefabs.SelectGood = ui.FarmPanelPrefabs.operatePanel.showGood;
+        for (int i = 0; i < ui.FarmPanelPrefabs.FarmVegetableDisplayList.Count; i++)
+        {
+            FarmVegetableDisplay plot = ui.FarmPanelPrefabs.FarmVegetableDisplayList[i];
+            plot.PosNum = i;
+            new GameObject("Picture", typeof(Image)).transform.SetParent(plot.HavestAniPrefabs.transform, false);
+        }
+        UnityEngine.Object.Destroy(ui.selectOneTypeGoodPanelPrefabs.CurrentSelect.gameObject);
+        ui.selectOneTypeGoodPanelPrefabs.CurrentSelect = null;
+        // The morning classroom's seats start hidden: the roll-call seats a student in each hidden one (NewBeforeClass).
+        foreach (MorningStudentDisplay seat in ui.NewBeforeClassPrefabs.morningStudentDisplayList) seat.gameObject.SetActive(false);
+        // Fishing: the bite and the catch open in their turn; the cast's strength bar is an animated
+        // picture, here resting on its first frame (the stand-in's Animator plays no clips); the hook
+        // hangs at the top of the water.
+        ui.fishingPanelPrefabs.getFishPanel.gameObject.SetActive(false);
+        ui.fishingPanelPrefabs.showFishPanel.gameObject.SetActive(false);
+        ui.fishingPanelPrefabs.beforeFishing.StrengthBar.gameObject.AddComponent<Image>().sprite = new Sprite { name = "scrollbar1" };
+        ui.fishingPanelPrefabs.getFishPanel.fishHook.transform.localPosition = new Vector3(0, 250, 0);
+        // The lesson panel's board shows the progress and the gains on the panel's own displays.
+        InClassPanel lesson = ui.ClassPanelPrefabs;
+        UnityEngine.Object.Destroy(lesson.displayBoard.processDisplay.gameObject);
+        lesson.displayBoard.processDisplay = lesson.processDisplay;
+        UnityEngine.Object.Destroy(lesson.displayBoard.classRemainder.gameObject);
+        lesson.displayBoard.classRemainder = lesson.classRemainder;
+        // The card lesson's table: the hand's slots numbered from 1, as many cards as slots, the
+        // speeds the cards glide at; its parts stand open in the scene (the lesson panel ClassEvent stays closed).
+        CardSystem cardTable = Get<CardSystem>(roots);
+        MyCard hand = cardTable.myCard;
+        for (int i = 0; i < hand.CardPosList.Count; i++) hand.CardPosList[i].CardPosNum = i + 1;
+        hand.MyCardLImit = hand.CardPosList.Count;
+        hand.Speed = hand.CarMoveSpeed = 40;
+        hand.NewCardStartPos = 800;
+        Open(hand.gameObject, cardTable.cardActivity.gameObject, cardTable.wordSystem.gameObject, cardTable.cardDest.gameObject,
+            cardTable.classAtmosphere.gameObject, cardTable.StudentWordSystem.gameObject);
 
         canvas.SetActive(true);
+        sceneUI.SetActive(true);
         foreach (GameObject root in roots) root.SetActive(true);
     }
 

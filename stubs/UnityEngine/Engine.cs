@@ -55,13 +55,25 @@ namespace StandIn
         internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) => roots.Remove(go);
         public static List<GameObject> Roots() => roots.Where(r => r).ToList();
-        public static IEnumerable<GameObject> AllObjects() => Roots().SelectMany(Subtree);
-        public static IEnumerable<GameObject> Subtree(GameObject go)
+        public static List<GameObject> AllObjects() => Walk(Roots(), false);
+        public static List<GameObject> Subtree(GameObject go) => Walk(new List<GameObject> { go }, false);
+        static List<GameObject> ActiveSubtree(GameObject go) => Walk(new List<GameObject> { go }, true);
+        /// <summary>The objects below the given ones, in hierarchy order; with onlyActive, not below an inactive one.</summary>
+        static List<GameObject> Walk(List<GameObject> from, bool onlyActive)
         {
-            yield return go;
-            foreach (Transform child in go.transform.children.ToList())
-                foreach (GameObject g in Subtree(child.gameObject)) yield return g;
+            List<GameObject> found = new List<GameObject>();
+            Stack<Transform> stack = new Stack<Transform>();
+            for (int i = from.Count - 1; i >= 0; i--) stack.Push(from[i].transform);
+            while (stack.Count > 0)
+            {
+                Transform t = stack.Pop();
+                found.Add(t.gameObject);
+                for (int i = t.children.Count - 1; i >= 0; i--)
+                    if (!onlyActive || t.children[i].gameObject.activeSelf) stack.Push(t.children[i]);
+            }
+            return found;
         }
+        static List<GameObject> ActiveObjects() => Walk(roots.Where(r => r && r.activeSelf).ToList(), true);
         internal static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
             foreach (GameObject go in AllObjects())
@@ -140,13 +152,6 @@ namespace StandIn
                     if (now) Wake(mb);
                     else { Sleep(mb); StopAllCoroutines(mb); }
                 }
-        }
-        static IEnumerable<GameObject> ActiveSubtree(GameObject go)
-        {
-            yield return go;
-            foreach (Transform child in go.transform.children.ToList())
-                if (child.gameObject.activeSelf)
-                    foreach (GameObject g in ActiveSubtree(child.gameObject)) yield return g;
         }
 
         internal static void DestroyLater(Object target, float delay)
@@ -275,8 +280,7 @@ namespace StandIn
             FrameCount++;
             Time += FrameTime;
             DestroyDue();
-            List<MonoBehaviour> behaviours = AllObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> behaviours = ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour mb in behaviours)
                 if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in behaviours)
@@ -327,7 +331,18 @@ namespace StandIn
             do Frame(); while (Time < end - 1e-5f && !Quit);
         }
 
-        internal static void LoadScene(string name) => pendingScene = name;
+        /// <summary>Whether a scene of that name is in the build; set by the start.</summary>
+        public static Func<string, bool> SceneInBuild;
+        internal static void LoadScene(string name)
+        {
+            // As Unity: a scene not in the build is not loaded, and the open one stays.
+            if (SceneInBuild != null && !SceneInBuild(name))
+            {
+                Console.Out.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return;
+            }
+            pendingScene = name;
+        }
         /// <summary>Opens a scene at once, as the game's first scene is opened.</summary>
         public static void OpenScene(string name)
         {
@@ -348,9 +363,8 @@ namespace StandIn
         /// <summary>Notes each active Text whose text changed since it was last printed, with the value it shows now.</summary>
         static void Look()
         {
-            foreach (GameObject go in AllObjects())
+            foreach (GameObject go in ActiveObjects())
             {
-                if (!go.activeInHierarchy) continue;
                 foreach (UnityEngine.UI.Text text in go.components.OfType<UnityEngine.UI.Text>())
                 {
                     string value = text.text ?? "";

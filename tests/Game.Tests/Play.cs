@@ -16,7 +16,7 @@ public sealed class Play : IDisposable
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 
-    public Play(bool unlocked = true, string dataDir = null)
+    public Play(bool unlocked = true, string dataDir = null, string scene = Scenes.Title)
     {
         if (dataDir != null) DataDir = dataDir;
         Directory.CreateDirectory(DataDir);
@@ -30,7 +30,7 @@ public sealed class Play : IDisposable
         }
         Console.SetOut(output);
         Engine.Screen = output;
-        Program.Boot();
+        Program.Boot(scene);
         // The title's ad loads answer "no ad" at once, and the game's own error path then reaches
         // for the in-game UI that the title does not hold: the real game logs that too.
         Engine.Errors.Clear();
