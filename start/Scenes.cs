@@ -230,6 +230,10 @@ public static class Scenes
         LoadGamePanel panel = canvas.GetComponent<LoadGamePanel>();
         panel.ThisLoadGameType = type;
         Carry<UnlockPanel>(panel.unlockPanel);
+        // The panels' own labels, as the editor wrote them; the privacy panel opens on its main page.
+        panel.unlockPanel.GetComponentInChildren<Text>(true).text = "请输入激活码，激活游戏";
+        panel.protectPanel.main.SetActive(true);
+        panel.protectPanel.main.GetComponentInChildren<Text>(true).text = "请阅读并同意《用户协议》与《隐私政策》";
         ads.SetActive(true);
         canvas.SetActive(true);
     }
@@ -325,7 +329,7 @@ public static class Scenes
         hand.Speed = hand.CarMoveSpeed = 40;
         hand.NewCardStartPos = 800;
         Open(hand.gameObject, cardTable.cardActivity.gameObject, cardTable.wordSystem.gameObject, cardTable.cardDest.gameObject,
-            cardTable.classAtmosphere.gameObject, cardTable.StudentWordSystem.gameObject);
+            cardTable.classAtmosphere.gameObject, cardTable.StudentWordSystem.gameObject, game.classItemAnimator.gameObject);
 
         canvas.SetActive(true);
         sceneUI.SetActive(true);

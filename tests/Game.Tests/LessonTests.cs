@@ -38,6 +38,8 @@ public class LessonTests
         Assert.Equal("四则运算", ClassEventManager.Instance.CurrentCourse.CourseName);
         Assert.Equal(4, ClassEventManager.Instance.CurrentCourse.TeachProcess);
         Assert.Equal(0, ClassEventManager.Instance.RestProcess);
+        play.Do("tap");
+        Assert.True(Object.FindObjectOfType<NewBeforeClass>().BegginClassBtn.gameObject.activeSelf);
         play.NoErrors();
     }
 

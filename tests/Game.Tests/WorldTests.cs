@@ -28,11 +28,12 @@ public class WorldTests
     static string Place => GameSceanManager.Instance.CurrentGameScean.PlaceName;
 
     /// <summary>The day's roll as CharacterManager.DetaimineTodayCharacterStat makes it for a request: the Delegate state, whose method posts the note and the request.</summary>
-    static void Posts(string character, string stat)
+    static void Posts(Play play, string character, string stat)
     {
         Character c = CharacterManager.Instance.GetCharacter(character);
         c.CurrentCharacterStat = c.CharacterMainPlace.CharacterStatList.First(s => s.StatName == stat);
         CharacterManager.Instance.Invoke(c.CurrentCharacterStat.statMode.Split('：')[1], 0);
+        play.Do("wait 0.1");
     }
 
     [Fact]
@@ -64,7 +65,7 @@ public class WorldTests
     public void ARequestHandedInAndTheBondRaisedAfterTheMarketAndTheBike()
     {
         using var play = Playground();
-        Posts("陶老", "要肉");
+        Posts(play, "陶老", "要肉");
         string[] need = CharacterManager.Instance.TodayDelegate.Single().Need.Split('：');
         Travel(play, "集市");
         Talk(play, "肉铺", 0);
@@ -73,7 +74,7 @@ public class WorldTests
 
         string shown = Talk(play, "修车人", 0);
         Assert.Contains("哈哈哈，真是太好了，来来来。从此这部车就归你啦。真是解脱啊。", shown);
-        shown = play.Do("tap", "tap", "tap", "tap 修车人", "tap");
+        shown = play.Do("tap", "tap ContinueBtn", "tap 修车人", "tap");
         Assert.Contains("[textManager] 那辆车骑着还顺手吧？坏了随时来找我修。", shown);
         Assert.True(InventoryManager.Instance.ContainInventory("老旧自行车"));
 
@@ -82,7 +83,7 @@ public class WorldTests
         Assert.Contains("[CurrentTransportation] 当前交通工具：二手自行车，行动力消耗减少-30%", shown);
         Assert.Contains("[ActionPointRequireText.Text] -13", shown);
         play.Do("call MapPanel.GoThere", "wait 2");
-        shown = Talk(play, "陶老要肉", 0) + play.Do("tap");
+        shown = Talk(play, "陶老要肉", 0) + play.Do("tap", "tap");
         Assert.Contains("[NPCName] 陶老", shown);
         Assert.Contains("这些新鲜的肉真是娇艳欲滴", shown);
         Assert.Contains("名声+15", shown);
@@ -95,9 +96,9 @@ public class WorldTests
         // What earlier days' talks and gifts would have left: the bond at its cap, fame enough.
         tao.GainRelationship(22);
         Player.Instance.GainFame(5);
-        shown = play.Do("tap 陶老要肉", "tap");
+        shown = play.Do("tap 陶老要肉", "tap", "tap ContinueBtn");
         Assert.Contains("[OptionDescitpText] 增进感情", shown);
-        shown = play.Do("tap worldOptionDisplaysList0", "tap", "tap");
+        shown = play.Do("tap worldOptionDisplaysList0", "tap", "tap ContinueBtn");
         Assert.Contains("这本旧教案跟了我半辈子", shown);
         Assert.Equal(1, tao.CharacterFetters.CurrentLevel);
         Assert.True(InventoryManager.Instance.ContainInventory("旧教案"));
@@ -167,14 +168,14 @@ public class WorldTests
         Assert.Equal("湖边", Place);
 
         play.Do("call MapPanel.CloseAndDestroy", "wait 1");
-        Posts("老张", "要鱼饵");
-        Player.Instance.ActionPoint = 100;
-        shown = Travel(play, "集市") + Travel(play, "湖边") + Talk(play, "老张要鱼饵", 0);
-        Assert.Contains("额，好像身上没有老张想要的东西啊。", shown);
+        Posts(play, "老张", "要鱼饵");
         // The bond at its cap from earlier days, but no fame yet.
         CharacterManager.Instance.GetCharacter("老张").GainRelationship(30);
-        shown = play.Do("tap", "tap") + Talk(play, "老张要鱼饵", 0);
+        Player.Instance.ActionPoint = 100;
+        shown = Travel(play, "集市") + Travel(play, "湖边") + play.Do("tap 老张要鱼饵", "tap", "tap ContinueBtn", "tap worldOptionDisplaysList1");
         Assert.Contains("[OptionNeedText] 需要名声大于20", shown);
+        Assert.Contains("额，好像身上没有老张想要的东西啊。", shown);
+        shown = play.Do("tap", "tap") + Talk(play, "老张要鱼饵", 0);
         Assert.Contains("反正需要名声大于20才能做这件事。", shown);
         Assert.Equal(0, CharacterManager.Instance.GetCharacter("老张").CharacterFetters.CurrentLevel);
 
