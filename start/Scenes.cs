@@ -32,6 +32,7 @@ public static class Scenes
         { (typeof(NewSelectCoursePanel), "newSingleSelectCourseDisplayList"), 3 },
         { (typeof(SelectCoursePanel), "singleSelectCourseDisplays"), 3 },
         { (typeof(RepairSchoolPanel), "repairDisplayList"), 3 },
+        { (typeof(RepairDisplay), "Stars"), 5 },
         { (typeof(MyPropertyPanel), "playerPropertyDisplayList"), 4 },
         { (typeof(AfterClass), "StudentList"), 6 },
         { (typeof(NewBeforeClass), "morningStudentDisplayList"), 6 },
@@ -314,6 +315,10 @@ public static class Scenes
         ui.fishingPanelPrefabs.showFishPanel.gameObject.SetActive(false);
         ui.fishingPanelPrefabs.beforeFishing.StrengthBar.gameObject.AddComponent<Image>().sprite = new Sprite { name = "scrollbar1" };
         ui.fishingPanelPrefabs.getFishPanel.fishHook.transform.localPosition = new Vector3(0, 250, 0);
+        // The repair panel's three entries, and the ad button for action points.
+        RepairType[] repairs = { RepairType.菜地, RepairType.教室, RepairType.操场 };
+        for (int i = 0; i < repairs.Length; i++) ui.RepairPanelPrefabs.repairDisplayList[i].CurrentRepairType = repairs[i];
+        game.ActionPointAdsBtn.AddComponent<AdsButton>().adsType = AdsType.获得体力;
         // The lesson panel's board shows the progress and the gains on the panel's own displays.
         InClassPanel lesson = ui.ClassPanelPrefabs;
         UnityEngine.Object.Destroy(lesson.displayBoard.processDisplay.gameObject);

@@ -114,7 +114,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, EventSystems.IPointerClickHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
@@ -124,6 +124,8 @@ namespace UnityEngine.UI
             get => state;
             set { if (state == value) return; state = value; onValueChanged.Invoke(value); }
         }
+        // A click flips it (Unity's Toggle.OnPointerClick).
+        public void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable && isActiveAndEnabled) isOn = !isOn; }
     }
 
     public class InputField : Selectable

@@ -138,12 +138,13 @@ public class WorldTests
         using var play = Playground();
         Travel(play, "湖边");
         string shown = play.Do("tap 湖边拾取", "tap", "tap");
-        Assert.Contains("[OPtionCOntent] 挖蚯蚓", shown);
-        Assert.Contains("[ActionConsumText.Text] 5", shown);
+        // Today's find at the lake is one of its two, drawn by the day's dice.
+        var (good, cost) = shown.Contains("[OPtionCOntent] 挖蚯蚓") ? ("蚯蚓", 5) : ("泥鳅", 10);
+        Assert.Contains("[ActionConsumText.Text] " + cost, shown);
         shown = play.Do("tap CenterOptionList0", "tap", "tap");
-        Assert.Contains("[ActionPoint] 85", shown);
-        Assert.Contains("获得蚯蚓X1", shown);
-        Assert.Equal(1, Amount("蚯蚓"));
+        Assert.Contains("[ActionPoint] " + (90 - cost), shown);
+        Assert.Contains($"获得{good}X1", shown);
+        Assert.Equal(1, Amount(good));
         Assert.Null(GameObject.Find("湖边拾取"));
         Travel(play, "集市");
         Travel(play, "湖边");
