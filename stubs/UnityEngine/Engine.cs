@@ -45,7 +45,7 @@ namespace StandIn
         {
             foreach (GameObject root in roots.ToList()) DestroyNow(root);
             roots.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); printed.Clear(); shown.Clear(); shownOrder.Clear(); Errors.Clear();
-            pendingScene = null; CurrentScene = ""; Quit = false; TapFrame = -1;
+            pendingScene = null; CurrentScene = ""; Quit = false; TapFrame = -1; Time = 0; FrameCount = 0;
             Application.ResetDataPath();
             PlayerPrefs.Reload();
             UnityEngine.Random.Reseed();
