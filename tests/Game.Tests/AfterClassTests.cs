@@ -18,7 +18,6 @@ public class AfterClassTests
         return play;
     }
 
-    static int Amount(string good) => InventoryManager.Instance.GetInventory(good)?.Amout ?? 0;
 
     [Fact]
     public void ChatTakesFourTurnsWithOneStudent()
@@ -50,7 +49,7 @@ public class AfterClassTests
         Assert.Contains($"[StudentConditionText0] {students[0].StudentName}同学", shown);
         Assert.Contains("补课结束啦，今天真的讲得口都干了。", shown);
         Assert.Equal(90, Player.Instance.ActionPoint);
-        Assert.Equal(1, Amount("作业本"));
+        Assert.Equal(1, Play.Amount("作业本"));
         Assert.True(students[0].Get考试知识() > 0 && students[1].Get考试知识() > 0);
         Assert.All(students.Skip(2), s => Assert.Equal(0f, s.Get考试知识()));
         play.NoErrors();
@@ -68,7 +67,7 @@ public class AfterClassTests
         Assert.Contains($"[StudentConditionText5] {students[5].StudentName}", shown);
         Assert.Contains("呼~~一把老骨头了还和孩子们课外活动。。可累死我了。", shown);
         Assert.Equal(80, Player.Instance.ActionPoint);
-        Assert.Equal(3, Amount("活动器材"));
+        Assert.Equal(3, Play.Amount("活动器材"));
         Assert.NotEqual(moods, students.Select(s => s.GetCurrentHappiness()).ToList());
         play.NoErrors();
     }
@@ -91,7 +90,7 @@ public class AfterClassTests
         {
             string shown = again.Do("call LoadGamePanel.Continue", "wait 3");
             Assert.Contains("额，好像一不小心打了个盹，刚刚下课呢", shown);
-            Assert.Equal(4, Amount("活动器材"));
+            Assert.Equal(4, Play.Amount("活动器材"));
             again.NoErrors();
         }
     }
@@ -104,7 +103,7 @@ public class AfterClassTests
         Assert.Contains("请先选择至少两名学生！", shown);
         shown = play.Do("tap StudentList1", "tap StudentList2", "tap StudentList3", "call AfterClass.ComfirmStudentActiviy");
         Assert.Contains("所需物品不足！", shown);
-        Assert.Equal(3, Amount("作业本"));
+        Assert.Equal(3, Play.Amount("作业本"));
         Player.Instance.ActionPoint = 5;
         shown = play.Do("call AfterClass.ComfirmStudentActiviy", "call AfterClass.CancleSeletStudent", "wait 1");
         Assert.Contains("体力不足！", shown);

@@ -6,21 +6,11 @@ using Xunit;
 /// <summary>New game, continue, end of the day and the yearly gift (JOBS.md 7, 8, 32, 33).</summary>
 public class DayTests
 {
-    /// <summary>A new game through its opening: the day's lines, the introduction of the six students, the closing lines.</summary>
-    static readonly string[] NewGameToFirstMorning =
-    {
-        "call LoadGamePanel.NewGame", "tap", "tap", "tap", "tap",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "tap", "tap",
-    };
-
     [Fact]
     public void NewGameShowsFirstMorningAndTheSixStudentsAndSaves()
     {
         using var play = new Play();
-        string shown = play.Do(NewGameToFirstMorning);
+        string shown = play.Do(Play.Opening);
         Assert.Contains("[ShortDisplay.Text] 第一年    第1天", shown);
         Assert.Contains("[textManager] 今天是正式成为老师的第一天，要打起精神来啊。", shown);
         Assert.Contains("[ShowText] 首先，先来认识一下你接下来的学生吧。", shown);
@@ -42,7 +32,7 @@ public class DayTests
         string dataDir, students;
         using (var play = new Play())
         {
-            play.Do(NewGameToFirstMorning);
+            play.Do(Play.Opening);
             play.Do("call GameManager.ShowDayEndPanel", "call DayEndPanel.Cancel");
             Assert.Null(Object.FindObjectOfType<DayEndPanel>());
 

@@ -30,7 +30,7 @@ public class FarmTests
         Assert.Contains("[ActionPoint] " + (points - 6), shown);
         Assert.Contains("(种植经验+1)", shown);
         Assert.Contains("现在还不太会施肥啊", play.Do("tap", "call FarmPanel.BegginToFertilizer"));
-        Assert.Equal(4, Amount("白菜种子"));
+        Assert.Equal(4, Play.Amount("白菜种子"));
 
         // Watered on the first night (5 + 8, a third of 30 at most), then 5 a night until ripe.
         play.Do("tap", "call FarmPanel.LeaveFarm", "tap 去办公室", "tap 信件", "tap envelope", "call LetterPanel.CloesLetterPanel", "tap", "tap");
@@ -48,7 +48,7 @@ public class FarmTests
         shown = play.Do("call FarmPanel.SelectWipeOutOrHavest", "tap", "tap CenterOptionList0", "tap", "tap FarmVegetableDisplayList0");
         Assert.Contains("[ActionPoint] " + (points - 3), shown);
         Assert.Contains("(种植经验+3)", play.Do("call FarmOperatePanel.CloseThis", "tap"));
-        Assert.InRange(Amount("白菜"), 1, 2);
+        Assert.InRange(Play.Amount("白菜"), 1, 2);
         Assert.Empty(FarmManager.Instance.farmVegetables);
         play.Do("tap", "call FarmPanel.LeaveFarm");
         Assert.Equal("操场", GameSceanManager.Instance.CurrentGameScean.PlaceName);

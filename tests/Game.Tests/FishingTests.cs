@@ -45,7 +45,7 @@ public class FishingTests
         Assert.Contains("[FishNameText] 一堆垃圾", shown);
         Assert.Contains("OnRewardError", play.Do("call ShowFishPanel.ShowGainFishAds"));
         Assert.Matches(@"\[textManager\] .*垃圾", play.Do("call ShowFishPanel.Continue"));
-        Assert.Equal(0, Amount("普通鱼饵"));
+        Assert.Equal(0, Play.Amount("普通鱼饵"));
         Assert.Equal(points - 30, Player.Instance.ActionPoint);
 
         play.Do("tap");

@@ -6,16 +6,6 @@ using Xunit;
 /// <summary>The morning jobs: roll-call, letters, notice board, student info (JOBS.md 11, 12, 13, 37).</summary>
 public class MorningTests
 {
-    /// <summary>A new game through its opening (DayTests covers it) to the first morning in the office.</summary>
-    static readonly string[] FirstMorning =
-    {
-        "call LoadGamePanel.NewGame", "tap", "tap", "tap", "tap",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
-        "tap", "tap",
-    };
-
     /// <summary>The letter on the window sill: the envelope, the letter, closed, its reward.</summary>
     static readonly string[] ReadLetter = { "tap 信件", "tap envelope", "call LetterPanel.CloesLetterPanel", "tap", "tap" };
 
@@ -36,7 +26,7 @@ public class MorningTests
     static Play ToThirdMorning()
     {
         var play = new Play();
-        play.Do(FirstMorning);
+        play.Do(Play.Opening);
         play.Do(ReadLetter);
         play.Do(Night);
         play.Do(Reply);
@@ -49,7 +39,7 @@ public class MorningTests
     {
         using (var first = new Play())
         {
-            first.Do(FirstMorning);
+            first.Do(Play.Opening);
             first.Do(ReadLetter);
             string shown = first.Do("tap LeavePlaceBtn", "tap MiddleBtn", "tap MiddleBtn", "tap MiddleBtn", "tap MiddleBtn", "tap MiddleBtn");
             foreach (StudentInfo student in GameManager.Instance.StudentList)
@@ -99,7 +89,7 @@ public class MorningTests
     public void LettersGiveTheirRewardAndAReplyIsAnsweredOnALaterDay()
     {
         using var play = new Play();
-        play.Do(FirstMorning);
+        play.Do(Play.Opening);
         string first = play.Do(ReadLetter);
         Assert.Contains("[SenderText] 永远滴基金会（寄）", first);
         Assert.Contains("[PlayerNameText] 老师（收）", first);
@@ -157,7 +147,7 @@ public class MorningTests
     public void StudentInfoShowsEveryStudentAndTheirDetail()
     {
         using var play = new Play();
-        play.Do(FirstMorning);
+        play.Do(Play.Opening);
         string list = play.Do("tap 学生档案");
         foreach (StudentInfo student in GameManager.Instance.StudentList)
             Assert.Contains("[StudentNameDisplay] " + student.StudentName, list);
@@ -184,7 +174,7 @@ public class MorningTests
     public void AnUnreadLetterKeepsThePlayerInTheOfficeAndAnEmptyBoardShowsNothing()
     {
         using var play = new Play();
-        play.Do(FirstMorning);
+        play.Do(Play.Opening);
         Assert.Contains("[textManager] 窗台上还有一封未读的信件。先读读信吧。", play.Do("tap LeavePlaceBtn", "tap"));
         Assert.Equal("办公室早晨", GameSceanManager.Instance.CurrentGameScean.PlaceName);
         Assert.Empty(DialogeManeger.Instance.TodayNoteList);

@@ -46,6 +46,19 @@ public sealed class Play : IDisposable
 
     public string Output => output.ToString();
 
+    /// <summary>A new game through its opening: the day's lines, the introduction of the six students, the closing lines.</summary>
+    public static readonly string[] Opening =
+    {
+        "call LoadGamePanel.NewGame", "tap", "tap", "tap", "tap",
+        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
+        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
+        "call ShowStudentAtBegginingPanel.Continue", "call ShowStudentAtBegginingPanel.Continue",
+        "tap", "tap",
+    };
+
+    /// <summary>How many of a good the player has.</summary>
+    public static int Amount(string good) => InventoryManager.Instance.GetInventory(good)?.Amout ?? 0;
+
     public void Dispose()
     {
         Console.SetOut(console);

@@ -46,7 +46,7 @@ public class ShopTests
         shown = Talk(play, "工人", 1);
         Assert.Contains("[ItemNameText] 进阶试卷", shown);
         Assert.Contains("[Money] 471", Buy(play, "作业本"));
-        Assert.Equal((0, 1, 1, 4), (Amount("猪肉"), Amount("白菜种子"), Amount("普通鱼饵"), Amount("作业本")));
+        Assert.Equal((0, 1, 1, 4), (Play.Amount("猪肉"), Play.Amount("白菜种子"), Play.Amount("普通鱼饵"), Play.Amount("作业本")));
         play.NoErrors();
     }
 
@@ -65,7 +65,7 @@ public class ShopTests
         shown = play.Do("call FoodBox.DoCooking", "wait 2", "tap", "tap");
         Assert.Contains("(厨艺+22,体力回复32点)", shown);
         Assert.Equal(82, Player.Instance.ActionPoint);
-        Assert.Equal((4, 2), (Amount("白菜"), Amount("鸡肉")));
+        Assert.Equal((4, 2), (Play.Amount("白菜"), Play.Amount("鸡肉")));
         Assert.Equal(22, Player.Instance.GetPlayerProperty(PlayerPropertyType.厨).CurrentExperience);
 
         // The corn the farm would have yielded.
@@ -76,7 +76,7 @@ public class ShopTests
         shown = play.Do("tap worldOptionDisplaysList0", "call MakePopCornPanel.MakePop", "wait 2", "tap", "tap");
         Assert.Contains("[ActionPoint] 62", shown);
         Assert.Contains("(获得爆米花X6)", shown);
-        Assert.Equal((0, 6), (Amount("玉米"), Amount("爆米花")));
+        Assert.Equal((0, 6), (Play.Amount("玉米"), Play.Amount("爆米花")));
         play.NoErrors();
     }
 
@@ -119,9 +119,9 @@ public class ShopTests
         Assert.Contains("先选择物品！", shown);
         Assert.Contains("这类食材太多辣！", shown);
         Assert.Contains("食材数量不够！", shown);
-        Assert.Equal(2, Amount("鸡肉"));
+        Assert.Equal(2, Play.Amount("鸡肉"));
         play.Do("call CanteenPanelDisplay.CloseAndDestroy", "wait 1");
-        Assert.Equal(3, Amount("鸡肉"));
+        Assert.Equal(3, Play.Amount("鸡肉"));
         shown = play.Do("tap 灶台", "tap", "tap worldOptionDisplaysList2", "call MakePopCornPanel.MakePop");
         Assert.Contains("玉米库存不足！", shown);
         play.Do("call MakePopCornPanel.CloseThis", "wait 1");
@@ -130,7 +130,7 @@ public class ShopTests
         play.Do("call UIPanelManager.ShowSkillPanel", "call SkillPanel.ShowInventory", "call MyInventoryPanel.ShowTheOthers", "tap 爆米花");
         shown = play.Do("call MyCurrentSelectInventory.UseCurrentSelect", "call MyCurrentSelectInventory.UseCurrentSelect", "call MyCurrentSelectInventory.UseCurrentSelect");
         Assert.Contains("今天吃太多这些了，真的吃不下啦。", shown);
-        Assert.Equal(1, Amount("爆米花"));
+        Assert.Equal(1, Play.Amount("爆米花"));
         play.Do("tap", "call SkillPanel.CloseThis");
 
         Player.Instance.Money = 30;
@@ -140,7 +140,7 @@ public class ShopTests
         shown = Buy(play, "牛肉");
         Assert.Contains("资金不足啦！", shown);
         Assert.Equal(30, Player.Instance.Money);
-        Assert.Equal(0, Amount("牛肉"));
+        Assert.Equal(0, Play.Amount("牛肉"));
         play.NoErrors();
     }
 }

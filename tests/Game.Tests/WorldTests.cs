@@ -23,7 +23,6 @@ public class WorldTests
     /// <summary>A tap on a world object, its lines read, then the option picked.</summary>
     internal static string Talk(Play play, string icon, int option) => play.Do("tap " + icon, "tap", "tap worldOptionDisplaysList" + option, "wait 2");
 
-    internal static int Amount(string good) => InventoryManager.Instance.GetInventory(good)?.Amout ?? 0;
 
     static string Place => GameSceanManager.Instance.CurrentGameScean.PlaceName;
 
@@ -88,7 +87,7 @@ public class WorldTests
         Assert.Contains("这些新鲜的肉真是娇艳欲滴", shown);
         Assert.Contains("名声+15", shown);
         Assert.Contains("好感度增加+8", shown);
-        Assert.Equal(0, Amount(need[0]));
+        Assert.Equal(0, Play.Amount(need[0]));
         Assert.Equal(15, Player.Instance.Fame);
         Character tao = CharacterManager.Instance.GetCharacter("陶老");
         Assert.Equal(8, tao.GetRelationship);
@@ -144,7 +143,7 @@ public class WorldTests
         shown = play.Do("tap CenterOptionList0", "tap", "tap");
         Assert.Contains("[ActionPoint] " + (90 - cost), shown);
         Assert.Contains($"获得{good}X1", shown);
-        Assert.Equal(1, Amount(good));
+        Assert.Equal(1, Play.Amount(good));
         Assert.Null(GameObject.Find("湖边拾取"));
         Travel(play, "集市");
         Travel(play, "湖边");
@@ -160,7 +159,7 @@ public class WorldTests
         Player.Instance.ActionPoint = 4;
         string shown = play.Do("tap 湖边拾取", "tap", "tap", "tap CenterOptionList0", "tap");
         Assert.Contains("体力不足啦！", shown);
-        Assert.Equal(0, Amount("蚯蚓"));
+        Assert.Equal(0, Play.Amount("蚯蚓"));
         shown = Talk(play, "老张钓鱼", 0);
         Assert.Contains("体力不足啦！", shown);
         Assert.Equal(0, CharacterManager.Instance.GetCharacter("老张").GetRelationship);
