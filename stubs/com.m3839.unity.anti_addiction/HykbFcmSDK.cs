@@ -1,4 +1,4 @@
-// Stand-in for the 4399 Kuaibao anti-addiction SDK (com.m3839.unity.anti_addiction: HykbFcmSDK,
+// Stand-in for the anti-addiction SDK (com.m3839.unity.anti_addiction: HykbFcmSDK,
 // HykbFcmSDKConfig.Builder, Code): called members only. Not rebuilt: InitSDK answers at once with a
 // normal start (no ban, no play-time limit).
 using System;
