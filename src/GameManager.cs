@@ -600,6 +600,7 @@ public class GameManager : MonoBehaviour
         if (boolInt == 1)
         {
             PlayerPrefs.SetInt("乡村支教", 2);
+            IsGainGiftThisYear = true;
             Player.Instance.GainMoneyAndSound(500);
             UIPanelManager.Instantce.ShowGainEveryearGood(true);
             switch (saverPoint)
@@ -1305,6 +1306,7 @@ public class GameManager : MonoBehaviour
         gameSaver.GameSettings = new List<GameSettings>();
         gameSaver.GameSettings.Add(new GameSettings("体力广告", isActionPointAdsAppear));
         gameSaver.GameSettings.Add(new GameSettings("种植广告", isFastGrowAdsAppear));
+        gameSaver.GameSettings.Add(new GameSettings("今年获得物资了", IsGainGiftThisYear));
 
         gameSaver.CurrentYuwenCourse = ClassEventManager.Instance.CurrentYuwenCourse;
         gameSaver.CurrentShuxueCourse = ClassEventManager.Instance.CurrentShuxueCourse;

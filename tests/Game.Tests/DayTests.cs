@@ -122,7 +122,7 @@ public class DayTests
             Assert.Null(Object.FindObjectOfType<EveryearRewardPanel>());
             play.NoErrors();
         }
-        // The morning save holds no 今年获得物资了, so a continued first morning counts this year's gift as had.
+        // The morning save keeps 今年获得物资了, so a continued first morning does not give this year's gift again.
         using (var again = new Play(dataDir: dataDir))
         {
             again.Do("call LoadGamePanel.Continue", "tap", "tap");
