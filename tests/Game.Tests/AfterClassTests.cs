@@ -8,15 +8,7 @@ using Xunit;
 public class AfterClassTests
 {
     /// <summary>A new game's first lesson over: the after-class options, with the tutorial's 3 作业本 and 4 活动器材.</summary>
-    static Play AfterClass()
-    {
-        var play = new Play();
-        play.Do("call LoadGamePanel.NewGame", "wait 3");
-        for (int i = 0; i < 10; i++) play.Do("tap");
-        play.Do("call UIPanelManager.CLassOver");
-        for (int i = 0; i < 10; i++) play.Do("tap");
-        return play;
-    }
+    static Play AfterClass() => Play.AfterFirstLesson();
 
 
     [Fact]

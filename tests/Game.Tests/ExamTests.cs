@@ -9,9 +9,7 @@ public class ExamTests
     /// <summary>A new game past its opening and the first letter: the office on day 1, nothing unread.</summary>
     static Play FirstMorning()
     {
-        var play = new Play();
-        play.Do("call LoadGamePanel.NewGame", "wait 3");
-        for (int i = 0; i < 10; i++) play.Do("tap");
+        var play = Play.PastOpening();
         ReadLetters(play);
         return play;
     }

@@ -56,6 +56,24 @@ public sealed class Play : IDisposable
         "tap", "tap",
     };
 
+    /// <summary>A new game tapped past its opening: the office on day 1.</summary>
+    public static Play PastOpening()
+    {
+        var play = new Play();
+        play.Do("call LoadGamePanel.NewGame", "wait 3");
+        for (int i = 0; i < 10; i++) play.Do("tap");
+        return play;
+    }
+
+    /// <summary>A new game's first lesson over, tapped past the after-class tutorial.</summary>
+    public static Play AfterFirstLesson()
+    {
+        var play = PastOpening();
+        play.Do("call UIPanelManager.CLassOver");
+        for (int i = 0; i < 10; i++) play.Do("tap");
+        return play;
+    }
+
     /// <summary>How many of a good the player has.</summary>
     public static int Amount(string good) => InventoryManager.Instance.GetInventory(good)?.Amout ?? 0;
 

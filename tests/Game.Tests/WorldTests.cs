@@ -8,11 +8,7 @@ public class WorldTests
     /// <summary>A new game's first lesson over, free time, then out of the classroom onto the playground.</summary>
     internal static Play Playground()
     {
-        var play = new Play();
-        play.Do("call LoadGamePanel.NewGame", "wait 3");
-        for (int i = 0; i < 10; i++) play.Do("tap");
-        play.Do("call UIPanelManager.CLassOver");
-        for (int i = 0; i < 10; i++) play.Do("tap");
+        var play = Play.AfterFirstLesson();
         play.Do("call AfterClass.FreeActivity", "tap", "tap LeavePlaceBtn");
         return play;
     }
