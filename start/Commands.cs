@@ -50,9 +50,7 @@ public static class Commands
         string[] target = words[0].Split('.');
         System.Type type = game.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
         Component component = Engine.FindAllActive(type).LastOrDefault() ?? throw new ArgumentException("no active " + target[0]);
-        // The activation panel covers the title: while it is open, only it and the privacy panel take presses.
-        UnlockPanel locker = UnityEngine.Object.FindObjectOfType<UnlockPanel>();
-        if (locker != null && !component.transform.IsChildOf(locker.transform) && component.GetComponentInParent<InformationProtectPanel>() == null)
+        if (Covered() && !(component is UnlockPanel || component is InformationProtectPanel))
             throw new InvalidOperationException("the activation panel covers " + target[0]);
         string[] args = words.Skip(1).ToArray();
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
@@ -62,6 +60,13 @@ public static class Commands
         object result = method.Invoke(component, values);
         if (result is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
     }
+
+    /// <summary>
+    /// The activation and privacy panels cover the game's scenes until the licence answer and the
+    /// consent are stored: only those panels take presses, whatever else the hierarchy holds.
+    /// </summary>
+    static bool Covered() => Scenes.InBuild(Engine.CurrentScene)
+        && (PlayerPrefs.GetInt("激活游戏", 0) != 1 || PlayerPrefs.GetInt("接受信息保护政策", 0) != 1);
 
     static object Parse(string text, System.Type type)
     {
@@ -77,13 +82,20 @@ public static class Commands
         if (name.Length == 0) { Engine.Tap(null, false); return; }
         GameObject target = name.Contains('/') ? FindActivePath(name.Split('/')) : Engine.FindActive(name) ?? Showing(name);
         if (target == null) { Engine.Tap(null, false, name); return; }
+        if (Covered() && target.GetComponentInParent<UnlockPanel>() == null && target.GetComponentInParent<InformationProtectPanel>() == null)
+            throw new InvalidOperationException("the activation panel covers " + name);
         Button button = target.GetComponent<Button>();
         IPointerClickHandler[] handlers = target.GetComponents<IPointerClickHandler>();
         if (button != null || handlers.Length > 0)
         {
             Engine.Tap(null, true);
-            if (button != null && button.interactable) button.onClick.Invoke();
-            foreach (IPointerClickHandler handler in handlers) handler.OnPointerClick(new PointerEventData { pointerPress = target });
+            // As Unity: an exception in a click's handler is logged, and the game goes on.
+            try
+            {
+                if (button != null && button.interactable) button.onClick.Invoke();
+                foreach (IPointerClickHandler handler in handlers) handler.OnPointerClick(new PointerEventData { pointerPress = target });
+            }
+            catch (Exception e) { Engine.Report(e is TargetInvocationException t ? t.InnerException : e); }
             return;
         }
         Engine.Tap(target, false);

@@ -70,6 +70,7 @@ public class TitleTests
         Assert.Equal(0, PlayerPrefs.GetInt("激活游戏"));
         Assert.True(Title.unlockPanel.activeInHierarchy);
         Assert.False(Shown(Title.NewGameBegginBtn));
+        Assert.Contains("the activation panel covers UIAnimation", play.Do("call UIAnimation.FadeOut 0.1"));
         Assert.Contains("the activation panel covers LoadGamePanel", play.Do("call LoadGamePanel.NewGame"));
         Assert.Equal("00-Title", StandIn.Engine.CurrentScene);
         play.NoErrors();
