@@ -108,7 +108,12 @@ public static class Commands
     static GameObject Clickable(Transform t)
     {
         for (; t != null; t = t.parent)
+        {
             if (t.GetComponent<Button>() != null || t.GetComponents<IPointerClickHandler>().Length > 0) return t.gameObject;
+            // A row whose own button stands beside the text it shows.
+            foreach (Transform child in t)
+                if (child.gameObject.activeInHierarchy && child.GetComponent<Button>() != null) return child.gameObject;
+        }
         return null;
     }
 

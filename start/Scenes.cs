@@ -139,6 +139,8 @@ public static class Scenes
     static readonly Dictionary<Type, string> Clicks = new Dictionary<Type, string>
     {
         { typeof(SingleCernterOption), nameof(SingleCernterOption.SelectTHis) },
+        { typeof(SingleReplayOption), nameof(SingleReplayOption.SelectReplyOption) },
+        { typeof(RepairDisplay), nameof(RepairDisplay.RepairThis) },
     };
 
     public static void Build(string scene)
@@ -172,7 +174,7 @@ public static class Scenes
                 foreach (Type b in beside)
                     if (go.GetComponent(b) == null) go.AddComponent(b);
             if (Clicks.TryGetValue(type, out string click))
-                (go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(() => type.GetMethod(click).Invoke(c, null));
+                (go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddPersistentListener(c, click);
             // A panel's own animation sits on the panel.
             foreach (FieldInfo f in Wiring.SerializedFields(type))
                 if (f.FieldType == typeof(UIAnimation) && (f.Name.ToLower() == "animator" || f.Name.ToLower() == "uianimation")

@@ -22,11 +22,22 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
+        // The calls wired in the editor, each a target and its method's name: serialized, so a copy
+        // of the object keeps them, pointed at the copy's own target. They run before the others.
+        [SerializeField] List<UnityEngine.Object> persistentTargets = new List<UnityEngine.Object>();
+        [SerializeField] List<string> persistentMethods = new List<string>();
+        public void AddPersistentListener(UnityEngine.Object target, string method)
+        {
+            persistentTargets.Add(target);
+            persistentMethods.Add(method);
+        }
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
+            for (int i = 0; i < persistentTargets.Count; i++)
+                StandIn.Engine.FindMethod(persistentTargets[i].GetType(), persistentMethods[i]).Invoke(persistentTargets[i], null);
             foreach (UnityAction call in listeners.ToArray()) call();
         }
     }

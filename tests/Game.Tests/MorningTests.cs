@@ -12,11 +12,10 @@ public class MorningTests
     /// <summary>The day ended and the night tapped through to the next morning.</summary>
     static readonly string[] Night = { "call GameManager.ShowDayEndPanel", "call DayEndPanel.Yes", "tap", "tap" };
 
-    /// <summary>A letter asking for an answer: read, answered with the last option, sent.</summary>
+    /// <summary>A letter asking for an answer: read, answered with its first option, sent.</summary>
     static readonly string[] Reply =
     {
-        "tap 信件", "tap envelope", "call LetterDisplay.ShowReturnLetter", "call SingleReplayOption.SelectReplyOption",
-        "call LetterPanel.SendLetter", "tap",
+        "tap 信件", "tap envelope", "call LetterDisplay.ShowReturnLetter", "tap 一切都好", "call LetterPanel.SendLetter", "tap",
     };
 
     /// <summary>A text as the letters write it, one character a line.</summary>
@@ -105,18 +104,18 @@ public class MorningTests
         Assert.Contains("[SenderText] 支教前辈（寄）", reply);
         Assert.Contains("[text] 一切都好", reply);
         Assert.Contains("[text] 想请教经验", reply);
-        Assert.Contains("[LineText] " + Vertical("想请教您，怎样才能把课上好？"), reply);
+        Assert.Contains("[LineText] " + Vertical("孩子们都很可爱，我过得很充实。"), reply);
         Assert.Contains("[textManager] 呼~回信写好啦，希望对方能尽快收到。", reply);
         Assert.True(DialogeManeger.Instance.letterCommander.HasLetterOuside);
 
-        // Day 3: the answer, with its reward.
+        // Day 3: the answer to that option, with its reward.
         play.Do(Night);
         Assert.Single(DialogeManeger.Instance.TodayLettersStack);
-        int fame = Player.Instance.Fame;
+        int books = Play.Amount("作业本");
         string answer = play.Do(ReadLetter);
-        Assert.Contains("[LineText] " + Vertical("上课最要紧的是耐心，多关心每个孩子。"), answer);
-        Assert.Contains("[textManager] (名声+5)", answer);
-        Assert.Equal(fame + 5, Player.Instance.Fame);
+        Assert.Contains("[LineText] " + Vertical("看到你过得充实，我就放心了。"), answer);
+        Assert.Contains("[textManager] (获得作业本X3)", answer);
+        Assert.Equal(books + 3, Play.Amount("作业本"));
         Assert.False(DialogeManeger.Instance.letterCommander.HasLetterOuside);
         play.NoErrors();
     }
@@ -152,16 +151,16 @@ public class MorningTests
         foreach (StudentInfo student in GameManager.Instance.StudentList)
             Assert.Contains("[StudentNameDisplay] " + student.StudentName, list);
         Assert.Contains("[KnowlegeText] 知识：0.0", list);
-        // The last student's detail, in the info panel and from the last seat of the morning classroom.
-        string last = GameManager.Instance.StudentList.Last().StudentName;
-        string detail = play.Do("tap CheckStudentBtn");
+        // The first student's detail from their row of the info panel, the last's from the last seat of the morning classroom.
+        string first = GameManager.Instance.StudentList[0].StudentName, last = GameManager.Instance.StudentList.Last().StudentName;
+        string detail = play.Do("tap " + first);
         play.Do("call StudentInfoPanel.CloseThis");
         play.Do(ReadLetter);
         play.Do("tap LeavePlaceBtn");
         string seat = play.Do("call MorningStudentDisplay.ClickThis");
-        foreach (string shown in new[] { detail, seat })
+        foreach ((string name, string shown) in new[] { (first, detail), (last, seat) })
         {
-            Assert.Contains("[StudentNameText] " + last, shown);
+            Assert.Contains("[StudentNameText] " + name, shown);
             Assert.Contains("[StudentKnowlegeText] 知识：0.0", shown);
             Assert.Contains("[StudentSelfStudy] 自学能力：", shown);
             Assert.Contains("[QualityNameText] ", shown);

@@ -10,7 +10,7 @@ public class SettingsTests
     static RepairInfo Repair(RepairType type) => GameManager.Instance.repairInfoList.Single(r => r.repairType == type);
 
     [Fact]
-    public void RepairAfterWorkIsPaidForUntilTheMoneyRunsOut()
+    public void RepairAfterWorkIsPaidForUntilTheMoneyRunsOutEachEntryItsOwn()
     {
         using var play = new Play();
         play.Do("call LoadGamePanel.NewGame", "wait 3");
@@ -23,7 +23,7 @@ public class SettingsTests
         string shown = play.Do("tap 修缮");
         Assert.Contains("[MoneyConsumText] -1400", shown);
         Assert.Contains("[MoneyConsumText] -500", shown);
-        shown = play.Do("call RepairDisplay.RepairThis", "tap", "tap");
+        shown = play.Do("tap repairDisplayList2", "tap", "tap");
         Assert.Contains("[Money] 0", shown);
         Assert.Contains("[OnlyShowText] 一段时间后", shown);
         Assert.Contains("请了一些老师傅来翻修学校操场", shown);
@@ -33,9 +33,19 @@ public class SettingsTests
 
         shown = play.Do("tap ContinueBtn", "tap 修缮");
         Assert.Contains("[MoneyConsumText] -1200", shown);
-        Assert.Contains("额，好像没有那么多资金呢。", play.Do("call RepairDisplay.RepairThis"));
-        Assert.Equal(2, Repair(RepairType.操场).CurrentLevel);
+        Assert.Contains("额，好像没有那么多资金呢。", play.Do("tap repairDisplayList0"));
+        Assert.Equal(1, Repair(RepairType.菜地).CurrentLevel);
         Assert.Equal(0, Player.Instance.Money);
+
+        // With money from the settings' button, the vegetable plot and the classroom, each by its own entry.
+        play.Do("tap", "call RepairSchoolPanel.CloseThis", "call UIPanelManager.ShowSettingPanel");
+        for (int i = 0; i < 8; i++) play.Do("call SettingPanel.Add钱");
+        play.Do("tap 修缮", "tap repairDisplayList0", "tap", "tap", "tap ContinueBtn");
+        Assert.Equal(2, Repair(RepairType.菜地).CurrentLevel);
+        Assert.Contains("解锁第一排菜地", Player.Instance.buffValue.开启功能记录);
+        play.Do("tap 修缮", "tap repairDisplayList1", "tap", "tap");
+        Assert.Equal(2, Repair(RepairType.教室).CurrentLevel);
+        Assert.Equal(1, Player.Instance.buffValue.教学知识获取);
         play.NoErrors();
     }
 
