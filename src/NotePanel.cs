@@ -20,13 +20,10 @@ public class NotePanel : MonoBehaviour
 
     public void ShowTodayNode()
     {
-        // Always restarts at the first note; with no notes the board stays empty.
+        // Always restarts at the first note; the board is opened only on a day with notes (its icon is hidden otherwise).
         CurrentNodeCount = 0;
-        if (DialogeManeger.Instance.TodayNoteList.Count > 0)
-        {
-            Content.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Content;
-            Sender.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Sender;
-        }
+        Content.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Content;
+        Sender.text = DialogeManeger.Instance.TodayNoteList[CurrentNodeCount].Sender;
 
         UpdateDisplay();
 

@@ -14,6 +14,7 @@ public static class Places
         public string Object, Name, Activity, TargetPlace, LimitAfter, Trigger, AfterTrigger;
         public TalkingIconType Type;
         public GlobalString? Limit;
+        public ShowGameSceanInformType? Marker;
     }
 
     static Icon I(TalkingIconType type, string name, string activity = null, GlobalString? limit = null, string after = null) =>
@@ -22,7 +23,8 @@ public static class Places
 
     static readonly Icon[] Office =
     {
-        I(TalkingIconType.OpenLetterPanel, "信件"), I(TalkingIconType.OpenNotePanel, "公告栏"),
+        new Icon { Object = "信件", Type = TalkingIconType.OpenLetterPanel, Marker = ShowGameSceanInformType.今日信件数量 },
+        new Icon { Object = "公告栏", Type = TalkingIconType.OpenNotePanel, Marker = ShowGameSceanInformType.今日笔记数量 },
         I(TalkingIconType.OpenStudentInfoPanel, "学生档案"), I(TalkingIconType.Repair, "修缮"),
         I(TalkingIconType.OpenGraduateStudentPanel, "毕业生"),
         I(TalkingIconType.Item, "备课案", "日常", GlobalString.看过备课案了, "看过了"),
@@ -103,6 +105,7 @@ public static class Places
                 CharacterStatInfo info = item.AddComponent<CharacterStatInfo>();
                 info.CharacterName = c.character;
                 info.CharacterStatName = state;
+                if (c.type == TalkingIconType.Character) Mark(item, ShowGameSceanInformType.好感度, c.character);
                 label.LabelItem.Add(item);
             }
             scean.LabelDisplayInfoList.Add(label);
@@ -141,7 +144,18 @@ public static class Places
         }
         t.EventTriggetName = icon.Trigger ?? "";
         t.OutOfEventTriggetActivity = icon.AfterTrigger ?? "";
+        if (icon.Marker != null) Mark(go, icon.Marker.Value);
         Wiring.Fill(go);
         return go;
+    }
+
+    /// <summary>The scene's marker on an icon: the count or the affinity it shows, the icon hidden while there is nothing to read.</summary>
+    static void Mark(GameObject icon, ShowGameSceanInformType type, string character = "")
+    {
+        ShowGameSceanImformation marker = icon.AddComponent<ShowGameSceanImformation>();
+        marker.informType = type;
+        marker.CharacterName = character;
+        marker.TargetObject = icon;
+        marker.TargetText = icon.AddComponent<TextMesh>();
     }
 }

@@ -46,7 +46,7 @@ public static class Scenes
         { (typeof(ReplyOptions), "ReplyOptionDisplay"), 3 },
         { (typeof(DayEndPanel), "buttons"), 2 },
         { (typeof(InventoryDisplay), "LabelList"), 6 },
-        { (typeof(FarmPanel), "FarmVegetableDisplayList"), 6 },
+        { (typeof(FarmPanel), "FarmVegetableDisplayList"), 12 },
         { (typeof(MapPanel), "PlaceIconList"), 6 },
         { (typeof(SingleSelectCourseDisplay), "Stars"), 4 },
         { (typeof(TeachProcessDisplay), "Stars"), 4 },
@@ -237,6 +237,11 @@ public static class Scenes
         panel.unlockPanel.GetComponentInChildren<Text>(true).text = "请输入激活码，激活游戏";
         panel.protectPanel.main.SetActive(true);
         panel.protectPanel.main.GetComponentInChildren<Text>(true).text = "请阅读并同意《用户协议》与《隐私政策》";
+        panel.NewGameBegginBtn.GetComponentInChildren<Text>(true).text = "开始游戏";
+        panel.GameContinueBtn.GetComponentInChildren<Text>(true).text = "继续游戏";
+        panel.GameDataBtn.GetComponentInChildren<Text>(true).text = "游戏数据";
+        panel.GiftBtn.GetComponentInChildren<Text>(true).text = "礼包兑换";
+        panel.ShowRecommandBtn.GetComponentInChildren<Text>(true).text = "推荐游戏";
         ads.SetActive(true);
         canvas.SetActive(true);
     }
@@ -297,13 +302,15 @@ public static class Scenes
         for (int i = 0; i < activities.Count; i++) activities[i].name = (activities[i].activityType = (OutsideActivityType)i).ToString();
         Places.Build(Get<GameSceanManager>(roots), Get<InventoryManager>(roots));
         // The farm's chosen seed is the one its operation panel shows; each plot has its number, and
-        // its harvest pop-up the crop's picture beside the count. No good starts chosen in a pick list.
+        // its harvest pop-up the crop's picture beside the count. The plots stand in four rows of
+        // three, rows 3 and 4 in Line3 and Line4 (shown once unlocked). No good starts chosen in a pick list.
         UnityEngine.Object.Destroy(ui.FarmPanelPrefabs.SelectGood.gameObject);
         ui.FarmPanelPrefabs.SelectGood = ui.FarmPanelPrefabs.operatePanel.showGood;
         for (int i = 0; i < ui.FarmPanelPrefabs.FarmVegetableDisplayList.Count; i++)
         {
             FarmVegetableDisplay plot = ui.FarmPanelPrefabs.FarmVegetableDisplayList[i];
             plot.PosNum = i;
+            if (i >= 6) plot.transform.SetParent((i < 9 ? ui.FarmPanelPrefabs.Line3 : ui.FarmPanelPrefabs.Line4).transform, false);
             new GameObject("Picture", typeof(Image)).transform.SetParent(plot.HavestAniPrefabs.transform, false);
         }
         UnityEngine.Object.Destroy(ui.selectOneTypeGoodPanelPrefabs.CurrentSelect.gameObject);
@@ -311,12 +318,18 @@ public static class Scenes
         // The morning classroom's seats start hidden: the roll-call seats a student in each hidden one (NewBeforeClass).
         foreach (MorningStudentDisplay seat in ui.NewBeforeClassPrefabs.morningStudentDisplayList) seat.gameObject.SetActive(false);
         // Fishing: the bite and the catch open in their turn; the cast's strength bar is an animated
-        // picture, here resting on its first frame (the stand-in's Animator plays no clips); the hook
+        // picture whose clip steps its frames scrollbar1 to scrollbar20, twenty a second; the hook
         // hangs at the top of the water.
         ui.fishingPanelPrefabs.getFishPanel.gameObject.SetActive(false);
         ui.fishingPanelPrefabs.showFishPanel.gameObject.SetActive(false);
-        ui.fishingPanelPrefabs.beforeFishing.StrengthBar.gameObject.AddComponent<Image>().sprite = new Sprite { name = "scrollbar1" };
+        Animator strengthBar = ui.fishingPanelPrefabs.beforeFishing.StrengthBar;
+        strengthBar.clip = Enumerable.Range(1, 20).Select(i => new Sprite { name = "scrollbar" + i }).ToArray();
+        strengthBar.frameRate = 20;
+        strengthBar.gameObject.AddComponent<Image>().sprite = strengthBar.clip[0];
         ui.fishingPanelPrefabs.getFishPanel.fishHook.transform.localPosition = new Vector3(0, 250, 0);
+        // The letter's envelope opens with its letter (Envelope.SetEnvelope); the shop's many button buys ten.
+        ui.letterPanelPrefabs.envelope.gameObject.SetActive(false);
+        ui.InventoryPanelPrefabs.inventoryDisplay.SelectMutiplyTimes = 10;
         // The repair panel's three entries, and the ad button for action points.
         RepairType[] repairs = { RepairType.菜地, RepairType.教室, RepairType.操场 };
         for (int i = 0; i < repairs.Length; i++) ui.RepairPanelPrefabs.repairDisplayList[i].CurrentRepairType = repairs[i];

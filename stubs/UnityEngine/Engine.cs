@@ -280,13 +280,16 @@ namespace StandIn
             FrameCount++;
             Time += FrameTime;
             DestroyDue();
-            List<MonoBehaviour> behaviours = ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            List<Component> components = ActiveObjects().SelectMany(g => g.components).ToList();
+            List<MonoBehaviour> behaviours = components.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in behaviours)
                 if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) { Call(mb, "Update"); Call(mb, "OnGUI"); }
             foreach (Coroutine co in coroutines.ToList())
                 if (!co.done && !co.endOfFrame && Ready(co)) Step(co);
+            foreach (Animator animator in components.OfType<Animator>())
+                if (animator.enabled && !animator.destroyed) animator.Advance(FrameTime);
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "LateUpdate");
             foreach (var inv in invokes.ToList())

@@ -145,6 +145,17 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1;
+        /// <summary>The clip the editor gave it: the pictures it shows in turn on the Image beside it, and how many a second.</summary>
+        public Sprite[] clip;
+        public float frameRate;
+        float played;
+        /// <summary>The engine's part: the clip steps with game time while speed is not 0, and loops.</summary>
+        internal void Advance(float seconds)
+        {
+            if (clip == null || clip.Length == 0 || speed == 0) return;
+            played += seconds * speed;
+            GetComponent<UI.Image>().sprite = clip[(int)(played * frameRate) % clip.Length];
+        }
         public void SetBool(string name, bool value) { }
         public void SetTrigger(string name) { }
         public void Play(string stateName) { }

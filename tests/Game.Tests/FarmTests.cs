@@ -16,6 +16,7 @@ public class FarmTests
         string shown = play.Do("tap 菜地", "tap", "tap", "tap", "tap", "tap", "tap");
         Assert.Contains("[ShowText] 这里是学校的菜地，从此就属于你啦！", shown);
         Assert.Contains("(获得白菜种子X5)", shown);
+        Assert.False(UnityEngine.Object.FindObjectOfType<FarmPanel>().Line3.activeSelf); // until the 菜地 repair
         int points = Player.Instance.ActionPoint;
 
         shown = play.Do("call FarmPanel.BegginToSeed", "tap", "call SelectOneTypeGoodPanel.ComfirmThis");

@@ -4,9 +4,9 @@ using static WorldTests;
 /// <summary>Fishing at the lake (JOBS.md 30), with bait bought at the grocery.</summary>
 public class FishingTests
 {
-    /// <summary>The lake's 钓鱼 option paid, the bait chosen, the cast (a tap on the strength bar) and the bite read.</summary>
-    static string Cast(Play play) =>
-        play.Do("tap 钓鱼", "tap", "tap CenterOptionList0", "tap ShowGoodPrefabs(Clone)", "call SelectOneTypeGoodPanel.ComfirmThis", "tap", "tap", "tap", "tap");
+    /// <summary>The lake's 钓鱼 option paid, the bait chosen, the cast (a tap on the strength bar, after it ran that long) and the bite read.</summary>
+    static string Cast(Play play, float bar) =>
+        play.Do("tap 钓鱼", "tap", "tap CenterOptionList0", "tap ShowGoodPrefabs(Clone)", "call SelectOneTypeGoodPanel.ComfirmThis", "tap", "wait " + bar, "tap", "tap", "tap");
 
     /// <summary>The hook let go after waiting for the fish; it sinks to the fish and comes up again.</summary>
     static string Hook(Play play, int wait) => play.Do("wait " + wait, "tap", "wait 140");
@@ -22,10 +22,10 @@ public class FishingTests
         Travel(play, "湖边");
         int points = Player.Instance.ActionPoint;
 
-        string shown = Cast(play);
+        string shown = Cast(play, 0);
         Assert.Contains("[ActionPoint] " + (points - 15), shown);
         Assert.Contains("[PanelTitle] 选择鱼饵", shown);
-        Assert.Contains("[ShowResultText] 不给力！", shown);
+        Assert.Contains("[ShowResultText] 一般般！", shown);
         Assert.Contains("好像有鱼儿上钩啦！", shown);
         shown = Hook(play, 150);
         Assert.Contains("[ShowResultText] 哇！成功！", shown);
@@ -39,7 +39,7 @@ public class FishingTests
         Assert.Matches(@"\(钓鱼经验\+\d+\)", shown);
 
         play.Do("tap");
-        Cast(play);
+        Assert.Contains("[ShowResultText] 不给力！", Cast(play, 0.5f));
         shown = Hook(play, 60);
         Assert.Contains("[Title] 额。。。", shown);
         Assert.Contains("[FishNameText] 一堆垃圾", shown);

@@ -170,17 +170,18 @@ public class MorningTests
     }
 
     [Fact]
-    public void AnUnreadLetterKeepsThePlayerInTheOfficeAndAnEmptyBoardShowsNothing()
+    public void AnUnreadLetterKeepsThePlayerInTheOfficeAndNothingToReadHidesItsIcon()
     {
         using var play = new Play();
         play.Do(Play.Opening);
         Assert.Contains("[textManager] 窗台上还有一封未读的信件。先读读信吧。", play.Do("tap LeavePlaceBtn", "tap"));
         Assert.Equal("办公室早晨", GameSceanManager.Instance.CurrentGameScean.PlaceName);
+        // No notes on the first day: the board's icon is hidden; once read, so is the letter's.
         Assert.Empty(DialogeManeger.Instance.TodayNoteList);
-        play.Do("tap 公告栏");
-        NotePanel panel = Object.FindObjectOfType<NotePanel>();
-        Assert.False(panel.NextOneBtn.activeSelf);
-        Assert.False(panel.LastOnBtn.activeSelf);
+        Assert.Null(StandIn.Engine.FindActive("公告栏"));
+        Assert.NotNull(StandIn.Engine.FindActive("信件"));
+        play.Do(ReadLetter);
+        Assert.Null(StandIn.Engine.FindActive("信件"));
         play.NoErrors();
     }
 }

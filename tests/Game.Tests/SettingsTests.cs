@@ -46,6 +46,13 @@ public class SettingsTests
         play.Do("tap 修缮", "tap repairDisplayList1", "tap", "tap");
         Assert.Equal(2, Repair(RepairType.教室).CurrentLevel);
         Assert.Equal(1, Player.Instance.buffValue.教学知识获取);
+        // The farm's third row is open to sow; the fourth stays locked.
+        play.Do("tap ContinueBtn", "tap 信件", "tap envelope", "call LetterPanel.CloesLetterPanel", "tap", "tap");
+        play.Do("tap LeavePlaceBtn", "tap 菜地", "tap", "tap", "tap", "tap", "tap", "tap");
+        FarmPanel farm = Object.FindObjectOfType<FarmPanel>();
+        Assert.True(farm.Line3.activeSelf && farm.Line4Lock.activeSelf && !farm.Line4.activeSelf);
+        play.Do("call FarmPanel.BegginToSeed", "tap", "tap ShowGoodPrefabs(Clone)", "call SelectOneTypeGoodPanel.ComfirmThis", "tap FarmVegetableDisplayList6");
+        Assert.Contains(FarmManager.Instance.farmVegetables, v => v.PosNum == 6);
         play.NoErrors();
     }
 

@@ -21,6 +21,7 @@ public class TitleTests
         {
             Assert.Contains("[Content] 系统异常", play.Output); // the install check: not Android
             Assert.True(ButtonsShown(continueGame: false));
+            Assert.Contains("[NewGameBegginBtn.Text] 开始游戏", play.Output);
             Assert.False(Shown(Title.BlackCover) || Shown(Title.KuaibaoOpening) || Shown(Title.MyOpening) || Shown(Title.protectPanel));
             play.Do("call LoadGamePanel.NewGame");
             Assert.Equal("01-GameScene", Engine.CurrentScene);
@@ -29,6 +30,7 @@ public class TitleTests
         using (var play = new Play(dataDir: dir))
         {
             Assert.True(ButtonsShown(continueGame: true));
+            Assert.Contains("[GameContinueBtn.Text] 继续游戏", play.Output);
             play.Do("call LoadGamePanel.Continue", "call GameManager.RestartGame");
             Assert.Equal("02-Main", Engine.CurrentScene);
             Assert.Equal(LoadGameType.RestartPanel, Title.ThisLoadGameType);

@@ -106,8 +106,6 @@ public class WorldTests
     {
         using var play = Playground();
         play.Do("tap 去办公室", "wait 1");
-        play.Do("tap 公告栏");
-        Assert.NotNull(Object.FindObjectOfType<NotePanel>());
         play.Do("tap 学生档案");
         Assert.NotNull(Object.FindObjectOfType<StudentInfoPanel>());
         play.Do("tap 毕业生");
