@@ -66,9 +66,8 @@ public class CardActivity : MonoBehaviour
 
     private IEnumerator 解答()
     {
-        // Reads the top of the discard pile, so the last played card must already have been added
-        // there before this runs.
-        if (CardSystem.Instantce.GetLastPlayedCard().CardName == "提问")
+        // Reads the card played before this one (none before the first card).
+        if (CardSystem.Instantce.GetLastPlayedCard()?.CardName == "提问")
         {
             foreach (StudentSit studentSit in CardSystem.Instantce.SitList)
             {

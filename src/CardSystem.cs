@@ -297,7 +297,7 @@ public class CardSystem : MonoBehaviour
     /// </summary>
     public void CardGameBeggin()
     {
-        StartCoroutine(DoCardGameBeggin());
+        StartCoroutine(GameManager.Instance.DoCardGameBeggin());
     }
 
     /// <summary>
@@ -331,8 +331,8 @@ public class CardSystem : MonoBehaviour
     /// </summary>
     /// <returns></returns>
     public Card GetLastPlayedCard(){
-        // Throws if nothing has been discarded yet.
-        return cardDest.DropCards[cardDest.DropCards.Count-1];
+        // Null before the first card is played.
+        return CardsThatHadPlayed.Count > 0 ? CardsThatHadPlayed[CardsThatHadPlayed.Count-1] : null;
     }
 
     
@@ -490,6 +490,8 @@ public class CardSystem : MonoBehaviour
 
             //根据卡牌类型操作
             cardActivity.PlayCard(card);
+            // Joined once its effect has started, so the effect reads the card played before it.
+            CardsThatHadPlayed.Add(card);
 
             // Yields one frame per occupied seat, letting the effect coroutines start before the
             // state check.

@@ -333,6 +333,8 @@ public static class Scenes
         hand.MyCardLImit = hand.CardPosList.Count;
         hand.Speed = hand.CarMoveSpeed = 40;
         hand.NewCardStartPos = 800;
+        // How often a student answers a card with its line (compared with Random.value), as the editor set it.
+        cardTable.StudentWordSystem.CardWordRate = 0.3f;
         Open(hand.gameObject, cardTable.cardActivity.gameObject, cardTable.wordSystem.gameObject, cardTable.cardDest.gameObject,
             cardTable.classAtmosphere.gameObject, cardTable.StudentWordSystem.gameObject, game.classItemAnimator.gameObject);
 

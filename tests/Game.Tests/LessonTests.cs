@@ -136,19 +136,27 @@ public class LessonTests
     public void CardLessonPlaysCardsUntilClassIsOver()
     {
         using var play = Morning();
-        string dealt = play.Do("tap", "tap", "tap", "tap", "tap", "tap", "call GameManager.DoCardGameBeggin");
+        var deck = CardSystem.Instantce.cardDest.CardDestCards; // 提问 then 解答 dealt first
+        foreach (string name in new[] { "解答", "提问" }) { Card card = deck.Find(c => c.CardName == name); deck.Remove(card); deck.Insert(0, card); }
+        // The card table's own start is the game manager's: the lesson's minutes and seats.
+        string dealt = play.Do("tap", "tap", "tap", "tap", "tap", "tap", "call CardSystem.CardGameBeggin");
         Assert.Contains("[ActionPointDisplay] 90min", dealt);
         Assert.Equal(3, dealt.Split('\n').Count(l => l.StartsWith("[CardNameText]")));
         string played = play.Do("tap CardPosList0/CardPrefabs(Clone)", "tap CardPosList0/CardPrefabs(Clone)");
         Assert.Contains("[TeacherWordPrefabs.Text]", played);
         Assert.Contains("[ShowStudentGainPrefabs(Clone)] 知识+", played);
-        Assert.True(Knowledge() > 0);
+        float asked = Knowledge();
+        Assert.True(asked > 0);
+        play.Do("tap CardPosList0/CardPrefabs(Clone)", "tap CardPosList0/CardPrefabs(Clone)");
+        Assert.Equal(10 * asked, Knowledge() - asked, 1); // 解答 right after 提问: 10 each, not 3
         Assert.Contains("[CardNameText]", play.Do("call CardSystem.搜肠刮肚"));
         string turn = play.Do("call CardSystem.EndTurn");
         Assert.Equal(3, turn.Split('\n').Count(l => l.StartsWith("[CardNameText]")));
-        while (CardSystem.Instantce.myCard.GetActionPoint > 3) play.Do("call CardSystem.EndTurn");
+        for (int i = 0; i < 40 && CardSystem.Instantce.myCard.GetActionPoint > 3; i++) play.Do("call CardSystem.EndTurn");
+        Assert.True(CardSystem.Instantce.myCard.GetActionPoint <= 3);
         ClassEvent bell = CardSystem.Instantce.ClassEventPanel;
-        while (!bell.gameObject.activeSelf) play.Do("tap CardPosList0/CardPrefabs(Clone)", "tap CardPosList0/CardPrefabs(Clone)");
+        for (int i = 0; i < 5 && !bell.gameObject.activeSelf; i++) play.Do("tap CardPosList0/CardPrefabs(Clone)", "tap CardPosList0/CardPrefabs(Clone)");
+        Assert.True(bell.gameObject.activeSelf);
         Assert.True(CardSystem.Instantce.myCard.GetActionPoint <= 0);
         Assert.Equal("下课时间到", bell.ClassEventText.text);
         string results = play.Do("tap EventBtn");
