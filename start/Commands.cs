@@ -27,7 +27,10 @@ public static class Commands
                 case "call": Call(rest); break;
                 case "tap": Tap(rest); break;
                 case "type": Type(rest); break;
-                case "wait": Engine.RunFor(float.Parse(rest, CultureInfo.InvariantCulture)); Engine.FlushScreen(); return;
+                case "wait":
+                    Engine.RunFor(float.Parse(rest, CultureInfo.InvariantCulture));
+                    Engine.FlushScreen();
+                    return;
                 case "quit": Engine.Quit = true; return;
                 default: Console.Out.WriteLine("? unknown command: " + parts[0]); return;
             }
@@ -79,9 +82,17 @@ public static class Commands
 
     static void Tap(string name)
     {
-        if (name.Length == 0) { Engine.Tap(null, false); return; }
+        if (name.Length == 0)
+        {
+            Engine.Tap(null, false);
+            return;
+        }
         GameObject target = name.Contains('/') ? FindActivePath(name.Split('/')) : Engine.FindActive(name) ?? Showing(name);
-        if (target == null) { Engine.Tap(null, false, name); return; }
+        if (target == null)
+        {
+            Engine.Tap(null, false, name);
+            return;
+        }
         if (Covered() && target.GetComponentInParent<UnlockPanel>() == null && target.GetComponentInParent<InformationProtectPanel>() == null)
             throw new InvalidOperationException("the activation panel covers " + name);
         Button button = target.GetComponent<Button>();

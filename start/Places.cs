@@ -17,7 +17,7 @@ public static class Places
         public ShowGameSceanInformType? Marker;
     }
 
-    static Icon I(TalkingIconType type, string name, string activity = null, GlobalString? limit = null, string after = null) =>
+    static Icon NamedIcon(TalkingIconType type, string name, string activity = null, GlobalString? limit = null, string after = null) =>
         new Icon { Object = name, Type = type, Name = name, Activity = activity, Limit = limit, LimitAfter = after };
     static Icon Go(string target) => new Icon { Object = "去" + target, Type = TalkingIconType.GoPlace, TargetPlace = target };
 
@@ -25,14 +25,14 @@ public static class Places
     {
         new Icon { Object = "信件", Type = TalkingIconType.OpenLetterPanel, Marker = ShowGameSceanInformType.今日信件数量 },
         new Icon { Object = "公告栏", Type = TalkingIconType.OpenNotePanel, Marker = ShowGameSceanInformType.今日笔记数量 },
-        I(TalkingIconType.OpenStudentInfoPanel, "学生档案"), I(TalkingIconType.Repair, "修缮"),
-        I(TalkingIconType.OpenGraduateStudentPanel, "毕业生"),
-        I(TalkingIconType.Item, "备课案", "日常", GlobalString.看过备课案了, "看过了"),
-        I(TalkingIconType.Item, "猫", "日常", GlobalString.撸过猫了, "撸过了"),
+        NamedIcon(TalkingIconType.OpenStudentInfoPanel, "学生档案"), NamedIcon(TalkingIconType.Repair, "修缮"),
+        NamedIcon(TalkingIconType.OpenGraduateStudentPanel, "毕业生"),
+        NamedIcon(TalkingIconType.Item, "备课案", "日常", GlobalString.看过备课案了, "看过了"),
+        NamedIcon(TalkingIconType.Item, "猫", "日常", GlobalString.撸过猫了, "撸过了"),
     };
 
     /// <summary>A character's label: its states at this place, each an icon shown on the days the character is in it.</summary>
-    static (string character, TalkingIconType type, GlobalString limit, string[] states) C(string character, TalkingIconType type, GlobalString limit, params string[] states) =>
+    static (string character, TalkingIconType type, GlobalString limit, string[] states) CharacterLabel(string character, TalkingIconType type, GlobalString limit, params string[] states) =>
         (character, type, limit, states);
 
     public static void Build(GameSceanManager manager, InventoryManager inventory)
@@ -46,29 +46,29 @@ public static class Places
             Place(templates, "办公室对话", GameSceanType.SchoolRoom),
             Place(templates, "教室早晨", GameSceanType.SchoolRoom),
             Place(templates, "教室", GameSceanType.SchoolRoom),
-            Place(templates, "厨房", GameSceanType.SchoolRoom, I(TalkingIconType.Item, "灶台", "日常", GlobalString.做过饭了, "做过饭了")),
+            Place(templates, "厨房", GameSceanType.SchoolRoom, NamedIcon(TalkingIconType.Item, "灶台", "日常", GlobalString.做过饭了, "做过饭了")),
             Place(templates, "操场", GameSceanType.universal, Go("办公室"), Go("教室"), Go("厨房"),
                 new Icon { Object = "菜地", Type = TalkingIconType.GoToFarm }),
             Place(templates, "湖边", GameSceanType.universal, new[] { new Icon { Object = "钓鱼", Type = TalkingIconType.Fishing } },
-                new[] { C("老张", TalkingIconType.Character, GlobalString.和老张探讨钓鱼, "钓鱼", "要鱼饵"),
-                        C("刘大妈", TalkingIconType.Npc, GlobalString.和刘大妈聊天, "洗衣服", "要鱼") },
+                new[] { CharacterLabel("老张", TalkingIconType.Character, GlobalString.和老张探讨钓鱼, "钓鱼", "要鱼饵"),
+                        CharacterLabel("刘大妈", TalkingIconType.Npc, GlobalString.和刘大妈聊天, "洗衣服", "要鱼") },
                 "发现蚯蚓", "发现泥鳅"),
-            Place(templates, "山脚", GameSceanType.universal, new[] { I(TalkingIconType.Item, "山路", "日常") },
-                new[] { C("陶老", TalkingIconType.Character, GlobalString.和隐士探讨学问, "散步", "要肉"),
-                        C("李二狗", TalkingIconType.Character, GlobalString.和李二狗聊天, "歇脚", "要口粮") },
+            Place(templates, "山脚", GameSceanType.universal, new[] { NamedIcon(TalkingIconType.Item, "山路", "日常") },
+                new[] { CharacterLabel("陶老", TalkingIconType.Character, GlobalString.和隐士探讨学问, "散步", "要肉"),
+                        CharacterLabel("李二狗", TalkingIconType.Character, GlobalString.和李二狗聊天, "歇脚", "要口粮") },
                 "发现野草莓", "发现蘑菇", "发现竹笋", "发现木材", "发现枸杞"),
-            Place(templates, "田野", GameSceanType.universal, new[] { I(TalkingIconType.Npc, "农民", "日常", GlobalString.和路人农民交谈, "聊过了") },
-                new[] { C("老农", TalkingIconType.Character, GlobalString.农伯伯请教种植, "种地", "要帮忙"),
-                        C("陈奶奶", TalkingIconType.Npc, GlobalString.和陈奶奶聊天, "乘凉", "要帮忙") },
+            Place(templates, "田野", GameSceanType.universal, new[] { NamedIcon(TalkingIconType.Npc, "农民", "日常", GlobalString.和路人农民交谈, "聊过了") },
+                new[] { CharacterLabel("老农", TalkingIconType.Character, GlobalString.农伯伯请教种植, "种地", "要帮忙"),
+                        CharacterLabel("陈奶奶", TalkingIconType.Npc, GlobalString.和陈奶奶聊天, "乘凉", "要帮忙") },
                 "发现柿子", "发现枇杷", "发现紫苏", "发现田鸡"),
             Place(templates, "印刷厂", GameSceanType.universal,
-                new[] { I(TalkingIconType.Npc, "何小芳", "日常", GlobalString.和小芳玩, "聊过了"), I(TalkingIconType.Npc, "工人", "日常", GlobalString.帮忙卸货, "聊过了") },
-                new[] { C("何厂长", TalkingIconType.Npc, GlobalString.听厂长抱怨, "巡厂", "要帮忙") }),
+                new[] { NamedIcon(TalkingIconType.Npc, "何小芳", "日常", GlobalString.和小芳玩, "聊过了"), NamedIcon(TalkingIconType.Npc, "工人", "日常", GlobalString.帮忙卸货, "聊过了") },
+                new[] { CharacterLabel("何厂长", TalkingIconType.Npc, GlobalString.听厂长抱怨, "巡厂", "要帮忙") }),
             Place(templates, "集市", GameSceanType.universal,
-                new[] { I(TalkingIconType.Npc, "肉铺", "日常"), I(TalkingIconType.Npc, "菜摊", "日常"), I(TalkingIconType.Npc, "杂货店", "日常"),
-                        I(TalkingIconType.Npc, "阿明", "日常"),
+                new[] { NamedIcon(TalkingIconType.Npc, "肉铺", "日常"), NamedIcon(TalkingIconType.Npc, "菜摊", "日常"), NamedIcon(TalkingIconType.Npc, "杂货店", "日常"),
+                        NamedIcon(TalkingIconType.Npc, "阿明", "日常"),
                         new Icon { Object = "修车人", Type = TalkingIconType.EventTrigger, Name = "修车人", Activity = "日常", Trigger = "拥有二手车了", AfterTrigger = "买过车了" } },
-                new[] { C("肥波", TalkingIconType.Npc, GlobalString.已经帮过肥波了, "收饲料") }),
+                new[] { CharacterLabel("肥波", TalkingIconType.Npc, GlobalString.已经帮过肥波了, "收饲料") }),
         };
         manager.SceanPrefabsList = places;
         Object.Instantiate(places[0], manager.transform);

@@ -193,7 +193,11 @@ public static class Scenes
                     for (int i = 0; i < count; i++)
                     {
                         // A list of pictures: the editor's entries, with no art here.
-                        if (!typeof(Component).IsAssignableFrom(element)) { list.Add(null); continue; }
+                        if (!typeof(Component).IsAssignableFrom(element))
+                        {
+                            list.Add(null);
+                            continue;
+                        }
                         GameObject slot = new GameObject(f.Name + i);
                         slot.transform.SetParent(go.transform, false);
                         slot.AddComponent(element);
@@ -292,14 +296,19 @@ public static class Scenes
         for (int i = 0; i < map.Length; i++)
         {
             PlaceIcon icon = ui.MapPanelPrefabs.PlaceIconList[i];
-            icon.name = icon.TargetPlaceName = map[i];
+            icon.name = map[i];
+            icon.TargetPlaceName = map[i];
             icon.PlaceLocation = location[i];
             // The icon itself is the button the map wires (MapPanel.SetMapPanel).
             icon.btn = icon.gameObject.AddComponent<Button>();
         }
         // The after-class activity board: one slot for each outdoor activity, in the enum's order.
         List<SingelOutsideActivityDisplay> activities = ui.AfterClassPrefabs.activityPanel.singelOutsideActivityDisplays;
-        for (int i = 0; i < activities.Count; i++) activities[i].name = (activities[i].activityType = (OutsideActivityType)i).ToString();
+        for (int i = 0; i < activities.Count; i++)
+        {
+            activities[i].activityType = (OutsideActivityType)i;
+            activities[i].name = activities[i].activityType.ToString();
+        }
         Places.Build(Get<GameSceanManager>(roots), Get<InventoryManager>(roots));
         // The farm's chosen seed is the one its operation panel shows; each plot has its number, and
         // its harvest pop-up the crop's picture beside the count. The plots stand in four rows of
@@ -346,7 +355,8 @@ public static class Scenes
         MyCard hand = cardTable.myCard;
         for (int i = 0; i < hand.CardPosList.Count; i++) hand.CardPosList[i].CardPosNum = i + 1;
         hand.MyCardLImit = hand.CardPosList.Count;
-        hand.Speed = hand.CarMoveSpeed = 40;
+        hand.Speed = 40;
+        hand.CarMoveSpeed = 40;
         hand.NewCardStartPos = 800;
         // How often a student answers a card with its line (compared with Random.value), as the editor set it.
         cardTable.StudentWordSystem.CardWordRate = 0.3f;

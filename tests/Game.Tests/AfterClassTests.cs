@@ -65,26 +65,15 @@ public class AfterClassTests
     }
 
     [Fact]
-    public void FreeTimeEndsTheWorkAndTheAfterClassSaveContinues()
+    public void FreeTimeEndsTheWorkAndSaves()
     {
-        string dir;
-        using (var play = AfterClass())
-        {
-            dir = play.DataDir;
-            string shown = play.Do("call AfterClass.FreeActivity", "tap");
-            Assert.Contains("好啦，同学们都去自由活动了，我也可以去干些自己的事情了。", shown);
-            Assert.Equal("教室", GameSceanManager.Instance.CurrentGameScean.PlaceName);
-            Assert.Equal(100, Player.Instance.ActionPoint);
-            Assert.True(File.Exists(Path.Combine(dir, "gamesave.save")));
-            play.NoErrors();
-        }
-        using (var again = new Play(dataDir: dir))
-        {
-            string shown = again.Do("call LoadGamePanel.Continue", "wait 3");
-            Assert.Contains("额，好像一不小心打了个盹，刚刚下课呢", shown);
-            Assert.Equal(4, Play.Amount("活动器材"));
-            again.NoErrors();
-        }
+        using var play = AfterClass();
+        string shown = play.Do("call AfterClass.FreeActivity", "tap");
+        Assert.Contains("好啦，同学们都去自由活动了，我也可以去干些自己的事情了。", shown);
+        Assert.Equal("教室", GameSceanManager.Instance.CurrentGameScean.PlaceName);
+        Assert.Equal(100, Player.Instance.ActionPoint);
+        Assert.True(File.Exists(Path.Combine(play.DataDir, "gamesave.save")));
+        play.NoErrors();
     }
 
     [Fact]

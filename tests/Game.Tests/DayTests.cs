@@ -17,6 +17,24 @@ public class DayTests
         Assert.Equal(6, GameManager.Instance.StudentList.Count);
         foreach (StudentInfo student in GameManager.Instance.StudentList)
             Assert.Contains("[StudentNameText] " + student.StudentName, shown);
+        // GameInit ran every loader over the shipped settings files.
+        GameManager game = GameManager.Instance;
+        ClassEventManager classes = ClassEventManager.Instance;
+        Assert.NotEmpty(game.QualityList);
+        Assert.NotEmpty(game.studentTypeList);
+        Assert.Equal(4, Player.Instance.playerProperties.Count);
+        Assert.NotNull(InventoryManager.Instance.GetGood("白菜种子"));
+        Assert.NotEmpty(CharacterManager.Instance.CharacterList);
+        Assert.NotEmpty(DialogeManeger.Instance.Writers);
+        Assert.NotEmpty(classes.课堂内容List);
+        Assert.NotEmpty(classes.AllClassTargetList);
+        Assert.NotEmpty(classes.CourseList);
+        Assert.NotEmpty(classes.StudentMorningEventList);
+        Assert.NotEmpty(classes.OutsideActivityList);
+        Assert.NotEmpty(classes.PoemsList);
+        Assert.NotEmpty(classes.ChattingEventList);
+        Assert.NotEmpty(classes.WorldActivityList);
+        Assert.NotEmpty(CardSystem.Instantce.StatList);
         Assert.Contains("[ShowCurrentNoText] 第6/6名", shown);
         Assert.Contains("[textManager] 感觉都是些好孩子呢。", shown);
         Assert.Null(Object.FindObjectOfType<ShowStudentAtBegginingPanel>());
@@ -52,7 +70,7 @@ public class DayTests
             Assert.Equal("办公室早晨", GameSceanManager.Instance.CurrentGameScean.PlaceName);
             Assert.Null(Object.FindObjectOfType<DayEndPanel>());
             play.NoErrors();
-            dataDir = play.DataDir;
+            dataDir = play.KeepData();
             students = string.Join(",", GameManager.Instance.StudentList.Select(s => s.StudentName + s.studentValue.知识));
         }
         // The morning save: a second run's Continue opens day 2 with the same students.
@@ -74,7 +92,7 @@ public class DayTests
         using (var first = new Play())
         {
             first.Do("call LoadGamePanel.NewGame", "tap", "tap");
-            dataDir = first.DataDir;
+            dataDir = first.KeepData();
         }
         using (var morning = new Play(dataDir: dataDir))
         {
@@ -85,6 +103,7 @@ public class DayTests
             Assert.Single(DialogeManeger.Instance.TodayLettersStack);
             // The lesson over: the after-class screen saves.
             morning.Do("call UIPanelManager.CLassOver");
+            morning.KeepData();
             morning.NoErrors();
         }
         using (var afterClass = new Play(dataDir: dataDir))
@@ -104,7 +123,7 @@ public class DayTests
         using (var first = new Play())
         {
             first.Do("call LoadGamePanel.NewGame");
-            dataDir = first.DataDir;
+            dataDir = first.KeepData();
         }
         using (var play = new Play(dataDir: dataDir))
         {
@@ -119,6 +138,7 @@ public class DayTests
             Assert.Equal(2, PlayerPrefs.GetInt("三好学生", 0));
             Assert.All(GameManager.Instance.StudentList, s => Assert.Contains(s.studentQualitise, q => q.QualityName == "三好学生"));
             play.Do("call EveryearRewardPanel.ClosePanel");
+            play.KeepData();
             Assert.Null(Object.FindObjectOfType<EveryearRewardPanel>());
             play.NoErrors();
         }

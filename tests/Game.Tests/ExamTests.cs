@@ -75,9 +75,12 @@ public class ExamTests
     }
 
     [Fact]
-    public void MiddleExamGraduatesTheCohortAndANewYearBeginsWithSixNewStudents()
+    public void MiddleExamGraduatesTheCohortAndANewYearBeginsWithSixNewStudentsThenPastCohortsShowIt()
     {
         using var play = FirstMorning();
+        play.Do("tap 毕业生", "wait 1");
+        Assert.NotNull(Engine.FindActive("NoStudent"));
+        play.Do("call GraduateStudentPanel.Close", "wait 1");
         GameManager game = GameManager.Instance;
         var cohort = game.StudentList.ToList();
         int money = Player.Instance.Money, fame = Player.Instance.Fame;
@@ -103,22 +106,9 @@ public class ExamTests
         Assert.Empty(game.StudentList.Intersect(cohort));
         Assert.All(game.StudentList, s => Assert.Equal(0f, s.Get考试知识()));
         Assert.Equal("办公室早晨", GameSceanManager.Instance.CurrentGameScean.PlaceName);
-        play.NoErrors();
-    }
 
-    [Fact]
-    public void PastCohortsShowNoneThenOnePageOfSix()
-    {
-        using var play = FirstMorning();
-        play.Do("tap 毕业生", "wait 1");
-        Assert.NotNull(Engine.FindActive("NoStudent"));
-        play.Do("call GraduateStudentPanel.Close", "wait 1");
-
-        Graduate(play);
-        play.Do("call GraduatePanel.NewYear", "wait 5");
-        for (int i = 0; i < 12; i++) play.Do("tap");
-        var results = ClassEventManager.Instance.studentMiddleExamResultList;
-        string shown = play.Do("tap 毕业生", "wait 1");
+        for (int i = 0; i < 10; i++) play.Do("tap");
+        shown = play.Do("tap 毕业生", "wait 1");
         Assert.Contains("[Title] 第1届学生", shown);
         Assert.Contains("[PageText] 1/1", shown);
         Assert.Contains($"[StudentGrade] 成绩：{results[5].Grade}", shown);

@@ -137,7 +137,12 @@ public class LessonTests
     {
         using var play = Morning();
         var deck = CardSystem.Instantce.cardDest.CardDestCards; // 提问 then 解答 dealt first
-        foreach (string name in new[] { "解答", "提问" }) { Card card = deck.Find(c => c.CardName == name); deck.Remove(card); deck.Insert(0, card); }
+        foreach (string name in new[] { "解答", "提问" })
+        {
+            Card card = deck.Find(c => c.CardName == name);
+            deck.Remove(card);
+            deck.Insert(0, card);
+        }
         // The card table's own start is the game manager's: the lesson's minutes and seats.
         string dealt = play.Do("tap", "tap", "tap", "tap", "tap", "tap", "call CardSystem.CardGameBeggin");
         Assert.Contains("[ActionPointDisplay] 90min", dealt);

@@ -15,6 +15,7 @@ public sealed class Play : IDisposable
     public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
+    bool keep;
 
     public Play(bool unlocked = true, string dataDir = null, string scene = Scenes.Title)
     {
@@ -77,10 +78,20 @@ public sealed class Play : IDisposable
     /// <summary>How many of a good the player has.</summary>
     public static int Amount(string good) => InventoryManager.Instance.GetInventory(good)?.Amout ?? 0;
 
+    /// <summary>The data folder, kept when this run ends for a later run of the same test (which removes it).</summary>
+    public string KeepData()
+    {
+        keep = true;
+        return DataDir;
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);
         Engine.Screen = console;
+        // The scene ends first: what its objects write as they go lands in the folder before it is removed.
+        Engine.Reset();
+        if (!keep) Directory.Delete(DataDir, true);
     }
 
     /// <summary>No exception escaped the game's code since the boot.</summary>

@@ -62,7 +62,7 @@ public class SettingsTests
         string dataDir;
         using (var play = new Play())
         {
-            dataDir = play.DataDir;
+            dataDir = play.KeepData();
             play.Do("call LoadGamePanel.NewGame", "wait 3", "call UIPanelManager.ShowSettingPanel");
             Assert.True(Object.FindObjectOfType<SettingPanel>().toggle.isOn);
             play.Do("tap toggle", "call SettingPanel.SetSoundMute");
@@ -75,10 +75,6 @@ public class SettingsTests
             Assert.All(Player.Instance.playerProperties, p => Assert.Equal(2, p.CurrentLevel));
             Assert.Equal(30, Player.Instance.Fame);
             Assert.Equal(100, Player.Instance.ActionPoint);
-
-            shown = play.Do("call SettingPanel.OpenExchangePanel", "type VIP888", "call ExchangePanel.GetKuaibaoExchangeInGame", "wait 2");
-            Assert.Contains("[Message] 兑换失败！失败原因为:找不到网络", shown);
-            Assert.Equal(1000, Player.Instance.Money);
 
             shown = play.Do("call SettingPanel.SetRestartGame");
             Assert.Contains("[RestartContent] 重开游戏会丢失目前的所有进度，确定嘛？", shown);

@@ -22,10 +22,13 @@ public class TitleTests
             Assert.Contains("[Content] 系统异常", play.Output); // the install check: not Android
             Assert.True(ButtonsShown(continueGame: false));
             Assert.Contains("[NewGameBegginBtn.Text] 开始游戏", play.Output);
+            // Analytics started (InitYoumeng) and the anti-addiction sign-in (ShowKuaibaoAnti) answered no ban: the game runs on.
+            play.Do("wait 2");
+            Assert.False(Engine.Quit);
             Assert.False(Shown(Title.BlackCover) || Shown(Title.KuaibaoOpening) || Shown(Title.MyOpening) || Shown(Title.protectPanel));
             play.Do("call LoadGamePanel.NewGame");
             Assert.Equal("01-GameScene", Engine.CurrentScene);
-            dir = play.DataDir;
+            dir = play.KeepData();
         }
         using (var play = new Play(dataDir: dir))
         {
@@ -122,19 +125,6 @@ public class TitleTests
         Assert.Contains("OpenURL https://www.3839.com/a/YOUR_GAME_PAGE_ID.htm", play.Do("call UpdatePanel.GotoUpdate"));
         play.Do("call UpdatePanel.CloseThis");
         Assert.False(Shown(Title.updatePanel) || Shown(Title.gameRecommandPanel));
-        play.NoErrors();
-    }
-
-    [Fact]
-    public void AntiAddictionAndAnalyticsStartsLeaveTheGameRunning()
-    {
-        // The opening started analytics (InitYoumeng) and signed in to anti-addiction as the
-        // buttons came up (ShowKuaibaoAnti); its answer, no ban, lets the game run on.
-        using var play = new Play();
-        play.Do("wait 2");
-        Assert.False(Engine.Quit);
-        Assert.True(ButtonsShown(continueGame: false));
-        Assert.Equal("{\"ac\":\"readgameversion\"}", Umeng.JSON.Parse("{\"ac\":\"readgameversion\"}").ToString());
         play.NoErrors();
     }
 
