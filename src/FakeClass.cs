@@ -258,7 +258,7 @@ public class GraduateStudentPanel : MonoBehaviour
             int grade400 = 0;
             int TopGrade = 0;
             // The bands do not overlap. A grade counts only in the highest band it reaches, so the
-            // 650 band holds 650–699, and the last band holds everything below 450.
+            // 650 band holds 650–699, and the last band holds 400–449.
             foreach (StudentMiddleExamResult studentMiddleExamResult1 in studentMiddleExamResult)
             {
                 if (studentMiddleExamResult1.Grade >= 700)
@@ -285,7 +285,7 @@ public class GraduateStudentPanel : MonoBehaviour
                 {
                     grade450++;
                 }
-                else
+                else if (studentMiddleExamResult1.Grade >= 400)
                 {
                     grade400++;
                 }

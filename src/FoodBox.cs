@@ -280,9 +280,9 @@ public class FoodBox : MonoBehaviour
     }
     bool CheckCookingCondition()
     {
-        // Cooking needs exactly three items in total, which matches the 自己吃 mode's 2 vegetables
-        // plus 1 meat.
-        if ((vegetableCount+meatCount)==3)
+        // Cooking needs exactly the mode's need figures of each kind, 2 vegetables plus 1 meat for
+        // 自己吃.
+        if (vegetableCount==int.Parse(VegetableNeedText.text) && meatCount==int.Parse(MeatNeedText.text))
         {
             return true;
         }

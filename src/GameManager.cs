@@ -606,7 +606,7 @@ public class GameManager : MonoBehaviour
             switch (saverPoint)
             {
                 case SaverPoint.Morning:
-                    MorningSave();
+                    MorningSave(false);
                     break;
                 case SaverPoint.AfterClass:
                     AfterClassSave();
@@ -620,7 +620,7 @@ public class GameManager : MonoBehaviour
             switch (saverPoint)
             {
                 case SaverPoint.Morning:
-                    MorningSave();
+                    MorningSave(false);
                     break;
                 case SaverPoint.AfterClass:
                     AfterClassSave();
@@ -653,7 +653,7 @@ public class GameManager : MonoBehaviour
             switch (saverPoint)
             {
                 case SaverPoint.Morning:
-                    MorningSave();
+                    MorningSave(false);
                     break;
                 case SaverPoint.AfterClass:
                     AfterClassSave();
@@ -1285,7 +1285,7 @@ public class GameManager : MonoBehaviour
         return resultLevel;
     }
 
-    public void MorningSave()
+    public void MorningSave(bool countDay = true)
     {
         #region 数据保存
 
@@ -1413,7 +1413,7 @@ public class GameManager : MonoBehaviour
             FileStream file2 = File.Open(Application.persistentDataPath + "/gamestatisticsave.save", FileMode.Open);
             GameStatisticSaver loadedGameSaver2 = (GameStatisticSaver) bf2.Deserialize(file2);
             file2.Close();
-            loadedGameSaver2.TotalDay++;
+            if (countDay) loadedGameSaver2.TotalDay++;
             loadedGameSaver2.TotalMoneyGain += Player.Instance.MoneyGainStatistic;
             Player.Instance.MoneyGainStatistic = 0;
             if (ClassEventManager.Instance.studentLastMiddleExamResultList.Count > 0)

@@ -545,8 +545,7 @@ public class InventoryManager : MonoBehaviour
             }
             else
             {
-                // Only one unit price is charged here, while i units are given.
-                if (Player.Instance.TryConsumMoney(GetGood(good.GoodName).Price))
+                if (Player.Instance.TryConsumMoney(GetGood(good.GoodName).Price * i))
                 {
                     Inventory.GetGoodsToInventory(good.GoodName, i, MyInventoryList);
                     UIPanelManager.Instantce.ShowGlobalMessage("获得" + good.GoodName + "X" + i.ToString());
@@ -572,7 +571,7 @@ public class InventoryManager : MonoBehaviour
         }
         else
         {
-            if (Player.Instance.TryConsumMoney(GetGood(good.GoodName).Price))
+            if (Player.Instance.TryConsumMoney(GetGood(good.GoodName).Price * i))
             {
                 Inventory.GetGoodsToInventory(good.GoodName, i, MyInventoryList);
                 UIPanelManager.Instantce.ShowGlobalMessage("获得" + good.GoodName + "X" + i.ToString());

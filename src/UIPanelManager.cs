@@ -641,7 +641,7 @@ public class UIPanelManager : MonoBehaviour
                     {
                         tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*6);
                         tem.GainHappinessAndNoDisplay(-6);
-                        EventString=tem.StudentName+"同学补课的时候大部分时间都在听课。知识+"+(ClassEventManager.Instance.Get单次知识获取()*5).ToString()+ "。心情-6";
+                        EventString=tem.StudentName+"同学补课的时候大部分时间都在听课。知识+"+(ClassEventManager.Instance.Get单次知识获取()*6).ToString()+ "。心情-6";
 
                     }
                     break;
@@ -649,14 +649,14 @@ public class UIPanelManager : MonoBehaviour
                     {
                         tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*5);
                         tem.GainHappinessAndNoDisplay(-7);
-                        EventString=tem.StudentName+"同学对补课感到烦躁，没怎么认真听。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*4).ToString()+ "。心情-7";
+                        EventString=tem.StudentName+"同学对补课感到烦躁，没怎么认真听。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*5).ToString()+ "。心情-7";
                     }
                     break;
                     case EventType.好:
                     {
                         tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*7);
                         tem.GainHappinessAndNoDisplay(-5);
-                        EventString=tem.StudentName+"同学对补课很上心，非常认真地听讲。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*6).ToString()+ "。心情-5";
+                        EventString=tem.StudentName+"同学对补课很上心，非常认真地听讲。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*7).ToString()+ "。心情-5";
                     }
                     break;
                 }
