@@ -13,7 +13,7 @@ public class FiguresTests
         string dir, shown;
         using (var play = new Play())
         {
-            dir = play.DataDir;
+            dir = play.KeepData();
             // As the gift codes set them: both gifts save the first morning again.
             PlayerPrefs.SetInt("乡村支教", 1);
             PlayerPrefs.SetInt("三好学生", 1);
@@ -38,22 +38,18 @@ public class FiguresTests
             Assert.Contains("[totalDay] 游戏进行总天数：1天", title.Do("call LoadGamePanel.ShowGameDataPanel"));
 
         using var shop = Playground();
-        void BuyMany(string good, int n)
-        {
-            shop.Do("tap " + good);
-            // The count the editor gives the many button.
-            Object.FindObjectOfType<InventoryDisplay>().SelectMutiplyTimes = n;
-            shop.Do("call InventoryDisplay.DoInventoryOperatioMutiplyTimes", "call InventoryDisplay.CloseAndDestroyInventory", "wait 1");
-        }
+        // The many button buys ten, each at its price.
+        void BuyMany(string good) => shop.Do("tap " + good, "call InventoryDisplay.DoInventoryOperatioMutiplyTimes",
+            "call InventoryDisplay.CloseAndDestroyInventory", "wait 1");
         Travel(shop, "集市");
         Talk(shop, "菜摊", 0);
-        BuyMany("白菜", 3);
+        BuyMany("白菜");
         Talk(shop, "肉铺", 0);
-        BuyMany("鸡肉", 2);
+        BuyMany("鸡肉");
         Talk(shop, "杂货店", 0);
-        BuyMany("普通鱼饵", 2);
-        Assert.Equal(500 - 3 * 8 - 2 * 20 - 2 * 5, Player.Instance.Money);
-        Assert.Equal((3, 2, 2), (Play.Amount("白菜"), Play.Amount("鸡肉"), Play.Amount("普通鱼饵")));
+        BuyMany("普通鱼饵");
+        Assert.Equal(500 - 10 * 8 - 10 * 20 - 10 * 5, Player.Instance.Money);
+        Assert.Equal((10, 10, 10), (Play.Amount("白菜"), Play.Amount("鸡肉"), Play.Amount("普通鱼饵")));
 
         // The kitchen's first-visit gift of 白菜 and 鸡肉, then the children's meal: 9 vegetables and 4 meat.
         Travel(shop, "操场");
@@ -66,7 +62,7 @@ public class FiguresTests
         for (int i = 0; i < 7; i++) shop.Do("call InventoryDisplay.DoInventoryOperationSingleTime");
         shop.Do("tap 鸡肉", "call InventoryDisplay.DoInventoryOperationSingleTime", "call InventoryDisplay.DoInventoryOperationSingleTime", "call InventoryDisplay.DoInventoryOperationSingleTime");
         Assert.Contains("吃饱饱了，干去找点事干了。", shop.Do("call FoodBox.DoCooking", "wait 2", "tap", "tap"));
-        Assert.Equal((0, 1), (Play.Amount("白菜"), Play.Amount("鸡肉")));
+        Assert.Equal((7, 9), (Play.Amount("白菜"), Play.Amount("鸡肉")));
         shop.NoErrors();
     }
 }

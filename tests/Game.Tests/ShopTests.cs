@@ -46,8 +46,7 @@ public class ShopTests
         shown = Talk(play, "工人", 1);
         Assert.Contains("[ItemNameText] 进阶试卷", shown);
         Assert.Contains("[Money] 471", Buy(play, "作业本"));
-        Assert.Contains("获得作业本X10", play.Do("call InventoryDisplay.DoInventoryOperatioMutiplyTimes"));
-        Assert.Equal((0, 1, 1, 14), (Play.Amount("猪肉"), Play.Amount("白菜种子"), Play.Amount("普通鱼饵"), Play.Amount("作业本")));
+        Assert.Equal((0, 1, 1, 4), (Play.Amount("猪肉"), Play.Amount("白菜种子"), Play.Amount("普通鱼饵"), Play.Amount("作业本")));
         play.NoErrors();
     }
 
