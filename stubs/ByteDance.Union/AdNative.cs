@@ -3,7 +3,7 @@
 // answers the listener's OnError and no reward is ever granted.
 namespace ByteDance.Union
 {
-    public enum AdOrientation { Vertical, Horizontal }
+    public enum AdOrientation { Horizontal }
 
     /// <summary>The slot's settings, taken and not kept: no ad is ever fetched for them.</summary>
     public sealed class AdSlot

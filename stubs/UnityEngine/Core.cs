@@ -26,10 +26,8 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : (other == null && destroyed);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name;
-        public int GetInstanceID() => GetHashCode();
 
         public static void Destroy(Object obj) => Engine.DestroyLater(obj, 0);
-        public static void Destroy(Object obj, float delay) => Engine.DestroyLater(obj, delay);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -39,19 +37,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Wiring.Instantiate(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Wiring.Instantiate(original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Wiring.Instantiate(original, parent);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)Wiring.Instantiate(original, null);
-            Engine.TransformOf(copy).position = position;
-            return copy;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Wiring.Instantiate(original, parent);
-            Engine.TransformOf(copy).position = position;
-            return copy;
-        }
 
         public static T FindObjectOfType<T>() where T : Object => Engine.FindAll(typeof(T), false).OfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T), false).OfType<T>().ToArray();
@@ -66,7 +51,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         public GameObject(string name, params Type[] types) : this(name, true)
         {
@@ -140,7 +124,6 @@ namespace UnityEngine
             if (name.Contains('/')) return Engine.Roots().Select(r => r.transform.Find(name)).FirstOrDefault(t => t != null)?.gameObject;
             return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }
 
     public class Component : Object
@@ -150,15 +133,12 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner?.transform;
         public override string name { get => owner?.name ?? ""; set { if (owner != null) owner.name = value; } }
-        public string tag { get => owner.tag; set => owner.tag = value; }
 
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
         public bool CompareTag(string value) => owner.CompareTag(value);
     }
@@ -191,15 +171,8 @@ namespace UnityEngine
             object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
             return StartCoroutine((IEnumerator)method.Invoke(this, args));
         }
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, routine);
-        public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
         public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
-        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -209,7 +182,6 @@ namespace UnityEngine
         Transform parentTransform;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parentTransform == null ? this : parentTransform.root;
@@ -222,13 +194,6 @@ namespace UnityEngine
             get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
-        public Quaternion rotation { get => localRotation; set => localRotation = value; }
-        public Vector3 eulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => localScale;
-        public Vector3 up => Vector3.up;
-        public Vector3 right => Vector3.right;
-        public Vector3 forward => Vector3.forward;
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -246,9 +211,6 @@ namespace UnityEngine
         }
         public void Translate(Vector3 translation) => localPosition += translation;
         public void Translate(Vector2 translation) => localPosition += (Vector3)translation;
-        public void Translate(float x, float y, float z) => localPosition += new Vector3(x, y, z);
-        public void Rotate(Vector3 euler) => eulerAngles += euler;
-        public void Rotate(float x, float y, float z) => eulerAngles += new Vector3(x, y, z);
         public Transform Find(string path)
         {
             Transform current = this;
@@ -259,33 +221,12 @@ namespace UnityEngine
             }
             return current;
         }
-        public Transform FindChild(string name) => Find(name);
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform == null) return;
-            parentTransform.children.Remove(this);
-            parentTransform.children.Insert(Math.Clamp(index, 0, parentTransform.children.Count), this);
-        }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public bool IsChildOf(Transform other) => this == other || (parentTransform != null && parentTransform.IsChildOf(other));
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToList()) child.SetParent(null);
-        }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f), offsetMin, offsetMax;
+        public Vector2 pivot = new Vector2(0.5f, 0.5f), offsetMin, offsetMax;
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-        }
-        public enum Axis { Horizontal, Vertical }
     }
 }

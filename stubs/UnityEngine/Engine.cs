@@ -17,7 +17,7 @@ namespace StandIn
         public const float FrameTime = 1f / 60f;
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float due, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
         static readonly Dictionary<UnityEngine.UI.Text, string> printed = new Dictionary<UnityEngine.UI.Text, string>();
         static readonly Dictionary<UnityEngine.UI.Text, (string, string)> shown = new Dictionary<UnityEngine.UI.Text, (string, string)>();
@@ -44,8 +44,20 @@ namespace StandIn
         public static void Reset()
         {
             foreach (GameObject root in roots.ToList()) DestroyNow(root);
-            roots.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); printed.Clear(); shown.Clear(); shownOrder.Clear(); Errors.Clear();
-            pendingScene = null; CurrentScene = ""; Quit = false; TapFrame = -1; Time = 0; FrameCount = 0;
+            roots.Clear();
+            coroutines.Clear();
+            invokes.Clear();
+            destroys.Clear();
+            printed.Clear();
+            shown.Clear();
+            shownOrder.Clear();
+            Errors.Clear();
+            pendingScene = null;
+            CurrentScene = "";
+            Quit = false;
+            TapFrame = -1;
+            Time = 0;
+            FrameCount = 0;
             Application.ResetDataPath();
             PlayerPrefs.Reload();
             UnityEngine.Random.Reseed();
@@ -84,7 +96,6 @@ namespace StandIn
                     if (type.IsInstanceOfType(c)) yield return c;
             }
         }
-        internal static Transform TransformOf(Object o) => o is GameObject go ? go.transform : ((Component)o).transform;
         public static List<Component> FindAllActive(Type type) => FindAll(type, false).OfType<Component>().ToList();
         public static GameObject FindActive(string name) => AllObjects().LastOrDefault(g => g.name == name && g.activeInHierarchy);
 
@@ -126,12 +137,24 @@ namespace StandIn
         static void Wake(MonoBehaviour mb)
         {
             if (mb.destroyed) return;
-            if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
-            if (mb.enabled && !mb.live && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.live = true; Call(mb, "OnEnable"); }
+            if (!mb.awoken)
+            {
+                mb.awoken = true;
+                Call(mb, "Awake");
+            }
+            if (mb.enabled && !mb.live && !mb.destroyed && mb.gameObject.activeInHierarchy)
+            {
+                mb.live = true;
+                Call(mb, "OnEnable");
+            }
         }
         static void Sleep(MonoBehaviour mb)
         {
-            if (mb.live) { mb.live = false; Call(mb, "OnDisable"); }
+            if (mb.live)
+            {
+                mb.live = false;
+                Call(mb, "OnDisable");
+            }
         }
         internal static void ComponentAdded(Component c)
         {
@@ -140,7 +163,8 @@ namespace StandIn
         internal static void EnabledChanged(Behaviour b)
         {
             if (!(b is MonoBehaviour mb) || !mb.gameObject.activeInHierarchy) return;
-            if (mb.enabled) Wake(mb); else Sleep(mb);
+            if (mb.enabled) Wake(mb);
+            else Sleep(mb);
         }
         internal static void ActiveChanged(GameObject go, bool wasActive)
         {
@@ -150,7 +174,11 @@ namespace StandIn
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (now) Wake(mb);
-                    else { Sleep(mb); StopAllCoroutines(mb); }
+                    else
+                    {
+                        Sleep(mb);
+                        StopAllCoroutines(mb);
+                    }
                 }
         }
 
@@ -209,7 +237,7 @@ namespace StandIn
                 Console.Error.WriteLine($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, root = routine };
+            Coroutine co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);
@@ -217,13 +245,22 @@ namespace StandIn
         }
         static void Step(Coroutine co)
         {
-            co.resumeFrame = -1; co.resumeAt = -1; co.waitingFor = null; co.endOfFrame = false; co.waitOp = null;
+            co.resumeFrame = -1;
+            co.resumeAt = -1;
+            co.waitingFor = null;
+            co.endOfFrame = false;
+            co.waitOp = null;
             while (!co.done)
             {
                 IEnumerator top = co.stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
-                catch (Exception e) { Report(e); Finish(co); return; }
+                catch (Exception e)
+                {
+                    Report(e);
+                    Finish(co);
+                    return;
+                }
                 if (!moved)
                 {
                     co.stack.Pop();
@@ -232,14 +269,26 @@ namespace StandIn
                 }
                 switch (top.Current)
                 {
-                    case WaitForSeconds w: co.resumeAt = Time + w.seconds; return;
-                    case WaitForEndOfFrame _: co.endOfFrame = true; return;
-                    case Coroutine other when !other.done: co.waitingFor = other; return;
+                    case WaitForSeconds w:
+                        co.resumeAt = Time + w.seconds;
+                        return;
+                    case WaitForEndOfFrame _:
+                        co.endOfFrame = true;
+                        return;
+                    case Coroutine other when !other.done:
+                        co.waitingFor = other;
+                        return;
                     case Coroutine _: continue;
-                    case IEnumerator nested: co.stack.Push(nested); continue;
-                    case AsyncOperation op when !op.isDone: co.waitOp = op; return;
+                    case IEnumerator nested:
+                        co.stack.Push(nested);
+                        continue;
+                    case AsyncOperation op when !op.isDone:
+                        co.waitOp = op;
+                        return;
                     case AsyncOperation _: continue;
-                    default: co.resumeFrame = FrameCount + 1; return;
+                    default:
+                        co.resumeFrame = FrameCount + 1;
+                        return;
                 }
             }
         }
@@ -251,25 +300,11 @@ namespace StandIn
         static bool Ready(Coroutine co) =>
             (co.resumeFrame >= 0 && FrameCount >= co.resumeFrame) || (co.resumeAt >= 0 && Time >= co.resumeAt - 1e-5f)
             || (co.waitingFor != null && co.waitingFor.done) || (co.waitOp != null && co.waitOp.isDone);
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine co)
-        {
-            if (co != null && co.owner == (object)owner) Finish(co);
-        }
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.owner == (object)owner && c.root == routine).ToList()) Finish(co);
-        }
-        internal static void StopCoroutine(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.owner == (object)owner && c.root.GetType().Name.Contains("<" + methodName + ">")).ToList()) Finish(co);
-        }
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in coroutines.Where(c => c.owner == (object)owner).ToList()) Finish(co);
         }
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) => invokes.Add((owner, method, Time + delay, repeat));
-        internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == (object)owner && i.method == method);
+        internal static void Invoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time + delay));
 
         /// <summary>True while a coroutine or an Invoke is still waiting.</summary>
         public static bool Busy => coroutines.Count > 0 || invokes.Count > 0 || destroys.Count > 0 || pendingScene != null;
@@ -283,9 +318,17 @@ namespace StandIn
             List<Component> components = ActiveObjects().SelectMany(g => g.components).ToList();
             List<MonoBehaviour> behaviours = components.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in behaviours)
-                if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
+                if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed)
+                {
+                    mb.started = true;
+                    Call(mb, "Start");
+                }
             foreach (MonoBehaviour mb in behaviours)
-                if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) { Call(mb, "Update"); Call(mb, "OnGUI"); }
+                if (mb.started && mb.isActiveAndEnabled && !mb.destroyed)
+                {
+                    Call(mb, "Update");
+                    Call(mb, "OnGUI");
+                }
             foreach (Coroutine co in coroutines.ToList())
                 if (!co.done && !co.endOfFrame && Ready(co)) Step(co);
             foreach (Animator animator in components.OfType<Animator>())
@@ -297,7 +340,6 @@ namespace StandIn
                 if (inv.due > Time + 1e-5f || !invokes.Contains(inv)) continue;
                 invokes.Remove(inv);
                 if (!inv.owner) continue;
-                if (inv.repeat > 0) invokes.Add((inv.owner, inv.method, inv.due + inv.repeat, inv.repeat));
                 try { FindMethod(inv.owner.GetType(), inv.method).Invoke(inv.owner, null); }
                 catch (TargetInvocationException e) { Report(e.InnerException); }
             }
@@ -319,7 +361,11 @@ namespace StandIn
         static void DestroyDue()
         {
             foreach (var d in destroys.ToList())
-                if (d.due <= Time + 1e-5f) { destroys.Remove(d); DestroyNow(d.target); }
+                if (d.due <= Time + 1e-5f)
+                {
+                    destroys.Remove(d);
+                    DestroyNow(d.target);
+                }
         }
 
         /// <summary>Runs frames until nothing waits, or for maxSeconds of game time at most (at least one frame).</summary>

@@ -27,16 +27,14 @@ namespace UnityEngine
             }
         }
         internal static void Reload() => values = null;
-        static void Set(string key, object value) { Values[key] = value; Save(); }
+        static void Set(string key, object value)
+        {
+            Values[key] = value;
+            Save();
+        }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && !(v is string) ? (int)Convert.ToDouble(v) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && !(v is string) ? (float)Convert.ToDouble(v) : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
     }
 
@@ -75,21 +73,16 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool mute, loop, playOnAwake;
+        public bool mute, loop;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position;
-        public TouchPhase phase;
     }
 
     public static class Input
@@ -97,9 +90,8 @@ namespace UnityEngine
         static bool Tapped => Engine.TapFrame == Engine.FrameCount;
         public static bool GetMouseButtonDown(int button) => button == 0 && Tapped;
         public static bool GetMouseButton(int button) => button == 0 && Tapped;
-        public static bool GetMouseButtonUp(int button) => false;
         public static int touchCount => Tapped ? 1 : 0;
-        public static Touch GetTouch(int index) => new Touch { fingerId = 0, phase = TouchPhase.Began };
+        public static Touch GetTouch(int index) => new Touch { fingerId = 0 };
         public static Vector3 mousePosition => Vector3.zero;
     }
 
@@ -109,8 +101,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Transform transform => collider?.transform;
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
@@ -135,11 +125,14 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }
 
-    public class Renderer : Component { public Material material; public int sortingOrder; }
+    public class Renderer : Component
+    {
+        public Material material;
+        public int sortingOrder;
+    }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
     public class TextMesh : Component { public string text = ""; }
     public class Animator : Behaviour
@@ -157,7 +150,5 @@ namespace UnityEngine
             GetComponent<UI.Image>().sprite = clip[(int)(played * frameRate) % clip.Length];
         }
         public void SetBool(string name, bool value) { }
-        public void SetTrigger(string name) { }
-        public void Play(string stateName) { }
     }
 }

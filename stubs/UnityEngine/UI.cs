@@ -9,14 +9,13 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1;
-        public bool interactable = true, blocksRaycasts = true;
+        public bool interactable = true;
     }
 }
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public class UnityEvent
@@ -32,26 +31,12 @@ namespace UnityEngine.Events
             persistentMethods.Add(method);
         }
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             for (int i = 0; i < persistentTargets.Count; i++)
                 StandIn.Engine.FindMethod(persistentTargets[i].GetType(), persistentMethods[i]).Invoke(persistentTargets[i], null);
             foreach (UnityAction call in listeners.ToArray()) call();
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0>
-    {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
         }
     }
 }
@@ -62,16 +47,10 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
-        public InputButton button;
-        public Vector2 position;
         public GameObject pointerPress;
-        public int clickCount = 1;
     }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 
     public class EventSystem : UIBehaviour
     {
@@ -88,35 +67,24 @@ namespace UnityEngine.UI
     public class Graphic : EventSystems.UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
-        public Material material;
-        public RectTransform rectTransform => (RectTransform)transform;
     }
     public class MaskableGraphic : Graphic { }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public class Text : MaskableGraphic
     {
         [SerializeField] string m_Text = "";
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
         public int fontSize = 14;
-        public float preferredHeight => 20 * (1 + text.Split('\n').Length - 1);
-        public float preferredWidth => 20 * text.Length;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public float fillAmount = 1;
-        public Type type;
-        public void SetNativeSize() { }
     }
 
     public class Selectable : EventSystems.UIBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
     }
 
     public class Button : Selectable
@@ -127,13 +95,11 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, EventSystems.IPointerClickHandler
     {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
         bool state;
         public bool isOn
         {
             get => state;
-            set { if (state == value) return; state = value; onValueChanged.Invoke(value); }
+            set => state = value;
         }
         // A click flips it (Unity's Toggle.OnPointerClick).
         public void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable && isActiveAndEnabled) isOn = !isOn; }
@@ -141,30 +107,16 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
-        public Graphic placeholder;
         public Text textComponent;
         string value = "";
         public string text
         {
             get => value;
-            set { this.value = value ?? ""; if (textComponent != null) textComponent.text = this.value; onValueChanged.Invoke(this.value); }
-        }
-    }
-
-    public class Slider : Selectable
-    {
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue, maxValue = 1;
-        float state;
-        public float value
-        {
-            get => state;
-            set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == state) return; state = v; onValueChanged.Invoke(v); }
+            set
+            {
+                this.value = value ?? "";
+                if (textComponent != null) textComponent.text = this.value;
+            }
         }
     }
 
@@ -188,7 +140,6 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class GridLayoutGroup : LayoutGroup
     {
-        public Vector2 cellSize = new Vector2(100, 100);
         public Vector2 spacing;
     }
 }
@@ -198,6 +149,6 @@ namespace UnityEngine
     [Serializable]
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, top;
     }
 }

@@ -115,7 +115,9 @@ namespace StandIn
             map[source] = copy;
             map[source.transform] = copy.transform;
             RectTransform from = (RectTransform)source.transform, to = (RectTransform)copy.transform;
-            to.localPosition = from.localPosition; to.localScale = from.localScale; to.sizeDelta = from.sizeDelta;
+            to.localPosition = from.localPosition;
+            to.localScale = from.localScale;
+            to.sizeDelta = from.sizeDelta;
             foreach (Component c in source.components)
                 if (!(c is Transform) && c)
                 {
@@ -177,20 +179,13 @@ namespace StandIn
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) => StandIn.Engine.LoadScene(sceneName);
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             StandIn.Engine.LoadScene(sceneName);
             return new SceneLoad(sceneName);
         }
-        public static Scene GetActiveScene() => new Scene { name = StandIn.Engine.CurrentScene };
 
         class SceneLoad : AsyncOperation
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         protected static Exception NotAndroid(string what) => new PlatformNotSupportedException("Not Android: no Java class " + what);
 
-        public AndroidJavaObject(string className, params object[] args) => throw NotAndroid(className);
         protected AndroidJavaObject() { }
 
         public T Call<T>(string methodName, params object[] args) => throw NotAndroid(methodName);
