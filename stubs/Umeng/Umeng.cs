@@ -17,7 +17,5 @@ namespace Umeng
         JSONNode(JsonNode node) { this.node = node; }
 
         public static JSONNode Parse(string aJSON) => new JSONNode(JsonNode.Parse(aJSON));
-
-        public override string ToString() => node?.ToJsonString() ?? "null";
     }
 }
