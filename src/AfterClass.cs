@@ -118,13 +118,13 @@ public class AfterClass : MonoBehaviour
             temp.SetClickAction(() =>
             {
                 SoundManager.Instance.PlayComfirmSound();
-                temp.ActiveThis();
                 foreach (var temp2 in CurrentSelectStudent)
                 {
                     temp2.CancleThis();
                 }
                 CurrentSelectStudent.Clear();
                 CurrentSelectStudent.Add(temp);
+                temp.ActiveThis();
             });
         }
 
@@ -269,7 +269,8 @@ public class AfterClass : MonoBehaviour
             temp.CancleThis();
         }
         yield return StartCoroutine(SelectStudentComfirm.FadeOut(0.3f));
-        // Moves back in 200 units after moving out 250, so repeated use drifts the options panel.
+        // Slides in from 200 units below: the move out put the panel back at its origin as it hid
+        // it, so it ends where it began.
         yield return StartCoroutine(Options.MoveInFixDistance(MoveInDerection.从下, 0.3f, 200f));
 
         foreach (var temp in ActivityButtons)

@@ -172,6 +172,7 @@ public class ClassProgress
         }
         else
         {
+            IsUpgrade = true;
             OldCourseList.Clear();
             foreach (Course course in CouseList)
             {

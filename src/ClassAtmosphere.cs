@@ -69,21 +69,20 @@ public class ClassAtmosphere : MonoBehaviour
 
     /// <summary>
     /// Each call steps at most one state and keeps the remainder: a value of 30 becomes the next
-    /// state with 5. A value of 60 needs several calls. The state is not clamped to the enum's
-    /// range.
+    /// state with 5. A value of 60 needs several calls. The state stays within 煎熬..求知.
     /// </summary>
     public void NewDeterminCurrentClassAtmosphere()
     {
         if (ClassAtmosphereValue >= 25)
         {
-            CurrentAtmosphere = CurrentAtmosphere + 1;
+            CurrentAtmosphere = (ClassAtmosphereStat)Mathf.Clamp((int)CurrentAtmosphere + 1, -3, 3);
             ClassAtmosphereValue -= 25;
             CardSystem.Instantce.ClassEventPanel.氛围提升();
         }
 
         if (ClassAtmosphereValue <= -25)
         {
-            CurrentAtmosphere = CurrentAtmosphere - 1;
+            CurrentAtmosphere = (ClassAtmosphereStat)Mathf.Clamp((int)CurrentAtmosphere - 1, -3, 3);
             ClassAtmosphereValue += 25;
             CardSystem.Instantce.ClassEventPanel.氛围降低();
         }
@@ -106,6 +105,7 @@ public class ClassAtmosphere : MonoBehaviour
 
         AtmosphereDeclaneText.text = "氛围衰减:" + AtmosphereDeclane.ToString();
 
+        StopAllCoroutines();
         StartCoroutine(温度条ChangeAni(tem));
     }
 

@@ -1113,7 +1113,7 @@ public class ClassEventManager : MonoBehaviour
                 // either one throws, not a placeholder.
                 return OptionSentenceConvert(TodayClassProcess.ClassTarget.QuestionList[0].TrueResponse, null, null);
             case "错误回复：1":
-                return TodayClassProcess.ClassTarget.QuestionList[0].WrongAnscer;
+                return OptionSentenceConvert(TodayClassProcess.ClassTarget.QuestionList[0].WrongResponse, null, null);
             case "问题：2":
                 return TodayClassProcess.ClassTarget.QuestionList[1].Content;
             case "正确答案：2":
@@ -1427,7 +1427,7 @@ public class ClassEventManager : MonoBehaviour
                     // Tenths scale: a value of 10 gives 1.0 and shows "知识++", 15 gives 1.5 and
                     // shows "+++", 20 or more shows "++++", and anything below 10 shows a single
                     // "+".
-                    float bonusPercent = int.Parse(singeStrings[1]) / 10f;//加成:1表示100% 1.2表示120%
+                    float bonusPercent = (singeStrings[1] == "小测验" ? ((Consumable)InventoryManager.Instance.GetGood(TodayReviewInfo.PaperName)).EffectValue * TodayReviewInfo.CourseNo : int.Parse(singeStrings[1])) / 10f;//加成:1表示100% 1.2表示120%
                     if (bonusPercent < 1)
                     {
                         builder.Append("知识+");

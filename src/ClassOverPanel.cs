@@ -52,8 +52,8 @@ public class ClassOverPanel : MonoBehaviour
     }
   
     /// <summary>
-    /// classOverInfo[index] is read for every display slot, so the list must have at least as many
-    /// entries as singleStudentResultDisplaysList.
+    /// Each entry of classOverInfo fills the display slot at its position; slots past the list stay
+    /// hidden.
     /// </summary>
     private IEnumerator DoSetReviewOverPanel(List<ClassOverInfo> classOverInfo)
     {
@@ -66,10 +66,10 @@ public class ClassOverPanel : MonoBehaviour
         Title.SetActive(true);
         yield return new WaitForSeconds(0.3f);
         int index = 0;
-        foreach (SingleStudentResultDisplay singleStudentResultDisplay in singleStudentResultDisplaysList)
+        foreach (ClassOverInfo info in classOverInfo)
         {
-            singleStudentResultDisplay.gameObject.SetActive(true);
-            singleStudentResultDisplay.SetThisAfterReviewOver(classOverInfo[index]);
+            singleStudentResultDisplaysList[index].gameObject.SetActive(true);
+            singleStudentResultDisplaysList[index].SetThisAfterReviewOver(info);
             index++;
             yield return new WaitForSeconds(0.4f);
         }

@@ -65,7 +65,7 @@ public class NewAtmosphereDisplay : MonoBehaviour
     {
         if (ClassAtmosphereValue >= 15)
         {
-            CurrentAtmosphere = (ClassAtmosphereStat)((int)CurrentAtmosphere+1);
+            CurrentAtmosphere = (ClassAtmosphereStat)Mathf.Clamp((int)CurrentAtmosphere + 1, -3, 3);
 
             ClassAtmosphereValue -= 15;
 
@@ -73,7 +73,7 @@ public class NewAtmosphereDisplay : MonoBehaviour
         }
         else if(ClassAtmosphereValue <= -15)
         {
-            CurrentAtmosphere = (ClassAtmosphereStat)((int)CurrentAtmosphere - 1);
+            CurrentAtmosphere = (ClassAtmosphereStat)Mathf.Clamp((int)CurrentAtmosphere - 1, -3, 3);
 
             ClassAtmosphereValue += 15;
 

@@ -80,15 +80,11 @@ public class NewNewStudentSit : MonoBehaviour
         StudentInfoDisplay.SetActive(false);
     }
 
-    /// <summary>
-    /// This path does not set StudentDiscipline, unlike SitStudentImmidiatly, so the value left
-    /// from earlier stays in place.
-    /// </summary>
     public IEnumerator DoSitStudent(StudentInfo studentInfo)
     {
         GreenCircle.gameObject.SetActive(true);
         SitStudent(studentInfo);
-        studentSitValue = new StudentSitValue(0, 0, 0);
+        InitStudentValue();
         yield return new WaitForSeconds(0.5f);
         GreenCircle.gameObject.SetActive(false);
     }

@@ -16,14 +16,16 @@ public class NewSingleSelectCourseDisplay : MonoBehaviour
     public Sprite yinyukeSprite;
 
     /// <summary>
-    /// SubName is only set for quizzes, so a reused slot can still show an earlier quiz's paper
-    /// name.
+    /// SubName shows a quiz's paper name and is cleared for any other course.
     /// </summary>
     public void SetThis(TodaySelectCourse todaySelectCourse) {
         ThisTodaySelectCourse = todaySelectCourse;
         SelectCourseName.text = todaySelectCourse.selectCourseType.ToString();
         if (todaySelectCourse.selectCourseType.Equals(SelectCourseType.小测验)) {
             SelectCourseSubName.text = todaySelectCourse.GoodName;
+        }
+        else {
+            SelectCourseSubName.text = "";
         }
         switch (todaySelectCourse.selectCourseType) {
             case SelectCourseType.复习:

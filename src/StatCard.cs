@@ -53,12 +53,16 @@ public class StatCardCoefficent
     public StatColor 永久强制状态色 = StatColor.蓝;
     public void Set状态常数相对改变(bool 向好或者向坏, int 改变量)
     {
-        // Only the "better" direction changes the weights, moving points from worse to better.
-        // Passing false does nothing.
+        // Moves points from worse to better, or from better to worse when passed false.
         if (向好或者向坏)
         {
             状态变好常数 = 状态变好常数 + 改变量;
             状态变差常数 = 状态变差常数 - 改变量;
+        }
+        else
+        {
+            状态变差常数 = 状态变差常数 + 改变量;
+            状态变好常数 = 状态变好常数 - 改变量;
         }
     }
     public void Set永久强制状态(StatColor statColor)

@@ -122,15 +122,12 @@ public class StudentSit : MonoBehaviour
         StudentInfoDisplay.SetActive(false);
     }
 
-    /// <summary>
-    /// Unlike SitStudentImmidiatly, this does not set StudentDiscipline from Get初始纪律.
-    /// </summary>
     public IEnumerator DoSitStudent(StudentInfo studentInfo)
     {
 
         GreenCircle.gameObject.SetActive(true);
         SitStudent(studentInfo);
-        studentSitValue = new StudentSitValue(0,0,0);
+        InitStudentValue();
         yield return new WaitForSeconds(0.5f);
 
         GreenCircle.gameObject.SetActive(false);

@@ -858,7 +858,7 @@ public class StudentEventPanel : MonoBehaviour
 
 
                 SoundManager.Instance.PlayTapSound();
-                yield return StartCoroutine(Content2.GetComponent<UIAnimation>().FadeIn(0.3f));
+                yield return StartCoroutine((BadThingCount == 0 ? Content1 : Content2).GetComponent<UIAnimation>().FadeIn(0.3f));
 
 
 

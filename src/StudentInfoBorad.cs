@@ -44,9 +44,6 @@ public class StudentInfoBorad : MonoBehaviour
 
     }
 
-    /// <summary>
-    /// This divides the squared-deviation sum by the mean rather than by n.
-    /// </summary>
     float CaculateVariance(float[] Values)
     {
         float Sum = 0;
@@ -76,7 +73,7 @@ public class StudentInfoBorad : MonoBehaviour
 
 
 
-        return SumValue / averageValue;
+        return SumValue / n;
     }
 
 

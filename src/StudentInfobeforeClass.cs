@@ -8,12 +8,12 @@ public class StudentInfobeforeClass : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides every child slot, then shows one slot per student in list order; there must be at
-    /// least as many slots as students or the index runs out of range.
+    /// Hides every child slot, hidden ones included, then shows one slot per student in list order;
+    /// there must be at least as many slots as students or the index runs out of range.
     /// </summary>
     public void ShowStudent()
     {
-        SingleStudentResultDisplay[] students = GetComponentsInChildren<SingleStudentResultDisplay>();
+        SingleStudentResultDisplay[] students = GetComponentsInChildren<SingleStudentResultDisplay>(true);
 
         for (int i = 0; i < students.Length; i++)
         {

@@ -92,7 +92,7 @@ public class TeachProcessDisplay : MonoBehaviour
             if (StarIndex >= Stars.Count)
             {
                 StarIndex = 0;
-                if (ElementIndext < StarsElement.Count)
+                if (ElementIndext < StarsElement.Count - 1)
                 {
                     ElementIndext += 1;
                 }
@@ -117,7 +117,7 @@ public class TeachProcessDisplay : MonoBehaviour
             if (StarIndex >= Stars.Count)
             {
                 StarIndex = 0;
-                if (ElementIndext < StarsElement.Count)
+                if (ElementIndext < StarsElement.Count - 1)
                 {
                     ElementIndext += 1;
                 }
