@@ -447,12 +447,12 @@ public class GridLayoutDisplay : MonoBehaviour
     public void AjustHeight()
     {
         float y = 0;
-        if (contentRectTra.transform.childCount > 0)
+        if (items.Count > 0)
         {
             int OneLineCapacity = 6;
 
-            // Whole rows plus one. For example, 5 children give 1 row and 6 children give 2 rows.
-            int line = contentRectTra.transform.childCount / OneLineCapacity + 1;
+            // Rows rounded up. For example, 6 items give 1 row and 7 items give 2 rows.
+            int line = (items.Count + OneLineCapacity - 1) / OneLineCapacity;
             Debug.Log("OneLineCapacity" + OneLineCapacity + "contentRectTra.transform.childCount" + contentRectTra.transform.childCount + "line" + line);
             // Two rows with spacing.y 10 and padding.top 20 give 2*120+20+10 = 270.
             y = (line * 120) + group.padding.top + (group.spacing.y * (line - 1));
@@ -517,11 +517,10 @@ public class HorizontalLayoutDisplay : MonoBehaviour
         float x = 0;
         for (int i = 0; i < items.Count; i++)
         {
-            // The first items.Count children are assumed to be the items added here, in order.
-            x += contentRectTra.transform.GetChild(i).GetComponent<RectTransform>().sizeDelta.x;
+            x += items[i].GetComponent<RectTransform>().sizeDelta.x;
         }
         // Three items 100 wide, padding.left 5 and spacing 10 give 300+5+20 = 325.
-        x += group.padding.left + (items.Count - 1) * group.spacing;
+        x += group.padding.left + Math.Max(items.Count - 1, 0) * group.spacing;
         contentRectTra.sizeDelta = new Vector2(x, contentRectTra.sizeDelta.y);
     }
 

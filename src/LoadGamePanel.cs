@@ -274,7 +274,7 @@ public class LoadGamePanel : MonoBehaviour
         async.allowSceneActivation = false;
         while (async.progress < 0.9f)
         {
-            progress = ((int)async.progress) * 100;
+            progress = (int)(async.progress * 100);
             while (nDisPlayProgress < progress)
             {
                 ++nDisPlayProgress;
@@ -445,10 +445,8 @@ public class LoadGamePanel : MonoBehaviour
             {
                 return true;
             }
-            lastClientVersion = lastClientVersion.Replace(".", "");
-            string localClinetVersion = Application.version.Replace(".", "");
-            int targerVersion = int.Parse(lastClientVersion);
-            int currentVersion = int.Parse(localClinetVersion);
+            Version targerVersion = new Version(lastClientVersion);
+            Version currentVersion = new Version(Application.version);
             if (currentVersion < targerVersion)
             {
                 // 强制更新，禁止进入游戏

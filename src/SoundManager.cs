@@ -133,9 +133,6 @@ public class SoundManager : MonoBehaviour
 
     IEnumerator MusicFadeOut()
     {
-        // Stop runs before the volume ramp, so the music cuts off at once and the loop only brings
-        // the volume to zero.
-        bg_music.Stop();
         while (bg_music.volume > 0)
         {
             bg_music.volume -= Time.deltaTime;
@@ -180,7 +177,7 @@ public class SoundManager : MonoBehaviour
             bg_music.volume += Time.deltaTime;
             if (bg_music.volume == volume)
             {
-                yield break;
+                break;
             }
             yield return null;
 
@@ -192,11 +189,12 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fades in toward a fixed 0.8 and calls Play only once that level is reached.
+    /// Calls Play at volume 0, then fades in toward a fixed 0.8.
     /// </summary>
     IEnumerator MusicFadeIn()
     {
         bg_music.volume = 0;
+        bg_music.Play();
         while (bg_music.volume < 0.8)
         {
             bg_music.volume += Time.deltaTime;
@@ -207,7 +205,6 @@ public class SoundManager : MonoBehaviour
             yield return null;
 
         }
-        bg_music.Play();
     }
 
     IEnumerator ChangeMusic(string name)

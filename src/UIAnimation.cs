@@ -469,7 +469,7 @@ public class UIAnimation : MonoBehaviour
                 transform.localPosition = new Vector2(NewX2, OriginLocalPos.y);
                 break;
             case MoveInDerection.从上:
-                float NewY3 = this.GetComponent<RectTransform>().rect.y / 2;
+                float NewY3 = -this.GetComponent<RectTransform>().rect.y / 2;
                 transform.localPosition = new Vector2(OriginLocalPos.x, NewY3);
                 break;
             case MoveInDerection.从左:
@@ -487,10 +487,10 @@ public class UIAnimation : MonoBehaviour
         while (Vector2.Distance(OriginLocalPos, transform.localPosition) > 0.01f)
         {
 
-            // Each frame moves a fixed speed / 60 units, so the slide lasts MoveTime seconds only
-            // at 60 frames per second. For example, a 300-unit distance with MoveTime 0.5 gives
-            // speed 600 and 10 units per frame.
-            transform.localPosition = Vector3.MoveTowards(transform.localPosition, OriginLocalPos, (speed / 60f));
+            // Each frame moves speed * deltaTime units, so the slide lasts MoveTime seconds at any
+            // frame rate. For example, a 300-unit distance with MoveTime 0.5 gives speed 600 and
+            // 10 units per frame at 60 frames per second.
+            transform.localPosition = Vector3.MoveTowards(transform.localPosition, OriginLocalPos, (speed * Time.deltaTime));
             yield return null;
 
         }
@@ -554,7 +554,7 @@ public class UIAnimation : MonoBehaviour
         while (Vector2.Distance(OriginLocalPos, transform.localPosition) > 0.1f)
         {
             Debug.Log("Running");
-            transform.localPosition = Vector3.MoveTowards(transform.localPosition, OriginLocalPos, (speed / 60f));
+            transform.localPosition = Vector3.MoveTowards(transform.localPosition, OriginLocalPos, (speed * Time.deltaTime));
             yield return null;
         }
         enableAllBtn();
@@ -606,7 +606,7 @@ public class UIAnimation : MonoBehaviour
         while (Vector2.Distance(TargetPos, transform.localPosition) > 0.1f)
         {
             Debug.Log("Running");
-            transform.localPosition = Vector3.MoveTowards(transform.localPosition, TargetPos, (speed / 60f));
+            transform.localPosition = Vector3.MoveTowards(transform.localPosition, TargetPos, (speed * Time.deltaTime));
             yield return null;
         }
         // The item is hidden before its position is restored. The next MoveIn or MoveOut then
@@ -661,7 +661,7 @@ public class UIAnimation : MonoBehaviour
         // this component and destroys the object.
         while (true)
         {
-            transform.Translate(Vector3.up * Time.deltaTime);
+            transform.Translate(Vector3.up * Time.deltaTime * MovingSpeed);
             timer += Time.deltaTime;
             if (timer > FadeStart && !StartToFade)
             {
@@ -681,7 +681,6 @@ public class UIAnimation : MonoBehaviour
         bool StartToFade = false;
         while (true)
         {
-            // Unlike TextShowAni2, here the rise speed is scaled by MovingSpeed.
             transform.Translate(Vector3.up * Time.deltaTime * MovingSpeed);
             timer += Time.deltaTime;
             if (timer > FadeStart && !StartToFade)

@@ -48,9 +48,9 @@ public class VerticalLayoutDisplay : MonoBehaviour
         float height = 0;
         for (int i=0;i<items.Count;i++)
         {
-            height += contentRectTra.transform.GetChild(i).GetComponent<RectTransform>().sizeDelta.y;
+            height += items[i].GetComponent<RectTransform>().sizeDelta.y;
         }
-        height += group.padding.top + (items.Count -1) * group.spacing;
+        height += group.padding.top + System.Math.Max(items.Count - 1, 0) * group.spacing;
         contentRectTra.sizeDelta = new Vector2(contentRectTra.sizeDelta.x, height);
 
     }

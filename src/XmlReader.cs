@@ -9,8 +9,11 @@ public class XmlReader
 {
     private DataSet ReadExcel(string path)
     {
-        IExcelDataReader mExcelReader = ExcelReaderFactory.CreateOpenXmlReader(File.Open(path,FileMode.Open,FileAccess.Read,FileShare.Read));
-        return mExcelReader.AsDataSet();
+        using (FileStream stream = File.Open(path,FileMode.Open,FileAccess.Read,FileShare.Read))
+        {
+            IExcelDataReader mExcelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+            return mExcelReader.AsDataSet();
+        }
     }
     public List<StudentQuality> LoadStudentQuality()
     {
