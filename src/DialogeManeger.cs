@@ -150,6 +150,7 @@ public class DialogeManeger : MonoBehaviour
         if (EventDisplayList.Count > 0)
         {
             yield return StartCoroutine(rewardAndEventBox.ShowEventAndReward(EventDisplayList));
+            EventDisplayList.Clear();
         }
 
 
@@ -282,9 +283,7 @@ public class DialogeManeger : MonoBehaviour
         ContentAhead = ContentAhead.Replace("\n", "");
         ContentAhead = ContentAhead.Replace("\t", "");
 
-        // descendant:: also matches Option nodes nested inside option letters, not only direct
-        // children.
-        XmlNodeList nodeList = node.SelectNodes("descendant::Option");
+        XmlNodeList nodeList = node.SelectNodes("./Option");
 
         List<ReplyOption> replyOptions = new List<ReplyOption>();
         foreach (XmlNode node1 in nodeList)

@@ -11,15 +11,12 @@ public class FarmOperatePanel : MonoBehaviour
     public GameObject ChangeSeedText;
     public Button CloseBtn;
     /// <summary>
-    /// Overload with an item slot. Clicking the shown item opens seed reselection. The seed hint is
-    /// only switched on here, never turned off.
+    /// Overload with an item slot. Clicking the shown item opens seed reselection. The seed hint
+    /// shows only for a seed.
     /// </summary>
     public void SetFarmOperatePanel(Inventory inventory,string Content,bool isSeed)
     {
-        if (isSeed)
-        {
-            ChangeSeedText.SetActive(true);
-        }
+        ChangeSeedText.SetActive(isSeed);
         farmPanel.IsOperating = true;
         gameObject.SetActive(true);
         showGood.gameObject.SetActive(true);

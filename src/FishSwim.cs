@@ -24,9 +24,6 @@ public class FishSwim : MonoBehaviour
         MoveLeft = true;
         IsGetFish = false;
         animator = GetComponent<Animator>();
-        // The period is picked before the speeds are set, so the first stretch uses the class
-        // default speed range of 0.03 to 0.06.
-        ChangePeriod();
         switch (fishDifficulty)
         {
             case FishDifficulty.Easy:
@@ -46,6 +43,7 @@ public class FishSwim : MonoBehaviour
                 minSpeed = 0.02f;
                 break;
         }
+        ChangePeriod();
         // The integer overload of Random.Range is used here, so the start x is a whole number from
         // -100 to 99.
         transform.localPosition = new Vector2(Random.Range(-100, 100), transform.localPosition.y);

@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using System.Globalization;
 
 public class GameManager : MonoBehaviour
 {
@@ -227,15 +228,15 @@ public class GameManager : MonoBehaviour
                 element.GetAttribute("QualityName");
             StudentQualityType studentQualityType =
                 (StudentQualityType) Enum.Parse(typeof(StudentQualityType), element.GetAttribute("QualityType"));
-            float 知识获得量增加 = float.Parse(node.SelectSingleNode("./知识获得量增加").InnerText);
-            float level = float.Parse(node.SelectSingleNode("./Level").InnerText);
-            float 坦诚概率 = float.Parse(node.SelectSingleNode("./坦诚概率").InnerText);
-            float 心情锚值 = float.Parse(node.SelectSingleNode("./心情锚值").InnerText);
-            float 心情增幅 = float.Parse(node.SelectSingleNode("./心情增幅").InnerText);
-            float 心情降幅 = float.Parse(node.SelectSingleNode("./心情降幅").InnerText);
-            float 事件影响率 = float.Parse(node.SelectSingleNode("./事件影响率").InnerText);
-            float 心态稳定率 = float.Parse(node.SelectSingleNode("./心态").InnerText);
-            float 自学能力 = float.Parse(node.SelectSingleNode("./自学能力").InnerText);
+            float 知识获得量增加 = float.Parse(node.SelectSingleNode("./知识获得量增加").InnerText, CultureInfo.InvariantCulture);
+            float level = float.Parse(node.SelectSingleNode("./Level").InnerText, CultureInfo.InvariantCulture);
+            float 坦诚概率 = float.Parse(node.SelectSingleNode("./坦诚概率").InnerText, CultureInfo.InvariantCulture);
+            float 心情锚值 = float.Parse(node.SelectSingleNode("./心情锚值").InnerText, CultureInfo.InvariantCulture);
+            float 心情增幅 = float.Parse(node.SelectSingleNode("./心情增幅").InnerText, CultureInfo.InvariantCulture);
+            float 心情降幅 = float.Parse(node.SelectSingleNode("./心情降幅").InnerText, CultureInfo.InvariantCulture);
+            float 事件影响率 = float.Parse(node.SelectSingleNode("./事件影响率").InnerText, CultureInfo.InvariantCulture);
+            float 心态稳定率 = float.Parse(node.SelectSingleNode("./心态").InnerText, CultureInfo.InvariantCulture);
+            float 自学能力 = float.Parse(node.SelectSingleNode("./自学能力").InnerText, CultureInfo.InvariantCulture);
             string descript = node.SelectSingleNode("./Descript").InnerText;
 
             StudentQuality studentStat = new StudentQuality(studentStatName,
@@ -935,7 +936,7 @@ public class GameManager : MonoBehaviour
                     StudentInfo studentInfo = new StudentInfo(StudentRank.S, portraitNo, name, sex, studentQualityList);
                     StudentList.Add(studentInfo);
                 }
-                else if (randomNum < 8 && randomNum > 4)
+                else if (randomNum < 8 && randomNum >= 4)
                 {
                     GenerateSSstudent = true;
                     var rankLevel = GetRandomQualityLevelList(StudentRank.S);
@@ -1642,9 +1643,9 @@ public class GameManager : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/gamesave.save"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
-            GameSaver loadedGameSaver = (GameSaver) bf.Deserialize(file);
-            file.Close();
+            GameSaver loadedGameSaver;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open))
+                loadedGameSaver = (GameSaver) bf.Deserialize(file);
             StudentList.Clear();
             foreach (var studentIcon in loadedGameSaver.CurrentTeachingStudentList)
             {
@@ -1825,7 +1826,7 @@ public class GameManager : MonoBehaviour
         async.allowSceneActivation = false;
         while (async.progress < 0.9f)
         {
-            progress = (int) async.progress * 100;
+            progress = (int) (async.progress * 100);
             while (nDisPlayProgress < progress)
             {
                 ++nDisPlayProgress;

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Xml;
 using System.Xml.Linq;
 using System;
+using System.Globalization;
 /// <summary>
 /// Owns the item catalogue loaded from settings and the player's stock, and runs buying, selling,
 /// collectible bonuses and snack use.
@@ -89,8 +90,8 @@ public class InventoryManager : MonoBehaviour
                             int CookingValue = int.Parse(studentnode.SelectSingleNode("./CookingValue").InnerText);
                             int MinGetValue = int.Parse(studentnode.SelectSingleNode("./MinGetValue").InnerText);
                             int MaxGetValue = int.Parse(studentnode.SelectSingleNode("./MaxGetValue").InnerText);
-                            float MinWeight = float.Parse(studentnode.SelectSingleNode("./MinWeight").InnerText);
-                            float MaxWeight = float.Parse(studentnode.SelectSingleNode("./MaxWeight").InnerText);
+                            float MinWeight = float.Parse(studentnode.SelectSingleNode("./MinWeight").InnerText, CultureInfo.InvariantCulture);
+                            float MaxWeight = float.Parse(studentnode.SelectSingleNode("./MaxWeight").InnerText, CultureInfo.InvariantCulture);
                             Fish fish = new Fish(goodType, GoodName, Price, GoodDescript, farmProduceType, NutritiveValue, CookingValue, MinGetValue, MaxGetValue, MinWeight, MaxWeight);
                             GoodList.Add(fish);  
                         }
@@ -271,9 +272,7 @@ public class InventoryManager : MonoBehaviour
                 UIPanelManager.Instantce.ShowInventoryDisplay("杂货店", GetStroeGood(InventoryLabelType.杂货店));
                 break;
             case InventoryLabelType.印刷厂:
-                // This panel reuses the grocery title string while listing the printing shop's
-                // goods.
-                UIPanelManager.Instantce.ShowInventoryDisplay("杂货店", GetStroeGood(InventoryLabelType.印刷厂));
+                UIPanelManager.Instantce.ShowInventoryDisplay("印刷厂", GetStroeGood(InventoryLabelType.印刷厂));
                 break;
         }
     }
@@ -455,28 +454,28 @@ public class InventoryManager : MonoBehaviour
                 Player.Instance.buffValue.钓鱼值 += int.Parse(strCol[1]);
                 break;
             case "地图移动消耗":
-                Player.Instance.buffValue.地图移动消耗 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.地图移动消耗 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "浇水消耗":
-                Player.Instance.buffValue.浇水消耗 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.浇水消耗 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "额外收获值":
-                Player.Instance.buffValue.额外收获值 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.额外收获值 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "作物自然增长量":
-                Player.Instance.buffValue.作物自然生长量 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.作物自然生长量 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "教学进度获取":
-                Player.Instance.buffValue.教学进度获取 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.教学进度获取 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "知识获取":
-                Player.Instance.buffValue.教学知识获取 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.教学知识获取 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "浇水效果":
-                Player.Instance.buffValue.浇水效果 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.浇水效果 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
             case "最大体力":
-                Player.Instance.buffValue.最大体力 += float.Parse(strCol[1]);
+                Player.Instance.buffValue.最大体力 += float.Parse(strCol[1], CultureInfo.InvariantCulture);
                 break;
 
 

@@ -324,11 +324,10 @@ public class Inventory
         bool IsContatinsGood = false;
         // Fresh zero stack used only when TakeTo has no entry of that name; it is added after the
         // move.
-        Inventory TakeInventory = new Inventory(TakeFrom.GoodName, 0);
+        Inventory TakeInventory = new Inventory(TakeFrom.inventoryType, TakeFrom.GoodName, 0);
         foreach(Inventory i in TakeTo)
         {
-            // With duplicate names the last match wins, and the new stack is always of kind 物品
-            // whatever TakeFrom's kind.
+            // With duplicate names the last match wins, and the new stack is of TakeFrom's kind.
             if (i.GoodName == TakeFrom.GoodName)
             {
                 TakeInventory = i;

@@ -184,8 +184,7 @@ public class ItemDislplay : MonoBehaviour, IPointerClickHandler
                 {
                     ItemAmoutText.text = "";
                     Cost.SetActive(true);
-                    // This writes the Cost object's own name instead of a price.
-                    Cost.GetComponentInChildren<Text>().text = Cost.ToString();
+                    Cost.GetComponentInChildren<Text>().text = InventoryManager.Instance.GetGood(ThisInventory.GetGoodName()).Price.ToString();
                     if (InventoryManager.Instance.ContainInventory(ThisInventory.GetGoodName()))
                     {
                         IsContainColectionCover.SetActive(true);

@@ -4,6 +4,7 @@ using UnityEngine;
 using System.Xml;
 using System;
 using UnityEngine.UI;
+using System.Globalization;
 
 //主场景（酒吧，钓鱼场）
 public class MainPlace
@@ -304,7 +305,7 @@ public class Character
             DialogeManeger.Instance.RewardStackAdd("好感度暂时达到上限");
             return;
         }
-        Relationship += Value;
+        Relationship = Mathf.Clamp(Relationship + Value, 0, 100);
         DialogeManeger.Instance.RewardStackAdd("好感度增加+" + Value);
         // Clamps an overshoot; with a cap of 40, affection 35 plus 10 ends at 40 rather than 45.
         if (Relationship >= NextUpState)
@@ -583,7 +584,7 @@ public class CharacterManager : MonoBehaviour
                         // "Random：0.3" gives the state on roughly three days in ten. A character
                         // with several Random states keeps only the outcome of the last one
                         // checked.
-                        if (UnityEngine.Random.value < float.Parse(description[1]))
+                        if (UnityEngine.Random.value < float.Parse(description[1], CultureInfo.InvariantCulture))
                         {
                             character.CurrentCharacterStat = characterStat;
                         }

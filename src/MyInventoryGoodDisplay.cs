@@ -69,7 +69,7 @@ public class MyInventoryGoodDisplay : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Throws if clicked before ShowInventory assigns a callback.
-        action();
+        // Does nothing if clicked before ShowInventory assigns a callback.
+        action?.Invoke();
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Excel;
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class PlayerPropertyLevelInfo
@@ -115,35 +116,35 @@ public class PlayerProperty
         switch (temp[0])
         {
             case "上课体力消耗":
-                Player.Instance.buffValue.上课体力消耗减少 += float.Parse(temp[1]);
+                Player.Instance.buffValue.上课体力消耗减少 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "开启功能":
                 Player.Instance.buffValue.开启功能记录.Add(temp[1]);
                 break;
             case "教学进度获取":
-                Player.Instance.buffValue.教学进度获取 += float.Parse(temp[1]);
+                Player.Instance.buffValue.教学进度获取 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "教学知识获取":
-                Player.Instance.buffValue.教学知识获取 += float.Parse(temp[1]);
+                Player.Instance.buffValue.教学知识获取 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "最大体力":
-                Player.Instance.buffValue.最大体力 += float.Parse(temp[1]);
+                Player.Instance.buffValue.最大体力 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "浇水消耗":
-                Player.Instance.buffValue.浇水消耗 += float.Parse(temp[1]);
+                Player.Instance.buffValue.浇水消耗 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "种子获取量":
-                Player.Instance.buffValue.种子获取量 += float.Parse(temp[1]);
+                Player.Instance.buffValue.种子获取量 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "营养价值":
                 // This key adds a fixed 0.1 and ignores the value in the string.
                 Player.Instance.buffValue.营养价值 += 0.1f;
                 break;
             case "作物自然生长量":
-                Player.Instance.buffValue.作物自然生长量 += float.Parse(temp[1]);
+                Player.Instance.buffValue.作物自然生长量 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             case "钓鱼值":
-                Player.Instance.buffValue.钓鱼值 += float.Parse(temp[1]);
+                Player.Instance.buffValue.钓鱼值 += float.Parse(temp[1], CultureInfo.InvariantCulture);
                 break;
             default:
                 break;

@@ -38,16 +38,15 @@ public class RewardAndEventBox : MonoBehaviour
         int i = 1;
         foreach (RewardAndEventBoxSingleDisplay Event in EventList)
         {
-            // Only the last event wires the button to Continue, so the listener set here serves
-            // all later events.
+            // Every event wires the button to Continue; only the last one reads "了解".
+            ContinueBtn.onClick.RemoveAllListeners();
+            ContinueBtn.onClick.AddListener(() =>
+            {
+                Continue();
+            });
             if (i == EventList.Count)
             {
                 ContinueBtn.GetComponentInChildren<Text>().text = "了解";
-                ContinueBtn.onClick.RemoveAllListeners();
-                ContinueBtn.onClick.AddListener(() =>
-                {
-                    Continue();
-                });
             }
             else
             {

@@ -56,7 +56,7 @@ public class TimeSystem
         {
             return Global.TimeProcess.新学年第一天;
         }
-        else if((7 > this.Day && 7-this.Day <= 4)&&Year == 3)
+        else if((7-this.Day > 1 && 7-this.Day <= 4)&&Year == 3)
         {
             return Global.TimeProcess.临近中考;
         }
@@ -110,11 +110,11 @@ public class TimeSystem
     {
         foreach (var i in System.Enum.GetValues(typeof(Global.Festival)))
         {
-            // Every enum value is compared against the day, and the last value compared decides
-            // TodayFestival.
+            // The first value that matches the day decides TodayFestival.
             if ((int)i == Day)
             {
                 TodayFestival = (Global.Festival)i;
+                break;
             }
             else
             {

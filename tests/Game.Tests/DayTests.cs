@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -47,6 +48,8 @@ public class DayTests
     [Fact]
     public void EndDayWaitsForTheLetterThenTheNightLeadsToDayTwoAndItsSave()
     {
+        // A system whose numbers take a decimal comma: the settings' decimals read as written.
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         string dataDir, students;
         using (var play = new Play())
         {

@@ -84,6 +84,9 @@ public class ExamTests
         GameManager game = GameManager.Instance;
         var cohort = game.StudentList.ToList();
         int money = Player.Instance.Money, fame = Player.Instance.Fame;
+        EndDayBefore(play, 3, 6);
+        Assert.Equal(TimeProcess.中考前一天, game.Timer.GetCurrentDayTimeProcess());
+        ReadLetters(play);
 
         string shown = Graduate(play);
         Assert.Contains("[OnlyShowText] 紧张的几天后。。。", shown);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -59,6 +60,8 @@ public class WorldTests
     [Fact]
     public void ARequestHandedInAndTheBondRaisedAfterTheMarketAndTheBike()
     {
+        // A system whose numbers take a decimal comma: the settings' decimals read as written.
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         using var play = Playground();
         Posts(play, "陶老", "要肉");
         string[] need = CharacterManager.Instance.TodayDelegate.Single().Need.Split('：');
