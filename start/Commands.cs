@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-/// <summary>The player's commands (DESIGN.md "The start"): call, tap, type, wait, quit.</summary>
+/// <summary>The player's commands: call, tap, type, wait, quit.</summary>
 public static class Commands
 {
     static readonly Assembly game = typeof(GameManager).Assembly;

@@ -1,4 +1,4 @@
-// The start: does the engine's part for the game (DESIGN.md "The start"). Builds the title scene,
+// The start: does the engine's part for the game. Builds the title scene,
 // runs the player loop, and reads the player's commands from standard input, one a line.
 using System;
 using StandIn;

@@ -4,7 +4,7 @@ using Global;
 using StandIn;
 using Xunit;
 
-/// <summary>After class: chat, tutoring, outdoor activity, free time (JOBS.md 19-22), reached as a lesson ends.</summary>
+/// <summary>After class: chat, tutoring, outdoor activity, free time, reached as a lesson ends.</summary>
 public class AfterClassTests
 {
     /// <summary>A new game's first lesson over: the after-class options, with the tutorial's 3 作业本 and 4 活动器材.</summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>New game, continue, end of the day and the yearly gift (JOBS.md 7, 8, 32, 33).</summary>
+/// <summary>New game, continue, end of the day and the yearly gift.</summary>
 public class DayTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using Global;
 using StandIn;
 using Xunit;
 
-/// <summary>The year's end: the exam day, the middle exam and graduation into a new year, past cohorts (JOBS.md 34-36).</summary>
+/// <summary>The year's end: the exam day, the middle exam and graduation into a new year, past cohorts.</summary>
 public class ExamTests
 {
     /// <summary>A new game past its opening and the first letter: the office on day 1, nothing unread.</summary>

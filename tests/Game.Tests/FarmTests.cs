@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static WorldTests;
 
-/// <summary>The school's farm (JOBS.md 29), from the playground after the first lesson.</summary>
+/// <summary>The school's farm, from the playground after the first lesson.</summary>
 public class FarmTests
 {
     static readonly string[] Night = { "call GameManager.ShowDayEndPanel", "call DayEndPanel.Yes", "wait 3", "tap", "tap" };

@@ -1,7 +1,7 @@
 using Xunit;
 using static WorldTests;
 
-/// <summary>Fishing at the lake (JOBS.md 30), with bait bought at the grocery.</summary>
+/// <summary>Fishing at the lake, with bait bought at the grocery.</summary>
 public class FishingTests
 {
     /// <summary>The lake's 钓鱼 option paid, the bait chosen, the cast (a tap on the strength bar, after it ran that long) and the bite read.</summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Lessons (JOBS.md 14-18): course choice, normal lesson, review, quiz, card lesson.</summary>
+/// <summary>Lessons: course choice, normal lesson, review, quiz, card lesson.</summary>
 public class LessonTests
 {
     /// <summary>New game → introduction → letter → classroom → roll-call, up to the course choice.</summary>

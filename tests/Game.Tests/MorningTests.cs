@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The morning jobs: roll-call, letters, notice board, student info (JOBS.md 11, 12, 13, 37).</summary>
+/// <summary>The morning: roll-call, letters, notice board, student info.</summary>
 public class MorningTests
 {
     /// <summary>The letter on the window sill: the envelope, the letter, closed, its reward.</summary>

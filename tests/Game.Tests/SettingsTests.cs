@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static WorldTests;
 
-/// <summary>Repairing the school, the settings panel and the ads (JOBS.md 31, 38, 39).</summary>
+/// <summary>Repairing the school, the settings panel and the ads.</summary>
 public class SettingsTests
 {
     static RepairInfo Repair(RepairType type) => GameManager.Instance.repairInfoList.Single(r => r.repairType == type);

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static WorldTests;
 
-/// <summary>Shops, cooking and popcorn, the bag and skills (JOBS.md 26-28).</summary>
+/// <summary>Shops, cooking and popcorn, the bag and skills.</summary>
 public class ShopTests
 {
     static string Buy(Play play, string good) => play.Do("tap " + good, "call InventoryDisplay.DoInventoryOperationSingleTime");

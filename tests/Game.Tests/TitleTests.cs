@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The title scene's jobs (JOBS.md 1-6, 9, 10), run from the start as a player would.</summary>
+/// <summary>The title scene, run from the start as a player would.</summary>
 public class TitleTests
 {
     static LoadGamePanel Title => Object.FindObjectOfType<LoadGamePanel>();

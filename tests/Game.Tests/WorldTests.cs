@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Travel, world objects, characters and pickups (JOBS.md 23-25), from the playground after the first lesson.</summary>
+/// <summary>Travel, world objects, characters and pickups, from the playground after the first lesson.</summary>
 public class WorldTests
 {
     /// <summary>A new game's first lesson over, free time, then out of the classroom onto the playground.</summary>
