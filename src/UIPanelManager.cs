@@ -603,7 +603,7 @@ public class UIPanelManager : MonoBehaviour
     public void ChatWithStudent(StudentInfo student)
     {
         // Chatting costs 10 action points. With too few points the call silently does nothing.
-        if(Player.Instance.TryConsumAction(10))
+        if(Player.Instance.TryConsumAction(AllConst.交谈花费体力))
         { 
             // The scene move and panel swap happen under the cover with a 1 second hold. The chat
             // coroutine starts while the screen is still black.
@@ -625,7 +625,7 @@ public class UIPanelManager : MonoBehaviour
     {
         // Tutoring costs 5 action points per student, so 4 students cost 20. If the points are
         // short, nothing happens and no message is shown.
-        if(Player.Instance.TryConsumAction(5*studentList.Count))
+        if(Player.Instance.TryConsumAction(AllConst.补课花费体力*studentList.Count))
         {
             List<OneSentenceEventStr> OneSentenceEventStrLIst=new List<OneSentenceEventStr>();
             foreach(StudentInfo tem in studentList)
