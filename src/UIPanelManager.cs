@@ -385,20 +385,17 @@ public class UIPanelManager : MonoBehaviour
             {
                 case EventType.一般:
                 {
-                    Color tem1=new Color(0.9411f,0.9411f,0.9411f,1f);      
-                    tem.color=tem1;         
+                    tem.color=new Color(0.9411f,0.9411f,0.9411f,1f);
                 }
                 break;
                 case EventType.坏:
                 {
-                    Color tem2=new Color(1f,0.7216981f,0.7216981f,1f);        
-                    tem.color=tem2;     
+                    tem.color=new Color(1f,0.7216981f,0.7216981f,1f);
                 }
                 break;
                 case EventType.好:
                 {
-                    Color tem3=new Color(0.8079515f,1f,0.7877358f,1f);               
-                    tem.color=tem3;     
+                    tem.color=new Color(0.8079515f,1f,0.7877358f,1f);
                 }
                 break;
 
@@ -691,7 +688,7 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowSelectStudentPanel(string TitleText,StudentMethodFeedBack studentMethodFeedBack)
     {
-        SelectStduentPanel TemPanel=(SelectStduentPanel)UnityEngine.Object.Instantiate(selectStduentPanelPrefabs,transform);
+        SelectStduentPanel TemPanel=UnityEngine.Object.Instantiate(selectStduentPanelPrefabs,transform);
         TemPanel.SetSelectStudentPanel(TitleText,studentMethodFeedBack);
         // The selection panel slides in 150 units from below over 0.3 seconds.
         StartCoroutine(TemPanel.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从下,0.3f,150f));
@@ -699,7 +696,7 @@ public class UIPanelManager : MonoBehaviour
     public void ShowGlobalMessage(string Message)
     {
         SoundManager.Instance.PlaySound("失败",0.5f);
-        Text TemTextPanel=(Text)UnityEngine.Object.Instantiate(MessageTextPrefabs,transform);
+        Text TemTextPanel=UnityEngine.Object.Instantiate(MessageTextPrefabs,transform);
         TemTextPanel.text=Message;
     }
 
