@@ -713,25 +713,25 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowInventoryDisplay(string title,List<InventoryLabelType> Types,OperateInventoryAction operateInventoryAction,string OptionName)
     {
-        InventoryPanel TemInventoryPanelPrefabs=UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,Types,operateInventoryAction,OptionName);
+        InventoryPanel TemInventoryPanel=UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,Types,operateInventoryAction,OptionName);
         // The inventory slides in 200 units from the right over 0.2 seconds. The same motion is
         // used for the buy and sell variants.
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void ShowInventoryDisplay(string title,List<Good> TemGoods)
     {
-        InventoryPanel TemInventoryPanelPrefabs =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        InventoryPanel TemInventoryPanel =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
         // This overload always opens in buy mode and is wired to InventoryManager.BuyGood.
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,TemGoods,new OperateInventoryAction(InventoryManager.Instance.BuyGood),"购买");
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,TemGoods,new OperateInventoryAction(InventoryManager.Instance.BuyGood),"购买");
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void ShowSellGoodPanel(string title,List<Inventory> Inventorys)
     {
-        InventoryPanel TemInventoryPanelPrefabs =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        InventoryPanel TemInventoryPanel =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
         // This overload always opens in sell mode and is wired to InventoryManager.SellGood.
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,Inventorys,new OperateInventoryAction(InventoryManager.Instance.SellGood),"出售");
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,Inventorys,new OperateInventoryAction(InventoryManager.Instance.SellGood),"出售");
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void FreeActivity()
     {
