@@ -52,7 +52,7 @@ public class Activity
     }
     public void 做零食()
     {
-        UIPanelManager.Instantce.ShowMakePornPanel();
+        UIPanelManager.Instantce.ShowMakePopCornPanel();
 
     }
     public void 买肉()

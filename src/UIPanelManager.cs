@@ -1027,7 +1027,7 @@ public class UIPanelManager : MonoBehaviour
         // The exchange panel is parented to AbovePanel so it stays above regular panels.
         UnityEngine.Object.Instantiate(InGameExchangePanel, this.AbovePanel).ShowThis();
     }
-    public void ShowMakePornPanel()
+    public void ShowMakePopCornPanel()
     {
         SoundManager.Instance.PlayComfirmSound();
         UnityEngine.Object.Instantiate(MakePopCornPanelPrefabs, this.transform).ShowThis();
