@@ -56,7 +56,7 @@ public class AdManager : MonoBehaviour
     #endregion
 
     #region ShowAction
-    private string[] strs = new[] { "android.permission.INTERNET", "android.permission.READ_PHONE_STATE", "android.permission.ACCESS_NETWORK_STATE", "android.permission.WRITE_EXTERNAL_STORAGE", "android.permission.ACCESS_WIFI_STATE", "android.permission.ACCESS_COARSE_LOCATION", "android.permission.REQUEST_INSTALL_PACKAGES", "android.permission.GET_TASKS", "android.permission.ACCESS_FINE_LOCATION", "android.permission.WAKE_LOCK" };
+    private string[] permissions = new[] { "android.permission.INTERNET", "android.permission.READ_PHONE_STATE", "android.permission.ACCESS_NETWORK_STATE", "android.permission.WRITE_EXTERNAL_STORAGE", "android.permission.ACCESS_WIFI_STATE", "android.permission.ACCESS_COARSE_LOCATION", "android.permission.REQUEST_INSTALL_PACKAGES", "android.permission.GET_TASKS", "android.permission.ACCESS_FINE_LOCATION", "android.permission.WAKE_LOCK" };
     /// <summary>
     /// Does nothing but wait one frame; the show routines yield on it before checking for a loaded
     /// ad.
@@ -84,7 +84,7 @@ public class AdManager : MonoBehaviour
 
     private void askingpermission()
     {
-        strs.ToList().ForEach(s =>
+        permissions.ToList().ForEach(s =>
         {
             Debug.Log(s);
             if (!Permission.HasUserAuthorizedPermission(s))
