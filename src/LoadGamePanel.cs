@@ -333,19 +333,18 @@ public class LoadGamePanel : MonoBehaviour
 
     private string UserMd5(string str)
     {
-        string cl = str;
-        StringBuilder pwd = new StringBuilder();
+        StringBuilder hex = new StringBuilder();
         MD5 md5 = MD5.Create();//实例化一个md5对像
                                // 加密后是一个字节类型的数组，这里要注意编码UTF8/Unicode等的选择　
-        byte[] s = md5.ComputeHash(Encoding.UTF8.GetBytes(cl));
+        byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(str));
 
-        for (int i = 0; i < s.Length; i++)
+        for (int i = 0; i < hash.Length; i++)
         {
-            pwd.Append(s[i].ToString("X2"));
+            hex.Append(hash[i].ToString("X2"));
 
         }
 
-        return pwd.ToString().ToLower();
+        return hex.ToString().ToLower();
     }
 
     private IEnumerator CheckVersionAndCheckApkInstall()
