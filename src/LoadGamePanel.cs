@@ -381,15 +381,15 @@ public class LoadGamePanel : MonoBehaviour
             Debug.Log(webRequest.downloadHandler.text);
             // update type  0 无  1 强更 2 弱更
             // 提取更新类型，更新版本号，更新链接，更新内容                       
-            string[] testJson = webRequest.downloadHandler.text.Replace("{", "").Replace("}", "").Replace('\"', '&').Replace("&", "").Split(',');
+            string[] pairs = webRequest.downloadHandler.text.Replace("{", "").Replace("}", "").Replace('\"', '&').Replace("&", "").Split(',');
 
             string forceUpdate = "";
             string lastClientVersion = "";
             string dowloadUrl = "";
             string tipsText = "";
-            for (int i = 0; i < testJson.Length; i++)
+            for (int i = 0; i < pairs.Length; i++)
             {
-                string[] strItem = testJson[i].Split(':');
+                string[] strItem = pairs[i].Split(':');
                 if (strItem[0] == "force_update")
                 {
                     forceUpdate = strItem[1];
