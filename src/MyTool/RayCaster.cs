@@ -31,18 +31,18 @@ namespace MyTool
         public static List<Transform> CheckAllCollider()
         {
             //发射的射线与二维平面的交点信息
-            RaycastHit2D[] hit = Physics2D.RaycastAll(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-            List<Transform> li = new List<Transform>();
+            RaycastHit2D[] hits = Physics2D.RaycastAll(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            List<Transform> transforms = new List<Transform>();
             // Physics2D.RaycastAll returns an empty array on a miss, so the list comes back empty
             // rather than null.
-            if (hit!=null)
+            if (hits!=null)
             {
-                for (int i = 0; i < hit.Length; i++)
+                for (int i = 0; i < hits.Length; i++)
                 {
-                    li.Add(hit[i].collider.gameObject.transform);
+                    transforms.Add(hits[i].collider.gameObject.transform);
                 }
             }
-            return li;
+            return transforms;
         }
     }
 }
