@@ -25,12 +25,12 @@ public class SettingPanel : MonoBehaviour
 
         if (PlayerPrefs.HasKey("音效"))
         {
-            int m = PlayerPrefs.GetInt("音效");
-            if (m == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
                 toggle.isOn = true;
             }
-            else if (m == 0)
+            else if (soundSetting == 0)
             {
                 toggle.isOn = false;
             }

@@ -232,12 +232,12 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("音效"))
         {
-            int a = PlayerPrefs.GetInt("音效");
-            if (a == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
                 sound_toggle.isOn = true;
             }
-            else if (a == 0)
+            else if (soundSetting == 0)
             {
                 sound_toggle.isOn = false;
             }
@@ -256,13 +256,13 @@ public class SoundManager : MonoBehaviour
         // mute state unchanged.
         if (PlayerPrefs.HasKey("音效"))
         {
-            int a = PlayerPrefs.GetInt("音效");
-            if (a == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
                 Sound_Source.mute = false;
                 bg_music.mute = false;
             }
-            else if (a == 0)
+            else if (soundSetting == 0)
             {
                 Sound_Source.mute = true;
                 bg_music.mute = true;
