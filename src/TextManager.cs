@@ -30,18 +30,18 @@ public class TextManager : MonoBehaviour
         }
         // "[同学]" placeholders become the student's name before typing starts.
         str = str.Replace("[同学]", StudentName);
-        float time = 0;
+        float typed = 0;
         // Each step shows one more character. A tap sound plays every SoundInterval characters,
         // for example every 4.
         for (int i = 1; i <= str.Length; i++)
         {
             Content.text = str.Substring(0, i);
             yield return new WaitForSeconds(TapInterval);
-            time++;
-            if (time >= SoundInterval)
+            typed++;
+            if (typed >= SoundInterval)
             {
                 SoundManager.Instance.PlayTapSound();
-                time =0;
+                typed =0;
             }
             
         }
@@ -58,7 +58,7 @@ public class TextManager : MonoBehaviour
             Content = GetComponent<Text>();
         }
         Content.text = "";
-        float time = 0;
+        float typed = 0;
         bool isRedWord = false;
         // '$' toggles red colouring and is not shown. It adds no delay and does not count toward
         // the sound interval.
@@ -82,11 +82,11 @@ public class TextManager : MonoBehaviour
                 }
                 
                 yield return new WaitForSeconds(TapInterval);
-                time++;
-                if (time >= SoundInterval)
+                typed++;
+                if (typed >= SoundInterval)
                 {
                     SoundManager.Instance.PlayTapSound();
-                    time = 0;
+                    typed = 0;
                 }
             }
 
@@ -105,16 +105,16 @@ public class TextManager : MonoBehaviour
         {
             Content = GetComponent<Text>();
         }
-        float time = 0;
+        float typed = 0;
         for (int i = 1; i <= str1.Length; i++)
         {
             Content.text = str1.Substring(0, i);
             yield return new WaitForSeconds(TapInterval);
-            time++;
-            if (time >= SoundInterval)
+            typed++;
+            if (typed >= SoundInterval)
             {
                 SoundManager.Instance.PlayTapSound();
-                time = 0;
+                typed = 0;
             }
 
         }
@@ -131,11 +131,11 @@ public class TextManager : MonoBehaviour
             {
                 Content.text = Origin + str2.Substring(0, i);
                 yield return new WaitForSeconds(TapInterval);
-                time++;
-                if (time >= SoundInterval)
+                typed++;
+                if (typed >= SoundInterval)
                 {
                     SoundManager.Instance.PlayTapSound();
-                    time = 0;
+                    typed = 0;
                 }
 
             }
