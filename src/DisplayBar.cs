@@ -24,9 +24,9 @@ public class DisplayBar : MonoBehaviour
             TotalWidth = BarRect.rect.width;
         ValueText.text = Nowvalue.ToString();
 
-        float ValuePercentTemp = (1 - Percentage) * TotalWidth;
-        BarRect.offsetMax = new Vector2(-ValuePercentTemp,0);
-        BarRect.offsetMin= new Vector2(-ValuePercentTemp, 0);
+        float shift = (1 - Percentage) * TotalWidth;
+        BarRect.offsetMax = new Vector2(-shift,0);
+        BarRect.offsetMin= new Vector2(-shift, 0);
     }
     public void MoveBar(float Nowvalue, float MaxValue,string Str)//Synchronization
     {
@@ -38,9 +38,9 @@ public class DisplayBar : MonoBehaviour
             TotalWidth = BarRect.rect.width;
         ValueText.text = Str +"："+ Nowvalue.ToString();
 
-        float ValuePercentTemp = (1 - Percentage) * TotalWidth;
-        BarRect.offsetMax = new Vector2(-ValuePercentTemp, 0);
-        BarRect.offsetMin = new Vector2(-ValuePercentTemp, 0);
+        float shift = (1 - Percentage) * TotalWidth;
+        BarRect.offsetMax = new Vector2(-shift, 0);
+        BarRect.offsetMin = new Vector2(-shift, 0);
     }
 
     public void MoveBar(float Nowvalue, float MaxValue,float ValueChange)//Synchronization
@@ -51,9 +51,9 @@ public class DisplayBar : MonoBehaviour
             TotalWidth = BarRect.rect.width;
         ValueText.text = ValueChange.ToString();
 
-        float ValuePercentTemp = (1 - Percentage) * TotalWidth;
-        BarRect.offsetMax = new Vector2(-ValuePercentTemp, 0);
-        BarRect.offsetMin = new Vector2(-ValuePercentTemp, 0);
+        float shift = (1 - Percentage) * TotalWidth;
+        BarRect.offsetMax = new Vector2(-shift, 0);
+        BarRect.offsetMin = new Vector2(-shift, 0);
     }
 
 
