@@ -192,7 +192,7 @@ namespace StandIn
             if (target is null || target.destroyed) return;
             if (target is GameObject go)
             {
-                if (go.activeInHierarchy) ActiveChanged(go, true, false);
+                if (go.activeInHierarchy) SleepSubtree(go);
                 foreach (GameObject g in Subtree(go).ToList())
                 {
                     foreach (Component c in g.components.ToList()) DestroyComponent(c);
@@ -210,7 +210,7 @@ namespace StandIn
             }
             else target.destroyed = true;
         }
-        static void ActiveChanged(GameObject go, bool wasActive, bool _)
+        static void SleepSubtree(GameObject go)
         {
             foreach (GameObject g in ActiveSubtree(go).ToList())
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList()) Sleep(mb);
