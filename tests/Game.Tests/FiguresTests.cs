@@ -25,13 +25,13 @@ public class FiguresTests
             Assert.Contains("[Statistic400] 400分以上同学：2名", play.Do("tap 毕业生", "wait 1"));
             play.Do("call GraduateStudentPanel.Close", "wait 1", "call UIPanelManager.CLassOver");
             for (int i = 0; i < 10; i++) play.Do("tap");
-            int k = ClassEventManager.Instance.Get单次知识获取();
+            int perLesson = ClassEventManager.Instance.Get单次知识获取();
             // The tutorial's and the gift's 作业本: all six tutored, knowledge ×6, ×5 or ×7 with mood -6, -7 or -5.
             play.Do("call AfterClass.SelectLessonsTarget");
             for (int i = 0; i < 6; i++) play.Do("tap StudentList" + i);
             var gains = Regex.Matches(play.Do("call AfterClass.ComfirmStudentActiviy", "wait 3"), @"知识\+(\d+)。心情-(\d)");
             Assert.Equal(6, gains.Count);
-            Assert.All(gains, g => Assert.Equal((12 - int.Parse(g.Groups[2].Value)) * k, int.Parse(g.Groups[1].Value)));
+            Assert.All(gains, g => Assert.Equal((12 - int.Parse(g.Groups[2].Value)) * perLesson, int.Parse(g.Groups[1].Value)));
             play.NoErrors();
         }
         using (var title = new Play(dataDir: dir))
