@@ -11,20 +11,20 @@ public static class Places
 {
     class Icon
     {
-        public string Object, Name, Activity, TargetPlace, LimitAfter, Trigger, AfterTrigger;
+        public string ObjectName, Name, Activity, TargetPlace, LimitAfter, Trigger, AfterTrigger;
         public TalkingIconType Type;
         public GlobalString? Limit;
         public ShowGameSceanInformType? Marker;
     }
 
     static Icon NamedIcon(TalkingIconType type, string name, string activity = null, GlobalString? limit = null, string after = null) =>
-        new Icon { Object = name, Type = type, Name = name, Activity = activity, Limit = limit, LimitAfter = after };
-    static Icon Go(string target) => new Icon { Object = "去" + target, Type = TalkingIconType.GoPlace, TargetPlace = target };
+        new Icon { ObjectName = name, Type = type, Name = name, Activity = activity, Limit = limit, LimitAfter = after };
+    static Icon Go(string target) => new Icon { ObjectName = "去" + target, Type = TalkingIconType.GoPlace, TargetPlace = target };
 
     static readonly Icon[] Office =
     {
-        new Icon { Object = "信件", Type = TalkingIconType.OpenLetterPanel, Marker = ShowGameSceanInformType.今日信件数量 },
-        new Icon { Object = "公告栏", Type = TalkingIconType.OpenNotePanel, Marker = ShowGameSceanInformType.今日笔记数量 },
+        new Icon { ObjectName = "信件", Type = TalkingIconType.OpenLetterPanel, Marker = ShowGameSceanInformType.今日信件数量 },
+        new Icon { ObjectName = "公告栏", Type = TalkingIconType.OpenNotePanel, Marker = ShowGameSceanInformType.今日笔记数量 },
         NamedIcon(TalkingIconType.OpenStudentInfoPanel, "学生档案"), NamedIcon(TalkingIconType.Repair, "修缮"),
         NamedIcon(TalkingIconType.OpenGraduateStudentPanel, "毕业生"),
         NamedIcon(TalkingIconType.Item, "备课案", "日常", GlobalString.看过备课案了, "看过了"),
@@ -48,8 +48,8 @@ public static class Places
             Place(templates, "教室", GameSceanType.SchoolRoom),
             Place(templates, "厨房", GameSceanType.SchoolRoom, NamedIcon(TalkingIconType.Item, "灶台", "日常", GlobalString.做过饭了, "做过饭了")),
             Place(templates, "操场", GameSceanType.universal, Go("办公室"), Go("教室"), Go("厨房"),
-                new Icon { Object = "菜地", Type = TalkingIconType.GoToFarm }),
-            Place(templates, "湖边", GameSceanType.universal, new[] { new Icon { Object = "钓鱼", Type = TalkingIconType.Fishing } },
+                new Icon { ObjectName = "菜地", Type = TalkingIconType.GoToFarm }),
+            Place(templates, "湖边", GameSceanType.universal, new[] { new Icon { ObjectName = "钓鱼", Type = TalkingIconType.Fishing } },
                 new[] { CharacterLabel("老张", TalkingIconType.Character, GlobalString.和老张探讨钓鱼, "钓鱼", "要鱼饵"),
                         CharacterLabel("刘大妈", TalkingIconType.Npc, GlobalString.和刘大妈聊天, "洗衣服", "要鱼") },
                 "发现蚯蚓", "发现泥鳅"),
@@ -67,7 +67,7 @@ public static class Places
             Place(templates, "集市", GameSceanType.universal,
                 new[] { NamedIcon(TalkingIconType.Npc, "肉铺", "日常"), NamedIcon(TalkingIconType.Npc, "菜摊", "日常"), NamedIcon(TalkingIconType.Npc, "杂货店", "日常"),
                         NamedIcon(TalkingIconType.Npc, "阿明", "日常"),
-                        new Icon { Object = "修车人", Type = TalkingIconType.EventTrigger, Name = "修车人", Activity = "日常", Trigger = "拥有二手车了", AfterTrigger = "买过车了" } },
+                        new Icon { ObjectName = "修车人", Type = TalkingIconType.EventTrigger, Name = "修车人", Activity = "日常", Trigger = "拥有二手车了", AfterTrigger = "买过车了" } },
                 new[] { CharacterLabel("肥波", TalkingIconType.Npc, GlobalString.已经帮过肥波了, "收饲料") }),
         };
         manager.SceanPrefabsList = places;
@@ -99,7 +99,7 @@ public static class Places
             {
                 GameObject item = MakeIcon(place, new Icon
                 {
-                    Object = c.character + state, Type = c.type, Name = c.character, Activity = state.StartsWith("要") || state == "收饲料" ? "委托" : "日常",
+                    ObjectName = c.character + state, Type = c.type, Name = c.character, Activity = state.StartsWith("要") || state == "收饲料" ? "委托" : "日常",
                     Limit = c.limit, LimitAfter = "聊过了",
                 });
                 CharacterStatInfo info = item.AddComponent<CharacterStatInfo>();
@@ -127,12 +127,12 @@ public static class Places
 
     static GameObject MakeIcon(GameObject place, Icon icon)
     {
-        GameObject go = new GameObject(icon.Object);
+        GameObject go = new GameObject(icon.ObjectName);
         go.transform.SetParent(place.transform, false);
         go.AddComponent<BoxCollider2D>();
         TalkingIcon t = go.AddComponent<TalkingIcon>();
         t.talkingIconType = icon.Type;
-        t.Name = icon.Name ?? icon.Object;
+        t.Name = icon.Name ?? icon.ObjectName;
         t.TargetPlaceName = icon.TargetPlace ?? "";
         t.ActivityName = icon.Activity ?? "";
         if (icon.Limit != null)
