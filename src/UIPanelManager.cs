@@ -385,20 +385,17 @@ public class UIPanelManager : MonoBehaviour
             {
                 case EventType.一般:
                 {
-                    Color tem1=new Color(0.9411f,0.9411f,0.9411f,1f);      
-                    tem.color=tem1;         
+                    tem.color=new Color(0.9411f,0.9411f,0.9411f,1f);
                 }
                 break;
                 case EventType.坏:
                 {
-                    Color tem2=new Color(1f,0.7216981f,0.7216981f,1f);        
-                    tem.color=tem2;     
+                    tem.color=new Color(1f,0.7216981f,0.7216981f,1f);
                 }
                 break;
                 case EventType.好:
                 {
-                    Color tem3=new Color(0.8079515f,1f,0.7877358f,1f);               
-                    tem.color=tem3;     
+                    tem.color=new Color(0.8079515f,1f,0.7877358f,1f);
                 }
                 break;
 
@@ -603,7 +600,7 @@ public class UIPanelManager : MonoBehaviour
     public void ChatWithStudent(StudentInfo student)
     {
         // Chatting costs 10 action points. With too few points the call silently does nothing.
-        if(Player.Instance.TryConsumAction(10))
+        if(Player.Instance.TryConsumAction(AllConst.交谈花费体力))
         { 
             // The scene move and panel swap happen under the cover with a 1 second hold. The chat
             // coroutine starts while the screen is still black.
@@ -625,7 +622,7 @@ public class UIPanelManager : MonoBehaviour
     {
         // Tutoring costs 5 action points per student, so 4 students cost 20. If the points are
         // short, nothing happens and no message is shown.
-        if(Player.Instance.TryConsumAction(5*studentList.Count))
+        if(Player.Instance.TryConsumAction(AllConst.补课花费体力*studentList.Count))
         {
             List<OneSentenceEventStr> OneSentenceEventStrLIst=new List<OneSentenceEventStr>();
             foreach(StudentInfo tem in studentList)
@@ -691,7 +688,7 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowSelectStudentPanel(string TitleText,StudentMethodFeedBack studentMethodFeedBack)
     {
-        SelectStduentPanel TemPanel=(SelectStduentPanel)UnityEngine.Object.Instantiate(selectStduentPanelPrefabs,transform);
+        SelectStduentPanel TemPanel=UnityEngine.Object.Instantiate(selectStduentPanelPrefabs,transform);
         TemPanel.SetSelectStudentPanel(TitleText,studentMethodFeedBack);
         // The selection panel slides in 150 units from below over 0.3 seconds.
         StartCoroutine(TemPanel.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从下,0.3f,150f));
@@ -699,7 +696,7 @@ public class UIPanelManager : MonoBehaviour
     public void ShowGlobalMessage(string Message)
     {
         SoundManager.Instance.PlaySound("失败",0.5f);
-        Text TemTextPanel=(Text)UnityEngine.Object.Instantiate(MessageTextPrefabs,transform);
+        Text TemTextPanel=UnityEngine.Object.Instantiate(MessageTextPrefabs,transform);
         TemTextPanel.text=Message;
     }
 
@@ -716,25 +713,25 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowInventoryDisplay(string title,List<InventoryLabelType> Types,OperateInventoryAction operateInventoryAction,string OptionName)
     {
-        InventoryPanel TemInventoryPanelPrefabs=UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,Types,operateInventoryAction,OptionName);
+        InventoryPanel TemInventoryPanel=UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,Types,operateInventoryAction,OptionName);
         // The inventory slides in 200 units from the right over 0.2 seconds. The same motion is
         // used for the buy and sell variants.
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void ShowInventoryDisplay(string title,List<Good> TemGoods)
     {
-        InventoryPanel TemInventoryPanelPrefabs =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        InventoryPanel TemInventoryPanel =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
         // This overload always opens in buy mode and is wired to InventoryManager.BuyGood.
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,TemGoods,new OperateInventoryAction(InventoryManager.Instance.BuyGood),"购买");
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,TemGoods,new OperateInventoryAction(InventoryManager.Instance.BuyGood),"购买");
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void ShowSellGoodPanel(string title,List<Inventory> Inventorys)
     {
-        InventoryPanel TemInventoryPanelPrefabs =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
+        InventoryPanel TemInventoryPanel =UnityEngine.Object.Instantiate(InventoryPanelPrefabs,transform);
         // This overload always opens in sell mode and is wired to InventoryManager.SellGood.
-        TemInventoryPanelPrefabs.inventoryDisplay.SetInventoryDisplay(title,Inventorys,new OperateInventoryAction(InventoryManager.Instance.SellGood),"出售");
-        StartCoroutine(TemInventoryPanelPrefabs.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
+        TemInventoryPanel.inventoryDisplay.SetInventoryDisplay(title,Inventorys,new OperateInventoryAction(InventoryManager.Instance.SellGood),"出售");
+        StartCoroutine(TemInventoryPanel.inventoryDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.2f,200f));
     }
     public void FreeActivity()
     {
@@ -1030,7 +1027,7 @@ public class UIPanelManager : MonoBehaviour
         // The exchange panel is parented to AbovePanel so it stays above regular panels.
         UnityEngine.Object.Instantiate(InGameExchangePanel, this.AbovePanel).ShowThis();
     }
-    public void ShowMakePornPanel()
+    public void ShowMakePopCornPanel()
     {
         SoundManager.Instance.PlayComfirmSound();
         UnityEngine.Object.Instantiate(MakePopCornPanelPrefabs, this.transform).ShowThis();
