@@ -64,10 +64,10 @@ public class StudentExamResultPanel : MonoBehaviour
             yield break;
         }
 
-        ExamResult tem = ClassEventManager.Instance.examResults[CurrentDisplayStudentCount];
-        SetContent(tem);
+        ExamResult examResult = ClassEventManager.Instance.examResults[CurrentDisplayStudentCount];
+        SetContent(examResult);
 
-        ShowStudentGrade.GetComponentInChildren<Text>().text = "成绩："+tem.examRank.ToString();
+        ShowStudentGrade.GetComponentInChildren<Text>().text = "成绩："+examResult.examRank.ToString();
         SoundManager.Instance.PlaySound("盖章",0.5f);
         yield return StartCoroutine(ShowStudentGrade.ScaleToNormal(1.8f,0.2f));
         SoundManager.Instance.PlayTapSound();
@@ -78,7 +78,7 @@ public class StudentExamResultPanel : MonoBehaviour
         yield return StartCoroutine(Content3.GetComponent<UIAnimation>().FadeIn());
         // These mood deltas (-3, +1, +3, +5, +6) must stay in step with the "心情±N" strings written
         // in SetContent.
-        switch (tem.examRank)
+        switch (examResult.examRank)
         {
             case ExamRank.不及格:
                 studentDisplay.Gainhappiness(-3);
@@ -153,22 +153,21 @@ public class StudentExamResultPanel : MonoBehaviour
     IEnumerator DoShowNextStudent()
     {
         SoundManager.Instance.PlayComfirmSound();
-        ExamResult tem = ClassEventManager.Instance.examResults[CurrentDisplayStudentCount];
+        ExamResult examResult = ClassEventManager.Instance.examResults[CurrentDisplayStudentCount];
         StartCoroutine(studentDisplay.GetComponent<UIAnimation>().MoveOutFixDistance(MoveInDerection.从左,0.5f,500));
         yield return new WaitForSeconds(0.2f);
-        NagtiveStudentDisplay.SetThis(tem.student, true);
+        NagtiveStudentDisplay.SetThis(examResult.student, true);
         yield return StartCoroutine(NagtiveStudentDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.5f, 500));
 
         // The two display references are swapped, so studentDisplay always names the card on
         // screen and the other becomes the spare for the next slide.
-        SingleStudentResultDisplay tem1 = null;
-        tem1 = studentDisplay;
+        SingleStudentResultDisplay previousDisplay = studentDisplay;
         studentDisplay = NagtiveStudentDisplay;
-        NagtiveStudentDisplay = tem1; //挪个位置
+        NagtiveStudentDisplay = previousDisplay; //挪个位置
 
-        SetContent(tem);
+        SetContent(examResult);
 
-        ShowStudentGrade.GetComponentInChildren<Text>().text = "成绩：" + tem.examRank.ToString();
+        ShowStudentGrade.GetComponentInChildren<Text>().text = "成绩：" + examResult.examRank.ToString();
         SoundManager.Instance.PlaySound("盖章", 0.5f);
         yield return StartCoroutine(ShowStudentGrade.ScaleToNormal(1.8f, 0.2f));
         SoundManager.Instance.PlayTapSound();
@@ -180,7 +179,7 @@ public class StudentExamResultPanel : MonoBehaviour
 
         // This is the same rank-to-mood table as in ShowStudentEventOnebyOne, so change both
         // together.
-        switch (tem.examRank)
+        switch (examResult.examRank)
         {
             case ExamRank.不及格:
                 studentDisplay.Gainhappiness(-3);
@@ -217,16 +216,16 @@ public class StudentExamResultPanel : MonoBehaviour
         switch (examResult.examRank)
         {
             case ExamRank.不及格:
-                string[] tems = new string[3] {
+                string[] failLines = new string[3] {
                 "心知肚明自己有多少斤两，这次考试不及格也在预料之中，但是一想到回家就要遭受爸妈的混和双打，心里就难过得想哭。",
                 "虽然心里有一些准备，但是考试成绩如此之差还是超出了自己的想象，他陷入了深深地自卑中。",
                 "这次考试成绩那么差，他感觉没脸见人了，自信心受到了严重的打击。"};
                 // Random.Range with int arguments excludes the maximum, so the index is always
                 // 0..2.
-                string tem = tems[Random.Range(0, tems.Length)];
+                string failLine = failLines[Random.Range(0, failLines.Length)];
 
 
-                Content2.text = examResult.student.StudentName + "同学" + tem;
+                Content2.text = examResult.student.StudentName + "同学" + failLine;
               
 
                 Content3.text = examResult.student.StudentName + "同学心情-3。";
@@ -234,16 +233,16 @@ public class StudentExamResultPanel : MonoBehaviour
 
 
             case ExamRank.中等:
-                string[] tems1 = new string[3] {
+                string[] averageLines = new string[3] {
                 "这次成绩平平，不算好也不算差，至少没有落到不及格的地步，他感觉自己下次得更加努力。",
                 "对自己的成绩预估得还算准确，这个成绩至少不会被人说三道四，也不会被羡慕，倒也是挺省心。",
                 "虽然这次已经考完了，但是他觉得自己不应该在这个阶段，他应该要向往更高分。"};
 
-                string tem1 = tems1[Random.Range(0, tems1.Length)];
+                string averageLine = averageLines[Random.Range(0, averageLines.Length)];
 
               
 
-                Content2.text = examResult.student.StudentName + "同学" + tem1;
+                Content2.text = examResult.student.StudentName + "同学" + averageLine;
                 
 
                 Content3.text = examResult.student.StudentName + "同学心情+3。";
@@ -251,18 +250,18 @@ public class StudentExamResultPanel : MonoBehaviour
 
 
             case ExamRank.优秀:
-                string[] tems2 = new string[3] {
+                string[] excellentLines = new string[3] {
                 "这次的成绩非常完美，他想着晚上爸妈听到自己成绩后开学的模样，心里不禁美滋滋的。",
                 "万万没想到自己能考那么高分，他喜出望外，恨不得早点回家分享给家人听。",
                 "平时积累得很多，上课也很认真，这次考试得到高分他感觉其实是实至名归。"};
 
-                string tem2 = tems2[Random.Range(0, tems2.Length)];
+                string excellentLine = excellentLines[Random.Range(0, excellentLines.Length)];
 
             
 
 
 
-                Content2.text = examResult.student.StudentName + "同学" + tem2;
+                Content2.text = examResult.student.StudentName + "同学" + excellentLine;
                
 
                 Content3.text = examResult.student.StudentName + "同学心情+6。";
@@ -273,16 +272,16 @@ public class StudentExamResultPanel : MonoBehaviour
 
              
 
-                string[] tems3 = new string[3] {
+                string[] passLines = new string[3] {
                 "这次低分飘过，刚刚及格，差一点不及格让他感觉真幸运。",
                 "尽管没有到不及格的地步，但是他还是不太想跟家人说自己的成绩，他只能暗自庆幸没有不及格。",
                 "这次考试离不及格只有一步之遥，他悬着的心稍微放下了一些，但是刚刚及格的分数也让他自豪不起来。"};
 
-                string tem3 = tems3[Random.Range(0, tems3.Length)];
+                string passLine = passLines[Random.Range(0, passLines.Length)];
 
           
 
-                Content2.text = examResult.student.StudentName + "同学" + tem3;
+                Content2.text = examResult.student.StudentName + "同学" + passLine;
                 
 
                 Content3.text = examResult.student.StudentName + "同学心情+1。";
@@ -291,17 +290,17 @@ public class StudentExamResultPanel : MonoBehaviour
 
             case ExamRank.良好:
 
-                string[] tems4 = new string[3] {
+                string[] goodLines = new string[3] {
                 "这次考的成绩还算不错了，他自己还算比较满意，希望下次能够冲击更高分。",
                 "考得不错，他想这下可以放心地回家告诉家人自己的成绩了。",
                 "这次考试的成绩虽然不算完美，但也可以说是可圈可点，他感觉心情不错。"};
 
-                string tem4 = tems4[Random.Range(0, tems4.Length)];
+                string goodLine = goodLines[Random.Range(0, goodLines.Length)];
 
                
 
 
-                Content2.text = examResult.student.StudentName + "同学" + tem4;
+                Content2.text = examResult.student.StudentName + "同学" + goodLine;
               
 
                 Content3.text = examResult.student.StudentName + "同学心情+5。";
