@@ -101,22 +101,22 @@ public class StudentEventPanel : MonoBehaviour
         if (IsTheFirstDay)
         {
             // On the first day index 0 is shown directly, with no MoveToNextStudent filtering.
-            StudentMorningEventAndStudent tem = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
-            studentDisplay.SetThis(tem.Student, true);
+            StudentMorningEventAndStudent studentEvent = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
+            studentDisplay.SetThis(studentEvent.Student, true);
             yield return StartCoroutine(uianimation.ScaleIn(0.3f));
 
 
-            string temStr = tem.Student.StudentName;
+            string studentName = studentEvent.Student.StudentName;
             // The "[同学]" placeholder in event text is replaced by the student's name.
-            string temcontent0 = tem.LateEvent.GetContent().Replace("[同学]", temStr);
+            string lateText = studentEvent.LateEvent.GetContent().Replace("[同学]", studentName);
 
-            Content1.text = temcontent0;
+            Content1.text = lateText;
 
 
             yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
-            string temcontent2 = tem.HomeWorkEvent.GetContent().Replace("[同学]", temStr);
+            string homeworkText = studentEvent.HomeWorkEvent.GetContent().Replace("[同学]", studentName);
 
-            Content2.text = temcontent2;
+            Content2.text = homeworkText;
 
 
 
@@ -144,27 +144,27 @@ public class StudentEventPanel : MonoBehaviour
             // Cleared here so the next MoveToNextStudent call does not see a stale true.
             isShowTime = false;
 
-            StudentMorningEventAndStudent tem = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
-            studentDisplay.SetThis(tem.Student, true);
+            StudentMorningEventAndStudent studentEvent = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
+            studentDisplay.SetThis(studentEvent.Student, true);
             yield return StartCoroutine(uianimation.ScaleIn(0.3f));
 
 
-            string temStr = tem.Student.StudentName;
+            string studentName = studentEvent.Student.StudentName;
 
 
             // Counts the bad events for this student, 0 to 2. It picks the text slot for the
             // homework line and which punishment button is offered.
             int BadThingCount = 0;
 
-            if (tem.LateEvent.GoodTypeOrBadType.Equals(EventType.坏))
+            if (studentEvent.LateEvent.GoodTypeOrBadType.Equals(EventType.坏))
             {
                 string[] text = { "同学今天迟到了很长时间。","同学今天拖拖拉拉很晚才到教室。","同学今天可能是起晚了，迟到了很久。"};
 
                 // Random.Range with int arguments excludes the upper bound, so every index of the
                 // array can be picked and none is out of range.
-                string temOne = text[Random.Range(0, text.Length)];
+                string lateLine = text[Random.Range(0, text.Length)];
 
-                Content1.text = temStr + temOne;
+                Content1.text = studentName + lateLine;
 
                 SoundManager.Instance.PlayTapSound();
 
@@ -175,12 +175,12 @@ public class StudentEventPanel : MonoBehaviour
 
             }
 
-            if (tem.HomeWorkEvent.GoodTypeOrBadType.Equals(EventType.坏))
+            if (studentEvent.HomeWorkEvent.GoodTypeOrBadType.Equals(EventType.坏))
             {
 
                 // Only the three symbols listed below write a line; any other symbol leaves the
                 // slot text unchanged.
-                string temSymbol=tem. GetHomwWorkSymbolStr();
+                string temSymbol=studentEvent. GetHomwWorkSymbolStr();
                 Debug.Log("Symbol" + temSymbol);
                 switch (temSymbol)
                 {
@@ -191,22 +191,22 @@ public class StudentEventPanel : MonoBehaviour
                         // BadThingCount 2.
                         if (BadThingCount == 0)
                         {
-                            Content1.text ="你把作业收上来后发现，"+ temStr+ "同学的作业写得很潦草。";
+                            Content1.text ="你把作业收上来后发现，"+ studentName+ "同学的作业写得很潦草。";
                         }
                         if (BadThingCount == 1)
                         {
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业写得很潦草。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业写得很潦草。";
 
                         }
                         break;
                     case "没写":
                         if (BadThingCount == 0)
                         {
-                            Content1.text = "你把作业收上来后发现，" + temStr + "同学的作业根本没写完，空了一大片。";
+                            Content1.text = "你把作业收上来后发现，" + studentName + "同学的作业根本没写完，空了一大片。";
                         }
                         if (BadThingCount == 1)
                         {
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业根本没写完，空了一大片。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业根本没写完，空了一大片。";
 
                         }
                         break;
@@ -214,12 +214,12 @@ public class StudentEventPanel : MonoBehaviour
                         if (BadThingCount == 0)
                         {
 
-                            Content1.text = "你把作业收上来后发现，" + temStr + "同学的作业分明就是抄的人家同学的。";
+                            Content1.text = "你把作业收上来后发现，" + studentName + "同学的作业分明就是抄的人家同学的。";
                         }
                         if (BadThingCount == 1)
                         {
 
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业分明就是抄的人家同学的。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业分明就是抄的人家同学的。";
                         }
 
                         break;
@@ -315,16 +315,16 @@ public class StudentEventPanel : MonoBehaviour
         string[] text = { "[同学]发现自己没有被呵斥，心里暗暗庆幸。", "[同学]同学逃过一劫没有被批评，开心极了。", "[同学]同学觉得自己犯的错误可能没有被你发现，洋洋得意起来。" };
 
         string whatSay = text[Random.Range(0, text.Length)];
-        string temStr = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
+        string studentName = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
 
-        whatSay = whatSay.Replace("[同学]", temStr);
+        whatSay = whatSay.Replace("[同学]", studentName);
 
         Content1.text = whatSay;
         SoundManager.Instance.PlayTapSound();
 
         yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
 
-        Content3.text = temStr + "同学心情+3，接下来2天，这位同学有更高几率犯错。";
+        Content3.text = studentName + "同学心情+3，接下来2天，这位同学有更高几率犯错。";
         SoundManager.Instance.PlayTapSound();
 
         yield return StartCoroutine(Content3.GetComponent<UIAnimation>().FadeIn(0.3f));
@@ -362,15 +362,15 @@ public class StudentEventPanel : MonoBehaviour
         string[] text = { "[同学]同学羞愧地低下头，似乎是知道自己的错误了。" , "[同学]同学承认了自己做得不好，并且答应接下来改正。" , "被批评后，[同学]同学似乎情绪很低落，但是[同学]同意后面的几天改正这个毛病。" };
 
         string whatSay = text[Random.Range(0, text.Length)];
-        string temStr = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
+        string studentName = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
 
-        whatSay = whatSay.Replace("[同学]", temStr);
+        whatSay = whatSay.Replace("[同学]", studentName);
         Content1.text = whatSay;
         SoundManager.Instance.PlayTapSound();
 
 
         yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
-        Content3.text = temStr + "同学心情-3，接下来的2天，这位同学会更高几率表现得很规矩。";
+        Content3.text = studentName + "同学心情-3，接下来的2天，这位同学会更高几率表现得很规矩。";
 
         SoundManager.Instance.PlayTapSound();
 
@@ -403,16 +403,16 @@ public class StudentEventPanel : MonoBehaviour
         string[] text = { "[同学]同学被训话之后很紧张，连忙承认下次改正。", "听了你的训话之后，[同学]同学低下头沉默不语，看起来是在悔改。", "被训斥后，[同学]同学似乎感觉无地自容，暗暗下定决心改正。" };
 
         string whatSay = text[Random.Range(0, text.Length)];
-        string temStr = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
+        string studentName = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
 
-        whatSay = whatSay.Replace("[同学]", temStr);
+        whatSay = whatSay.Replace("[同学]", studentName);
         Content1.text = whatSay;
         SoundManager.Instance.PlayTapSound();
 
 
 
         yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
-        Content3.text = temStr + "同学心情-4，接下来的3天，这位同学会更高几率表现得规矩。";
+        Content3.text = studentName + "同学心情-4，接下来的3天，这位同学会更高几率表现得规矩。";
         SoundManager.Instance.PlayTapSound();
 
 
@@ -450,9 +450,9 @@ public class StudentEventPanel : MonoBehaviour
         string[] text = { "[同学]同学被表扬之后感觉很开心，学习积极性得到了调动。", "[同学]同学谦虚地接受了你的表扬，并答应下次会再接再厉。", "被表扬后，[同学]同学心花怒放，脸上洋溢着笑容。" };
 
         string whatSay = text[Random.Range(0, text.Length)];
-        string temStr = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
+        string studentName = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount].Student.StudentName;
 
-        whatSay = whatSay.Replace("[同学]", temStr);
+        whatSay = whatSay.Replace("[同学]", studentName);
 
 
 
@@ -503,9 +503,9 @@ public class StudentEventPanel : MonoBehaviour
         {
             string[] text = { "今天是考试日啊，希望同学们能取得一个自己满意的成绩。", "同学们的状态看起来还不错，那就准备开始考试吧。", "嗯嗯，同学们都到齐了，是时候发卷子了。" };
 
-            string temOne = text[Random.Range(0, text.Length)];
+            string whatSay = text[Random.Range(0, text.Length)];
 
-            DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+            DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
             {
                 newBeforeClass.ShowBegginExamBtn();
 
@@ -551,10 +551,10 @@ public class StudentEventPanel : MonoBehaviour
                 {
                     string[] text = { "之前的课程内容完成了，新课该上那门课呢？", "同学们到齐了，今天上课之前得选一下接下来的课程。" };
 
-                    string temOne = text[Random.Range(0, text.Length)];
+                    string whatSay = text[Random.Range(0, text.Length)];
 
 
-                    DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+                    DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
                     {
                         newBeforeClass.ShowSelectCoursePanel();
 
@@ -579,9 +579,9 @@ public class StudentEventPanel : MonoBehaviour
                     {
                         string[] text = { "所有的课程都上完了，终于到了复习阶段啊。", "课上完了，说明中考也不远了啊。", "不知道今天是给同学们讲解习题还是进行小测验呢。", "今天孩子们看起来都挺精神的，希望后面的复习一切顺利。" };
 
-                        string temOne = text[Random.Range(0, text.Length)];
+                        string whatSay = text[Random.Range(0, text.Length)];
 
-                        DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+                        DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
                         {
                             newBeforeClass.ShowBegginReviewBtn();
 
@@ -611,9 +611,9 @@ public class StudentEventPanel : MonoBehaviour
                 {
                     string[] text = { "快中考了，得带大家复习了啊。", "中考也不远了，我都为孩子们紧张。", "不知道今天是给同学们讲解习题还是进行小测验呢。", "今天孩子们看起来都挺精神的，希望后面的复习一切顺利。" };
 
-                    string temOne = text[Random.Range(0, text.Length)];
+                    string whatSay = text[Random.Range(0, text.Length)];
 
-                    DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+                    DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
                     {
                         newBeforeClass.ShowBegginReviewBtn();
 
@@ -633,9 +633,9 @@ public class StudentEventPanel : MonoBehaviour
         {
             string[] text = { "嗯，看来同学们都到齐了，现在准备开始上课吧。", "好，是时候开始上课了。", "呼，赶紧调整好上课状态，要开始上课了。", "今天孩子们看起来都挺精神的，希望后面的上课一切顺利。" };
 
-            string temOne = text[Random.Range(0, text.Length)];
+            string whatSay = text[Random.Range(0, text.Length)];
 
-            DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+            DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
             {
                 newBeforeClass.ShowBegginClassBtn();
 
@@ -653,9 +653,9 @@ public class StudentEventPanel : MonoBehaviour
         {
             string[] text = { "明天就是中考了，这是最后一课了啊。" };
 
-            string temOne = text[Random.Range(0, text.Length)];
+            string whatSay = text[Random.Range(0, text.Length)];
 
-            DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+            DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
             {
                 newBeforeClass.ShowBegginReviewBtn();
 
@@ -668,10 +668,10 @@ public class StudentEventPanel : MonoBehaviour
         {
             string[] text = { "开始带大家一起复习吧。", "不知道今天是给同学们讲解习题还是进行小测验呢。", "今天孩子们看起来都挺精神的，希望后面的复习一切顺利。" };
 
-            string temOne = text[Random.Range(0, text.Length)];
+            string whatSay = text[Random.Range(0, text.Length)];
 
 
-            DialogeManeger.Instance.ShowDialogue(WordType.Myword, temOne, "我", delegate
+            DialogeManeger.Instance.ShowDialogue(WordType.Myword, whatSay, "我", delegate
             {
                 newBeforeClass.ShowBegginReviewBtn();
 
@@ -721,32 +721,32 @@ public class StudentEventPanel : MonoBehaviour
 
         if (IsTheFirstDay)
         {
-            StudentMorningEventAndStudent tem = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
+            StudentMorningEventAndStudent studentEvent = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
             // The old card slides out to the left while, after a 0.2 second delay, the other card
             // slides in from the right. Only the slide-in is awaited.
             StartCoroutine(studentDisplay.GetComponent<UIAnimation>().MoveOutFixDistance(MoveInDerection.从左, 0.5f, 500));
 
             yield return new WaitForSeconds(0.2f);
 
-            NagtiveStudentDisplay.SetThis(tem.Student, true);
+            NagtiveStudentDisplay.SetThis(studentEvent.Student, true);
 
 
             yield return StartCoroutine(NagtiveStudentDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右, 0.5f, 500));
             // The two displays alternate. After the swap, studentDisplay is the card now on screen
             // and NagtiveStudentDisplay is the one to reuse for the next student.
-            var Thisas = studentDisplay;
+            var previousDisplay = studentDisplay;
             studentDisplay = NagtiveStudentDisplay;
-            NagtiveStudentDisplay = Thisas;
-            string temStr = tem.Student.StudentName;
-            string temcontent0 = tem.LateEvent.GetContent().Replace("[同学]", temStr);
+            NagtiveStudentDisplay = previousDisplay;
+            string studentName = studentEvent.Student.StudentName;
+            string lateText = studentEvent.LateEvent.GetContent().Replace("[同学]", studentName);
 
-            Content1.text = temcontent0;
+            Content1.text = lateText;
             SoundManager.Instance.PlayTapSound();
 
             yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
-            string temcontent2 = tem.HomeWorkEvent.GetContent().Replace("[同学]", temStr);
+            string homeworkText = studentEvent.HomeWorkEvent.GetContent().Replace("[同学]", studentName);
 
-            Content2.text = temcontent2;
+            Content2.text = homeworkText;
 
             SoundManager.Instance.PlayTapSound();
 
@@ -774,33 +774,33 @@ public class StudentEventPanel : MonoBehaviour
                 yield break;
             }
             isShowTime = false;
-            StudentMorningEventAndStudent tem = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
+            StudentMorningEventAndStudent studentEvent = ClassEventManager.Instance.StudentEventAndStudentList[CurrentDisplayStudentCount];
             StartCoroutine(studentDisplay.GetComponent< UIAnimation>().MoveOutFixDistance(MoveInDerection.从左, 0.5f, 500));
 
             yield return new WaitForSeconds(0.2f);
 
-            NagtiveStudentDisplay.SetThis(tem.Student, true);
+            NagtiveStudentDisplay.SetThis(studentEvent.Student, true);
 
 
             yield return StartCoroutine(NagtiveStudentDisplay.GetComponent<UIAnimation>().MoveInFixDistance(MoveInDerection.从右,0.5f, 500));
-            var Thisas = studentDisplay;
+            var previousDisplay = studentDisplay;
             studentDisplay = NagtiveStudentDisplay;
-            NagtiveStudentDisplay = Thisas;
+            NagtiveStudentDisplay = previousDisplay;
             // Only the filtered, non-first-day path calls ShowStudentSit for the student shown.
-            newBeforeClass.ShowStudentSit(tem.Student);
-            string temStr = tem.Student.StudentName;
+            newBeforeClass.ShowStudentSit(studentEvent.Student);
+            string studentName = studentEvent.Student.StudentName;
 
             // Same slot rule as in ShowStudentEventOnebyOne: the homework line goes to Content1
             // without a bad lateness line, and to Content2 with one.
             int BadThingCount = 0;
 
-            if (tem.LateEvent.GoodTypeOrBadType.Equals(EventType.坏))
+            if (studentEvent.LateEvent.GoodTypeOrBadType.Equals(EventType.坏))
             {
                 string[] text = { "同学今天迟到了很长时间。", "同学今天拖拖拉拉很晚才到教室。", "同学今天可能是起晚了，迟到了很久。" };
 
-                string temOne = text[Random.Range(0, text.Length)];
+                string lateLine = text[Random.Range(0, text.Length)];
 
-                Content1.text = temStr + temOne;
+                Content1.text = studentName + lateLine;
                 SoundManager.Instance.PlayTapSound();
 
                 yield return StartCoroutine(Content1.GetComponent<UIAnimation>().FadeIn(0.3f));
@@ -810,31 +810,31 @@ public class StudentEventPanel : MonoBehaviour
 
             }
 
-            if (tem.HomeWorkEvent.GoodTypeOrBadType.Equals(EventType.坏))
+            if (studentEvent.HomeWorkEvent.GoodTypeOrBadType.Equals(EventType.坏))
             {
-                string temSymbol = tem.GetHomwWorkSymbolStr();
+                string temSymbol = studentEvent.GetHomwWorkSymbolStr();
                 Debug.Log("Symbol" + temSymbol);
                 switch (temSymbol)
                 {
                     case "潦草":
                         if (BadThingCount == 0)
                         {
-                            Content1.text = "你把作业收上来后发现，" + temStr + "同学的作业写得很潦草。";
+                            Content1.text = "你把作业收上来后发现，" + studentName + "同学的作业写得很潦草。";
                         }
                         if (BadThingCount == 1)
                         {
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业写得很潦草。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业写得很潦草。";
 
                         }
                         break;
                     case "没写":
                         if (BadThingCount == 0)
                         {
-                            Content1.text = "你把作业收上来后发现，" + temStr + "同学的作业根本没写完，空了一大片。";
+                            Content1.text = "你把作业收上来后发现，" + studentName + "同学的作业根本没写完，空了一大片。";
                         }
                         if (BadThingCount == 1)
                         {
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业根本没写完，空了一大片。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业根本没写完，空了一大片。";
 
                         }
                         break;
@@ -842,12 +842,12 @@ public class StudentEventPanel : MonoBehaviour
                         if (BadThingCount == 0)
                         {
 
-                            Content1.text = "你把作业收上来后发现，" + temStr + "同学的作业分明就是抄的人家同学的。";
+                            Content1.text = "你把作业收上来后发现，" + studentName + "同学的作业分明就是抄的人家同学的。";
                         }
                         if (BadThingCount == 1)
                         {
 
-                            Content2.text = "你把作业收上来后发现，" + temStr + "同学的作业分明就是抄的人家同学的。";
+                            Content2.text = "你把作业收上来后发现，" + studentName + "同学的作业分明就是抄的人家同学的。";
                         }
 
                         break;
