@@ -48,15 +48,15 @@ public class StudentStatCommander
         cardCoefficent = new StatCardCoefficent();
         cardCoefficent.Patiant = studentInfo.Patiant;
         cardCoefficent.PatienceRecover();
-        float Param1 = 0;
-        float Param2 = 0;
-        float Param3 = 0;
+        float 积极常数 = 0;
+        float 一般常数 = 0;
+        float 消极常数 = 0;
         foreach (var item in studentInfo.studentQualitise)
         {
         }
-        // ChangeCoefficent is applied only when Param1 is not negative.
-        if (Param1 >= 0)
-            cardCoefficent.ChangeCoefficent(Param1, Param2, Param3);
+        // ChangeCoefficent is applied only when 积极常数 is not negative.
+        if (积极常数 >= 0)
+            cardCoefficent.ChangeCoefficent(积极常数, 一般常数, 消极常数);
 
     }
     /// <summary>
@@ -110,21 +110,21 @@ public class StudentStatCommander
                 case Temdency.变坏:
                     IsChangeCurrentStat = true;
                     IsBecomeBetter = false;
-                    List<StudentStat> TemStatList1 = new List<StudentStat>();
+                    List<StudentStat> worseStats = new List<StudentStat>();
                     // Worsening looks for cards one enum step up. If no card has that level,
                     // CurrentStat is kept, but the method still reports a change.
-                    int ints1 = (int)CurrentStat.statType + 1;
+                    int worseType = (int)CurrentStat.statType + 1;
 
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatType)ints1)
+                        if (item.statType == (StatType)worseType)
                         {
-                            TemStatList1.Add(item);
+                            worseStats.Add(item);
                         }
                     }
-                    if (TemStatList1.Count > 0)
+                    if (worseStats.Count > 0)
                     {
-                        CurrentStat = TemStatList1[Random.Range(0, TemStatList1.Count)];
+                        CurrentStat = worseStats[Random.Range(0, worseStats.Count)];
                     }
 
                     return true;
@@ -132,21 +132,21 @@ public class StudentStatCommander
                 case Temdency.变好:
                     IsChangeCurrentStat = true;
                     IsBecomeBetter = true;
-                    List<StudentStat> TemStatList2 = new List<StudentStat>();
+                    List<StudentStat> betterStats = new List<StudentStat>();
                     // Improving looks for cards one enum step down. If none exist, the card is
                     // kept but the method still returns true.
-                    int ints2 = (int)CurrentStat.statType - 1;
+                    int betterType = (int)CurrentStat.statType - 1;
 
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatType)ints2)
+                        if (item.statType == (StatType)betterType)
                         {
-                            TemStatList2.Add(item);
+                            betterStats.Add(item);
                         }
                     }
-                    if (TemStatList2.Count > 0)
+                    if (betterStats.Count > 0)
                     {
-                        CurrentStat = TemStatList2[Random.Range(0, TemStatList2.Count)];
+                        CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
                     }
 
 
@@ -239,9 +239,9 @@ public class StudentStatCommander
         cardCoefficent.PatienceRecover();
         // Random.Range with ints excludes the upper bound. Example: 积极3 + 一般2 gives rolls 0 to 4.
         // Rolls 0 and 1 (below 2) pick 绿, a 2/5 chance; the rest pick 蓝.
-        int IsChangeCard = (int)cardCoefficent.积极状态常数 + (int)cardCoefficent.一般状态常数;
+        int drawRange = (int)cardCoefficent.积极状态常数 + (int)cardCoefficent.一般状态常数;
         
-            if (Random.Range(0, IsChangeCard) < cardCoefficent.一般状态常数) //抽出卡牌的状态与基础状态一样，进入下一轮忍耐度检测
+            if (Random.Range(0, drawRange) < cardCoefficent.一般状态常数) //抽出卡牌的状态与基础状态一样，进入下一轮忍耐度检测
             {
                 CurrentStat = CardSystem.Instantce.绿Stat[Random.Range(0, CardSystem.Instantce.绿Stat.Count)];
             }
@@ -331,36 +331,36 @@ public class StudentStatCommander
                     break;
                 case Temdency.变坏:
                     
-                    int ints1 = (int)CurrentStat.statType + 1;
-                    List<StudentStat> TemStatList1 = new List<StudentStat>();
+                    int worseType = (int)CurrentStat.statType + 1;
+                    List<StudentStat> worseStats = new List<StudentStat>();
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatType)ints1)
+                        if (item.statType == (StatType)worseType)
                         {
-                            TemStatList1.Add(item);
+                            worseStats.Add(item);
                         }
                     }
-                    if (TemStatList1.Count>0)
+                    if (worseStats.Count>0)
                     {
-                        CurrentStat = TemStatList1[Random.Range(0, TemStatList1.Count)];
+                        CurrentStat = worseStats[Random.Range(0, worseStats.Count)];
                     }
 
                     
                     break;
                 case Temdency.变好:
                     
-                    int ints2 = (int)CurrentStat.statType - 1;
-                    List<StudentStat> TemStatList2 = new List<StudentStat>();
+                    int betterType = (int)CurrentStat.statType - 1;
+                    List<StudentStat> betterStats = new List<StudentStat>();
                     foreach (var item in CardSystem.Instantce.StatList)
                     {
-                        if (item.statType == (StatType)ints2)
+                        if (item.statType == (StatType)betterType)
                         {
-                            TemStatList2.Add(item);
+                            betterStats.Add(item);
                         }
                     }
-                    if (TemStatList2.Count > 0)
+                    if (betterStats.Count > 0)
                     {
-                        CurrentStat = TemStatList2[Random.Range(0, TemStatList2.Count)];
+                        CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
                     }
 
                     break;
@@ -378,18 +378,18 @@ public class StudentStatCommander
     {
         // This moves one step toward better. If no card exists at that step, the card is kept, but
         // patience is refilled anyway.
-        int ints1 = (int)CurrentStat.statType - 1;
-        List<StudentStat> TemStatList1 = new List<StudentStat>();
+        int betterType = (int)CurrentStat.statType - 1;
+        List<StudentStat> betterStats = new List<StudentStat>();
         foreach (var item in CardSystem.Instantce.StatList)
         {
-            if (item.statType == (StatType)ints1)
+            if (item.statType == (StatType)betterType)
             {
-                TemStatList1.Add(item);
+                betterStats.Add(item);
             }
         }
-        if (TemStatList1.Count > 0)
+        if (betterStats.Count > 0)
         {
-            CurrentStat = TemStatList1[Random.Range(0, TemStatList1.Count)];
+            CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
         }
         cardCoefficent.PatienceRecover();
     }
