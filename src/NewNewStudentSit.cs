@@ -170,8 +170,8 @@ public class NewNewStudentSit : MonoBehaviour
     bool NewNewStudentStatChange()
     {
 
-        StatType tem = GetNowStatType();
-        if (tem == statCommander.CurrentStat.statType)
+        StatType nowStatType = GetNowStatType();
+        if (nowStatType == statCommander.CurrentStat.statType)
         {
             statCommander.IsChangeCurrentStat = false;
             return false;
@@ -181,7 +181,7 @@ public class NewNewStudentSit : MonoBehaviour
             List<StudentStat> studentStatList = new List<StudentStat>();
             foreach (StudentStat studentStat in CardSystem.Instantce.StatList)
             {
-                if (studentStat.statType == tem)
+                if (studentStat.statType == nowStatType)
                 {
                     studentStatList.Add(studentStat);
                 }
@@ -249,21 +249,21 @@ public class NewNewStudentSit : MonoBehaviour
     /// </summary>
     public void GainKownlege(float i, CourseType classType)
     {
-        KnowlegeType tem = KnowlegeType.运算力;
+        KnowlegeType knowlegeType = KnowlegeType.运算力;
         float value = 0;
         switch (classType)
         {
             case CourseType.数学课:
                 value = studentInfo.GainKownlege(i, KnowlegeType.运算力);
-                tem = KnowlegeType.运算力;
+                knowlegeType = KnowlegeType.运算力;
                 break;
             case CourseType.英语课:
                 value = studentInfo.GainKownlege(i, KnowlegeType.记忆力);
-                tem = KnowlegeType.记忆力;
+                knowlegeType = KnowlegeType.记忆力;
                 break;
             case CourseType.语文课:
                 value = studentInfo.GainKownlege(i, KnowlegeType.理解力);
-                tem = KnowlegeType.理解力;
+                knowlegeType = KnowlegeType.理解力;
                 break;
         }
         value = float.Parse(value.ToString("f1"));//保留一位小数
@@ -272,7 +272,7 @@ public class NewNewStudentSit : MonoBehaviour
         Text obj = Instantiate(ShowKnowlegeGainTextPrefabs, KnowlegeText.transform);
 
         KnowlegeText.text = studentSitValue.StudentKnowlegeGain.ToString();
-        obj.text = tem.ToString() + "+" + value.ToString();
+        obj.text = knowlegeType.ToString() + "+" + value.ToString();
     }
 
     /// <summary>

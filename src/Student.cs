@@ -66,10 +66,10 @@ public class StudentSit : MonoBehaviour
     {
         if (ShowTextAnimationStack.Count > 0 && !IsWaitting)
         {
-           string tem= ShowTextAnimationStack.Pop();
-            UIAnimation tem1 = Instantiate(ShowStudentGainPrefabs,transform);
+           string gainText= ShowTextAnimationStack.Pop();
+            UIAnimation gainPopup = Instantiate(ShowStudentGainPrefabs,transform);
             
-            tem1.StartCoroutine(tem1.TextShowAni3(tem,0.5f,1,0.5f));
+            gainPopup.StartCoroutine(gainPopup.TextShowAni3(gainText,0.5f,1,0.5f));
             IsWaitting = true;
         }
 
@@ -188,17 +188,17 @@ public class StudentSit : MonoBehaviour
         }
 
 
-        List<StudentStat> tem1 = new();
+        List<StudentStat> statsOfType = new();
 
         foreach (StudentStat stat in CardSystem.Instantce.StatList)
         {
             if (stat.statType == nowStatType)
             {
-                tem1.Add(stat);
+                statsOfType.Add(stat);
             }
         }
 
-        statCommander.CurrentStat = tem1[Random.Range(0, tem1.Count)];
+        statCommander.CurrentStat = statsOfType[Random.Range(0, statsOfType.Count)];
         statCommander.IsChangeCurrentStat = true;
         return true;
 
@@ -274,21 +274,21 @@ public class StudentSit : MonoBehaviour
 
     public void GainKownlege(float i)
     {
-        float tem = studentInfo.GainKownlege(i);
+        float gain = studentInfo.GainKownlege(i);
         // Rounds to one decimal through a string round trip; float.Parse uses the current culture,
         // so the "f1" output and the parse both follow the same decimal separator.
-        tem = float.Parse(tem.ToString("f1"));
-        studentSitValue.StudentKnowlegeGain += tem;
-        ShowTextAnimationStack.Push("知识+"+ tem.ToString());
+        gain = float.Parse(gain.ToString("f1"));
+        studentSitValue.StudentKnowlegeGain += gain;
+        ShowTextAnimationStack.Push("知识+"+ gain.ToString());
         UpdateStudentDisplay();
     }
 
     public void GainRelationship(float i)
     {
-        float tem = studentInfo.GainRelationship(i);
-        tem = float.Parse(tem.ToString("f1"));
-        studentSitValue.StudentEuphoriaGain += tem;
-        ShowTextAnimationStack.Push("好感度+" + tem.ToString());
+        float gain = studentInfo.GainRelationship(i);
+        gain = float.Parse(gain.ToString("f1"));
+        studentSitValue.StudentEuphoriaGain += gain;
+        ShowTextAnimationStack.Push("好感度+" + gain.ToString());
         UpdateStudentDisplay();
     }
 
@@ -298,28 +298,28 @@ public class StudentSit : MonoBehaviour
     /// </summary>
     public void GainKownlege(float i, CourseType classType)
     {
-        float tem = 0;
+        float gain = 0;
         switch (classType)
         {
 
             case CourseType.数学课:
-               tem = studentInfo.GainKownlege(i, KnowlegeType.运算力);
+               gain = studentInfo.GainKownlege(i, KnowlegeType.运算力);
                 break;
             case CourseType.英语课:
-                tem = studentInfo.GainKownlege(i, KnowlegeType.记忆力);
+                gain = studentInfo.GainKownlege(i, KnowlegeType.记忆力);
                 break;
 
 
             case CourseType.语文课:
-                tem = studentInfo.GainKownlege(i, KnowlegeType.理解力);
+                gain = studentInfo.GainKownlege(i, KnowlegeType.理解力);
                 break;
 
 
 
 
         }
-        tem = float.Parse(tem.ToString("f1"));
-        studentSitValue.StudentKnowlegeGain += tem;
+        gain = float.Parse(gain.ToString("f1"));
+        studentSitValue.StudentKnowlegeGain += gain;
         UpdateStudentDisplay();
     }
 
@@ -335,17 +335,17 @@ public class StudentSit : MonoBehaviour
 
     public void HappinessGain(int value)
     {
-        int tem = studentInfo.GainHappinessAndNoDisplay(value);
-        studentSitValue.StudentHappinessGain += tem;
+        int gain = studentInfo.GainHappinessAndNoDisplay(value);
+        studentSitValue.StudentHappinessGain += gain;
         // A negative value already carries its own minus sign, so only positive gains get an
         // explicit "+"; a gain of zero prints as "心情0".
-        if(tem > 0)
+        if(gain > 0)
         {
-            ShowTextAnimationStack.Push("心情+" + tem.ToString());
+            ShowTextAnimationStack.Push("心情+" + gain.ToString());
         }
         else
         {
-            ShowTextAnimationStack.Push("心情" + tem.ToString());
+            ShowTextAnimationStack.Push("心情" + gain.ToString());
         }
         UpdateStudentDisplay();
     }
@@ -376,8 +376,8 @@ public class StudentSit : MonoBehaviour
 
     public void SayWord(string Content)
     {
-        StudentWord tem = Instantiate(studentWordPrefabs,transform);
-        tem.SayStudentWord(Content);
+        StudentWord studentWord = Instantiate(studentWordPrefabs,transform);
+        studentWord.SayStudentWord(Content);
 
     }
 
