@@ -94,8 +94,8 @@ public class StudentInfo
         ChattingTopicCount = new Dictionary<ChattingEventType, int>();
         // The integer Range excludes its upper bound, so each student gets 1 or 2 effective
         // topics.
-        List<int> Integers = MyTool.RandomTool.RandomOutFromList(UnityEngine.Random.Range(1,3),ClassEventManager.Instance.ChattingEventList.Count);
-        foreach (int i in Integers)
+        List<int> topicIndexes = MyTool.RandomTool.RandomOutFromList(UnityEngine.Random.Range(1,3),ClassEventManager.Instance.ChattingEventList.Count);
+        foreach (int i in topicIndexes)
         {
             Debug.Log("GenerateStudentChattingTopic"+i);
             EffectiveChattingTopicTypeList.Add(ClassEventManager.Instance.ChattingEventList[i].chattingEventType,false);
@@ -237,12 +237,12 @@ public class StudentInfo
         {
             // With NumberOut 20 the roll is 0..119: under 35 is good, over 105 is bad, and the
             // rest is neutral.
-            int temp = UnityEngine.Random.Range(0,100+NumberOut);
-            if (temp<NumberOut+15)
+            int roll = UnityEngine.Random.Range(0,100+NumberOut);
+            if (roll<NumberOut+15)
             {
                 return Global.EventType.好;
             }
-            else if(temp > NumberOut + 100-15)
+            else if(roll > NumberOut + 100-15)
             {
                 return Global.EventType.坏;
             }
@@ -254,12 +254,12 @@ public class StudentInfo
         else if(NumberOut < 0)
         {
             // This mirrors the positive case with good and bad swapped.
-            int temp = UnityEngine.Random.Range(0,100-NumberOut);
-            if (temp<-NumberOut+15)
+            int roll = UnityEngine.Random.Range(0,100-NumberOut);
+            if (roll<-NumberOut+15)
             {
                 return Global.EventType.坏;
             }
-            else if(temp > -NumberOut + 100-15)
+            else if(roll > -NumberOut + 100-15)
             {
                 return Global.EventType.好;
             }
@@ -271,12 +271,12 @@ public class StudentInfo
         else
         {
             // With no influence, 0..14 is bad, 86..99 is good, and 15..85 is neutral.
-            int temp = UnityEngine.Random.Range(0,100);
-            if (temp<15)
+            int roll = UnityEngine.Random.Range(0,100);
+            if (roll<15)
             {
                 return Global.EventType.坏;
             }
-            else if(temp > 85)
+            else if(roll > 85)
             {
                 return Global.EventType.好;
             }
@@ -296,12 +296,12 @@ public class StudentInfo
     {
         // The base chance of a good talk is 0.4. An effective topic raises it to 1.0, so that talk
         // is always good.
-        float figth = 0.4f;
+        float goodChance = 0.4f;
         if (EffectiveChattingTopicTypeList.ContainsKey(chattingEventType))
         {
-            figth +=0.6f;
+            goodChance +=0.6f;
         }
-        if (UnityEngine.Random.value>figth)
+        if (UnityEngine.Random.value>goodChance)
         {
 
             return Global.EventType.一般;
@@ -482,10 +482,10 @@ public class StudentInfo
             {
                 // For example, -3 becomes -4 when the roll hits; the returned value is the amount
                 // actually applied.
-                int temp = Value-1;
-                studentValue.心情+=temp;
+                int shiftedValue = Value-1;
+                studentValue.心情+=shiftedValue;
                 studentValue.DetermineHappinessStat();
-                return temp;
+                return shiftedValue;
             }
             else
             {
@@ -502,10 +502,10 @@ public class StudentInfo
             }
             if (UnityEngine.Random.value<per)
             {
-                int temp = Value+1;
-                studentValue.心情+=temp;
+                int shiftedValue = Value+1;
+                studentValue.心情+=shiftedValue;
                 studentValue.DetermineHappinessStat();
-                return temp;
+                return shiftedValue;
             }
             else
             {
