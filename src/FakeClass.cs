@@ -259,40 +259,40 @@ public class GraduateStudentPanel : MonoBehaviour
             int TopGrade = 0;
             // The bands do not overlap. A grade counts only in the highest band it reaches, so the
             // 650 band holds 650–699, and the last band holds 400–449.
-            foreach (StudentMiddleExamResult studentMiddleExamResult1 in studentMiddleExamResult)
+            foreach (StudentMiddleExamResult middleExamResult in studentMiddleExamResult)
             {
-                if (studentMiddleExamResult1.Grade >= 700)
+                if (middleExamResult.Grade >= 700)
                 {
                     grade700++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 650)
+                else if (middleExamResult.Grade >= 650)
                 {
                     grade650++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 600)
+                else if (middleExamResult.Grade >= 600)
                 {
                     grade600++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 550)
+                else if (middleExamResult.Grade >= 550)
                 {
                     grade550++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 500)
+                else if (middleExamResult.Grade >= 500)
                 {
                     grade500++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 450)
+                else if (middleExamResult.Grade >= 450)
                 {
                     grade450++;
                 }
-                else if (studentMiddleExamResult1.Grade >= 400)
+                else if (middleExamResult.Grade >= 400)
                 {
                     grade400++;
                 }
                 // TopGrade starts at 0, so a cohort whose scores are all at or below 0 shows 0.
-                if (studentMiddleExamResult1.Grade > TopGrade)
+                if (middleExamResult.Grade > TopGrade)
                 {
-                    TopGrade = studentMiddleExamResult1.Grade;
+                    TopGrade = middleExamResult.Grade;
                 }
             }
             Statistic700.text = "700分以上同学：" + grade700.ToString() + "名";
@@ -641,11 +641,11 @@ public class InductionBox : MonoBehaviour
         yield return StartCoroutine(UIanimator.MoveInFixDistance(MoveInDerection.从下, 0.3f, 150));
         // Segments are split on the full-width semicolon '；'. Text without one is shown as a
         // single segment.
-        string[] Array = Content.Split('；');
+        string[] segments = Content.Split('；');
 
-        for (int i = 0; i < Array.Length; i++)
+        for (int i = 0; i < segments.Length; i++)
         {
-            yield return StartCoroutine(ShowText.DoText(Array[i], 0.02f));
+            yield return StartCoroutine(ShowText.DoText(segments[i], 0.02f));
             yield return StartCoroutine(ClickContinue.FadeIn(0.3f));
             isReadyToClick = true;
             // The click flag is cleared after the fade-in, so a click during typing does not skip
@@ -708,11 +708,11 @@ public class InductionPanel : MonoBehaviour
         ShowText.ClearAllText();
         ClickContinue.gameObject.SetActive(false);
         yield return StartCoroutine(UIanimator.MoveInFixDistance(MoveInDerection.从下, 0.3f, 150));
-        string[] Array = Content.Split('；');
+        string[] segments = Content.Split('；');
 
-        for (int i = 0; i < Array.Length; i++)
+        for (int i = 0; i < segments.Length; i++)
         {
-            yield return StartCoroutine(ShowText.DoText(Array[i], 0.02f));
+            yield return StartCoroutine(ShowText.DoText(segments[i], 0.02f));
             yield return StartCoroutine(ClickContinue.FadeIn(0.3f));
             isReadyToClick = true;
             IsClick = false;
