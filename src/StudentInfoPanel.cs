@@ -24,11 +24,11 @@ public class StudentInfoPanel : MonoBehaviour
 
         foreach (StudentInfo student in GameManager.Instance.StudentList)
         {
-            GameObject tem = Instantiate(SingleStudentDisplayPrefabs);
+            GameObject studentDisplay = Instantiate(SingleStudentDisplayPrefabs);
             // Each loop iteration gets its own `student` variable, so every button opens its own
             // student.
-            tem.GetComponent<SingleStudentDisplay>().SetStudentDisplay(student, () => ShowStudentDetial(student));
-            StudentListDisplay.AddItem(tem.transform);
+            studentDisplay.GetComponent<SingleStudentDisplay>().SetStudentDisplay(student, () => ShowStudentDetial(student));
+            StudentListDisplay.AddItem(studentDisplay.transform);
         }
       
        Right.SetActive(false);

@@ -32,15 +32,15 @@ public class StudentPortrait : MonoBehaviour
     public void ShowGainHappiness(int value)
     {
         SetStudentPotrait(thisStudent);
-        Text tem = Instantiate(ShowGainPrefabs,displayBar.transform);
-        tem.color = Color.red;
-        tem.text = "+"+value.ToString();
+        Text gainText = Instantiate(ShowGainPrefabs,displayBar.transform);
+        gainText.color = Color.red;
+        gainText.text = "+"+value.ToString();
     }
     public void ShowGainKnowlege(int value)
     {
         SetStudentPotrait(thisStudent);
-        Text tem = Instantiate(ShowGainPrefabs, StudentKnowlege.transform);
-        tem.color = Color.blue;
-        tem.text = "+" + value.ToString();
+        Text gainText = Instantiate(ShowGainPrefabs, StudentKnowlege.transform);
+        gainText.color = Color.blue;
+        gainText.text = "+" + value.ToString();
     }
 }

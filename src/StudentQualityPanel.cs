@@ -14,15 +14,15 @@ public class StudentQualityPanel : MonoBehaviour
     {
         ClearStudentQualityPanel();
 
-        foreach (StudentQuality Qualitise in studentInfo.studentQualitise)
+        foreach (StudentQuality quality in studentInfo.studentQualitise)
         {
-            GameObject tem = Instantiate(QualityPrefabs, Content);
+            GameObject qualityItem = Instantiate(QualityPrefabs, Content);
             bool isPositive = true;
-            if (Qualitise.Level < 0)
+            if (quality.Level < 0)
             {
                 isPositive = false;
             }
-            tem.GetComponent<SingleQuality>().SetSingleQuality(Qualitise.QualityName, () => ShowQualityDescript(Qualitise.QualityDescript), isPositive);
+            qualityItem.GetComponent<SingleQuality>().SetSingleQuality(quality.QualityName, () => ShowQualityDescript(quality.QualityDescript), isPositive);
         }
         QualityDescriptText.text = "点击品质查看详细说明。。。";
     }
