@@ -123,7 +123,7 @@ public class StudentInfo
     {
         // Defaults to 75 when no trait has a positive mood anchor. Otherwise it is the average of
         // the positive anchors.
-        int Middle = 75;
+        int Middle = AllConst.学生初始心情锚定;
         int numTemp = 0;
         float HapinessTemp = 0;
         foreach (var item in studentQualitise)
@@ -238,11 +238,11 @@ public class StudentInfo
             // With NumberOut 20 the roll is 0..119: under 35 is good, over 105 is bad, and the
             // rest is neutral.
             int roll = UnityEngine.Random.Range(0,100+NumberOut);
-            if (roll<NumberOut+15)
+            if (roll<NumberOut+AllConst.学生初始好坏事概率)
             {
                 return Global.EventType.好;
             }
-            else if(roll > NumberOut + 100-15)
+            else if(roll > NumberOut + 100-AllConst.学生初始好坏事概率)
             {
                 return Global.EventType.坏;
             }
@@ -255,11 +255,11 @@ public class StudentInfo
         {
             // This mirrors the positive case with good and bad swapped.
             int roll = UnityEngine.Random.Range(0,100-NumberOut);
-            if (roll<-NumberOut+15)
+            if (roll<-NumberOut+AllConst.学生初始好坏事概率)
             {
                 return Global.EventType.坏;
             }
-            else if(roll > -NumberOut + 100-15)
+            else if(roll > -NumberOut + 100-AllConst.学生初始好坏事概率)
             {
                 return Global.EventType.好;
             }
@@ -272,7 +272,7 @@ public class StudentInfo
         {
             // With no influence, 0..14 is bad, 86..99 is good, and 15..85 is neutral.
             int roll = UnityEngine.Random.Range(0,100);
-            if (roll<15)
+            if (roll<AllConst.学生初始好坏事概率)
             {
                 return Global.EventType.坏;
             }
@@ -529,13 +529,13 @@ public class StudentInfo
         {
             case Global.KnowlegeType.理解力:
                 var 理解力temp = value * (1+Get知识改变量(knowlegeType)/10f);
-                float happinessModifier_理解力 = 1.2f;
-                if (studentValue.GetHappiness() < 90)
+                float happinessModifier_理解力 = AllConst.一档心情加成;
+                if (studentValue.GetHappiness() < AllConst.学生一档心情)
                 {
                     // The modifier is 1.2 at 90 mood or above and drops 0.1 per full 10 points
                     // below 90. Mood 65 loses 25, which gives 2 steps and a modifier of 1.0.
-                    int lose = 90- (int)studentValue.GetHappiness();
-                    happinessModifier_理解力 = 1.2f-(lose/10 *0.1f);
+                    int lose = AllConst.学生一档心情- (int)studentValue.GetHappiness();
+                    happinessModifier_理解力 = AllConst.一档心情加成-(lose/AllConst.每档心情间隔 *AllConst.每档心情递减);
                 }
                 理解力temp *= happinessModifier_理解力;
                 // Rounded to one decimal so the stored knowledge matches what is displayed.
@@ -544,11 +544,11 @@ public class StudentInfo
                 return 理解力temp;
             case Global.KnowlegeType.记忆力:
                 var 记忆力temp = value * (1+Get知识改变量(knowlegeType)/10f);
-                float happinessModifier_记忆 = 1.2f;
-                if (studentValue.GetHappiness() < 90)
+                float happinessModifier_记忆 = AllConst.一档心情加成;
+                if (studentValue.GetHappiness() < AllConst.学生一档心情)
                 {
-                    int lose = 90- (int)studentValue.GetHappiness();
-                    happinessModifier_记忆 = 1.2f-(lose/10 *0.1f);
+                    int lose = AllConst.学生一档心情- (int)studentValue.GetHappiness();
+                    happinessModifier_记忆 = AllConst.一档心情加成-(lose/AllConst.每档心情间隔 *AllConst.每档心情递减);
                 }
                 记忆力temp *= happinessModifier_记忆;
                 记忆力temp = float.Parse(记忆力temp.ToString("f1"));
@@ -556,11 +556,11 @@ public class StudentInfo
                 return 记忆力temp;
             case Global.KnowlegeType.运算力:
                 var 运算力temp = value * (1+Get知识改变量(knowlegeType)/10f);
-                float happinessModifier_运算 = 1.2f;
-                if (studentValue.GetHappiness() < 90)
+                float happinessModifier_运算 = AllConst.一档心情加成;
+                if (studentValue.GetHappiness() < AllConst.学生一档心情)
                 {
-                    int lose = 90- (int)studentValue.GetHappiness();
-                    happinessModifier_运算 = 1.2f-(lose/10 *0.1f);
+                    int lose = AllConst.学生一档心情- (int)studentValue.GetHappiness();
+                    happinessModifier_运算 = AllConst.一档心情加成-(lose/AllConst.每档心情间隔 *AllConst.每档心情递减);
                 }
                 运算力temp *= happinessModifier_运算;
                 运算力temp = float.Parse(运算力temp.ToString("f1"));
@@ -615,7 +615,7 @@ public class StudentInfo
         int happinessPhaseTemp = (int)studentValue.HappinessStat;
         // The factor is 0.3 + stage × 0.1. Stage 7 means no effect, stage 9 means +20%, and stage
         // 3 means -40%.
-        float effectionValue = 0.3f+(happinessPhaseTemp*0.1f);
+        float effectionValue = AllConst.初始心情效率+(happinessPhaseTemp*AllConst.每档心情递减);
         if (effectionValue > 1)
         {
             return "学习能力+"+System.Convert.ToInt16((effectionValue-1)*100).ToString() + "%";
@@ -639,7 +639,7 @@ public class StudentInfo
     {
         int happinessPhaseTemp = (int)studentValue.HappinessStat;
         // Same factor minus 1: stage 5 gives -0.2 and stage 9 gives +0.2.
-        return 0.3f+(happinessPhaseTemp*0.1f)-1;
+        return AllConst.初始心情效率+(happinessPhaseTemp*AllConst.每档心情递减)-1;
     }
     /// <summary>
     /// 学生增加自学能力
