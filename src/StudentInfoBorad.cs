@@ -100,7 +100,7 @@ public class StudentInfoBorad : MonoBehaviour
         for(int i=0;i<Values.Length;i++)
         {
             // A value of zero makes this a division by zero, giving NaN or infinity.
-            if ((Mathf.Abs(Values[i] - averageValue) / Values[i]) > 0.2f)
+            if ((Mathf.Abs(Values[i] - averageValue) / Values[i]) > AllConst.判断是否知识偏科的临界比值)
             {
                 return true;
             }

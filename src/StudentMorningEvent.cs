@@ -78,21 +78,21 @@ public class StudentMorningEventAndStudent
         {
             case EventType.一般:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    Student.GainKownlege(2*ClassEventManager.Instance.Get单次知识获取());
+                    Student.GainKownlege(AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取());
                 else
-                    Student.GainKownlege(4 * ClassEventManager.Instance.Get单次知识获取());
+                    Student.GainKownlege(AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取());
                 break;
             case EventType.坏:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    Student.GainKownlege((int)(2 * ClassEventManager.Instance.Get单次知识获取() * 0.5f));
+                    Student.GainKownlege((int)(AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 0.5f));
                 else
-                    Student.GainKownlege((int)(4 * ClassEventManager.Instance.Get单次知识获取() * 0.5f));
+                    Student.GainKownlege((int)(AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 0.5f));
                 break;
             case EventType.好:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    Student.GainKownlege((int)(2 * ClassEventManager.Instance.Get单次知识获取() * 1.5f));
+                    Student.GainKownlege((int)(AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 1.5f));
                 else
-                    Student.GainKownlege((int)(4 * ClassEventManager.Instance.Get单次知识获取() * 1.5f));
+                    Student.GainKownlege((int)(AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 1.5f));
                 break;
         }
    }
@@ -106,23 +106,23 @@ public class StudentMorningEventAndStudent
         {
             case EventType.一般:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    return (2 * ClassEventManager.Instance.Get单次知识获取()).ToString();
+                    return (AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取()).ToString();
 
                 else
-                    return (4 * ClassEventManager.Instance.Get单次知识获取()).ToString();
+                    return (AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取()).ToString();
                 
             case EventType.坏:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    return ((int)(2 * ClassEventManager.Instance.Get单次知识获取() * 0.5f)).ToString();
+                    return ((int)(AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 0.5f)).ToString();
                    
                 else
-                    return ((int)(4 * ClassEventManager.Instance.Get单次知识获取() * 0.5f)).ToString();
+                    return ((int)(AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 0.5f)).ToString();
             case EventType.好:
                 if (ClassEventManager.Instance.currentDayHomeWork.Equals(CurrentDayHomeWork.一般多作业))
-                    return ((int)(2 * ClassEventManager.Instance.Get单次知识获取() * 1.5f)).ToString();
+                    return ((int)(AllConst.少量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 1.5f)).ToString();
                   
                 else
-                    return ((int)(4 * ClassEventManager.Instance.Get单次知识获取() * 1.5f)).ToString();
+                    return ((int)(AllConst.多量作业收获知识 * ClassEventManager.Instance.Get单次知识获取() * 1.5f)).ToString();
         }
         return null;
     }
