@@ -124,19 +124,19 @@ public class StudentInfo
         // Defaults to 75 when no trait has a positive mood anchor. Otherwise it is the average of
         // the positive anchors.
         int Middle = AllConst.学生初始心情锚定;
-        int numTemp = 0;
-        float HapinessTemp = 0;
+        int anchorCount = 0;
+        float anchorSum = 0;
         foreach (var item in studentQualitise)
         {
             if (item.心情锚值>0)
             {
-                numTemp++;
-                HapinessTemp += item.心情锚值;
+                anchorCount++;
+                anchorSum += item.心情锚值;
             }
         }
-        if (numTemp>0)
+        if (anchorCount>0)
         {
-            Middle = (int)(HapinessTemp/numTemp);
+            Middle = (int)(anchorSum/anchorCount);
         }
         // The integer Range gives a value from Middle-5 to Middle+4 inclusive.
         studentValue.心情 = UnityEngine.Random.Range(Middle-5,Middle+5);
