@@ -610,7 +610,7 @@ public class ClassEventManager : MonoBehaviour
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.假期第一天) || GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.假期最后一天))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -636,15 +636,15 @@ public class ClassEventManager : MonoBehaviour
                 happinessGain = student.Student.GainHappinessAndNoDisplay(happinessGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "心情+" + happinessGain.ToString() + "。自学知识+" + student.Student.GetSelfStudy().ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.新学年第一天))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -668,15 +668,15 @@ public class ClassEventManager : MonoBehaviour
                 student.Student.GainKownlege(knowledgeGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "知识+" + knowledgeGain.ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.中考日))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -697,10 +697,10 @@ public class ClassEventManager : MonoBehaviour
                 student.Student.GainKownlege(knowledgeGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "知识+" + knowledgeGain.ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
 
         else
@@ -845,12 +845,12 @@ public class ClassEventManager : MonoBehaviour
         List<SingleProcess> singles = new List<SingleProcess>();
         singles.Add(课前2介绍);
 
-        int i1 = 0;
+        int count = 0;
         foreach (var item in 课堂内容list)
         {
 
-            i1++;
-            UnityEngine.Debug.Log("a" + i1);
+            count++;
+            UnityEngine.Debug.Log("a" + count);
             singles.Add(item);
         }
 
@@ -929,15 +929,15 @@ public class ClassEventManager : MonoBehaviour
     private ClassTarget selectClassTarget(ClassCatogery classCatogery)//选择上课的诗文内容
     {
         Debug.Log(classCatogery.ToString());
-        List<ClassTarget> singleProcesses1 = new List<ClassTarget>();
+        List<ClassTarget> targets = new List<ClassTarget>();
         foreach (var item in AllClassTargetList)
         {
             if (item.targetType == classCatogery)
             {
-                singleProcesses1.Add(item);
+                targets.Add(item);
             }
         }
-        return singleProcesses1[UnityEngine.Random.Range(0, singleProcesses1.Count)];
+        return targets[UnityEngine.Random.Range(0, targets.Count)];
     }
     private AncientPoems RandomSelectPoems()//选择上课的诗文内容
     {
@@ -1290,10 +1290,10 @@ public class ClassEventManager : MonoBehaviour
         // full-width colon "："; ASCII separators are not split, so the whole pair would fail to
         // match any key and fall through to the not-found result.
         string[] strings = options.OptionEffect.Split(new char[] { '，' });
-        foreach (string str1 in strings)
+        foreach (string pair in strings)
         {
 
-            string[] singeStrings = str1.Split(new char[] { '：' });
+            string[] singeStrings = pair.Split(new char[] { '：' });
             if (singeStrings[0] == str)
             {
                 // The value "小测验" is not a number: it is replaced by the paper's EffectValue times
@@ -1677,12 +1677,12 @@ public class ClassEventManager : MonoBehaviour
     /// </summary>
     public void SitStudentImmidiatly()
     {
-        int value = 0;
+        int seatIndex = 0;
         foreach (var item in GameManager.Instance.StudentList)
         {
-            SitList[value].SitStudentImmidiatly(item);
-            NoEmptySit.Add(SitList[value]);
-            value++;
+            SitList[seatIndex].SitStudentImmidiatly(item);
+            NoEmptySit.Add(SitList[seatIndex]);
+            seatIndex++;
         }
     }
     private void LoadChattingEvent()
@@ -1721,8 +1721,8 @@ public class ClassEventManager : MonoBehaviour
         if (ActivityName != "无")
         {
             Type t = Type.GetType("Activity");
-            MethodInfo m1 = t.GetMethod(ActivityName);
-            m1.Invoke(activity, null);
+            MethodInfo method = t.GetMethod(ActivityName);
+            method.Invoke(activity, null);
         }
 
     }
