@@ -139,7 +139,6 @@ public class CardSystem : MonoBehaviour
     /// 加载学生状态
     /// </summary>
     private void LoadStat(){
-        XmlDocument xmlDocument = new XmlDocument();
         XmlNodeList statList = GameManager.LoadXml("StudentStatSetting").SelectNodes("descendant::StudentStat");
         foreach(XmlNode Node in statList){
             // Attribute and element text must match the enum names exactly, or Enum.Parse throws.
@@ -172,7 +171,6 @@ public class CardSystem : MonoBehaviour
     /// </summary>
     private void LoadCards()
     {
-        XmlDocument xmlDocument = new XmlDocument();
 
         //卡牌加载，全加载进去
         XmlNodeList cardsNode = GameManager.LoadXml("CardsSetting").SelectNodes("descendant::Card");

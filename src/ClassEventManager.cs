@@ -188,7 +188,6 @@ public class ClassEventManager : MonoBehaviour
     private void LoadClassContent()
     {
 
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("ClassContentSetting");
         XmlNodeList Catogeries;
         Catogeries = XmlData.SelectNodes("descendant::Catogery");
@@ -246,7 +245,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadClassTarget()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("ClassTargetSetting");
         XmlNodeList writes;
         writes = XmlData.SelectNodes("descendant::Target");
@@ -284,7 +282,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadOutsideActivitySetting()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("OutsideActivitySetting");
         XmlNodeList activities;
         activities = XmlData.SelectNodes("descendant::Activity");
@@ -318,7 +315,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadCourse()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("CourseSetting");
         XmlNodeList courses;
         courses = XmlData.SelectNodes("descendant::Course");
@@ -335,7 +331,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadStudentMorningEvent()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("StudentMorningEvent");
         XmlNodeList studentMorningEvents;
         studentMorningEvents = XmlData.SelectNodes("descendant::StudentMorningEvent");
@@ -392,7 +387,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadPoems()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("PoemsSetting");
         XmlNodeList works;
         works = XmlData.SelectNodes("descendant::Poem");
