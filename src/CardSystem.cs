@@ -199,12 +199,12 @@ public class CardSystem : MonoBehaviour
 
         //摆放牌组（这个牌组是写死的）
         for(int i = OriginCardDest.Length-1;i>=0;i--){
-            string[] abc = Regex.Split(OriginCardDest[i],":");//把字符串按冒号切分开
+            string[] nameAndCount = Regex.Split(OriginCardDest[i],":");//把字符串按冒号切分开
             foreach(Card temCard in AllCards)
             {
-                Debug.Log(abc[0]);
-                if(temCard.CardName == abc[0]){
-                    for(int num = 1;num<=int.Parse(abc[1]);num++){
+                Debug.Log(nameAndCount[0]);
+                if(temCard.CardName == nameAndCount[0]){
+                    for(int num = 1;num<=int.Parse(nameAndCount[1]);num++){
                         CardDestCards.Add(temCard);
                     }
                 }
@@ -256,7 +256,7 @@ public class CardSystem : MonoBehaviour
     }
 
     public int CountCards(CheckCardType type, string ChardName){
-        int a = 0;
+        int count = 0;
         switch (type)
         {
             case CheckCardType.HadPlayed:
@@ -264,30 +264,30 @@ public class CardSystem : MonoBehaviour
                 {
                     if (c.CardName == ChardName)
                     {
-                        a++;
+                        count++;
                     }
                 }
-                return a;
+                return count;
             case CheckCardType.InDest:
                 foreach (Card c in CardsInDest)
                 {
                     if (c.CardName == ChardName)
                     {
-                        a++;
+                        count++;
                     }
                 }
-                return a;
+                return count;
             case CheckCardType.InHand:
                 foreach (Card c in CardsInHand)
                 {
                     if (c.CardName == ChardName)
                     {
-                        a++;
+                        count++;
                     }
                 }
-                return a;
+                return count;
         }
-        return a;
+        return count;
     }
 
     /// <summary>
@@ -454,13 +454,13 @@ public class CardSystem : MonoBehaviour
     {
         // All highlights are cleared in one pass before any is set, so highlights left from
         // earlier cards are removed.
-        foreach (StudentDisplay a in GameManager.Instance.studentSitList)
+        foreach (StudentDisplay display in GameManager.Instance.studentSitList)
         {
-            a.CardNactive();
+            display.CardNactive();
         }
-        foreach (StudentDisplay a in GameManager.Instance.studentSitList)
+        foreach (StudentDisplay display in GameManager.Instance.studentSitList)
         {
-            a.CardTagetActive(card);
+            display.CardTagetActive(card);
         }
     }
 
@@ -541,14 +541,14 @@ public class CardSystem : MonoBehaviour
     /// <param name="Stat"></param>
     /// <returns></returns>
     public List<StudentSit> SelectStudent(Sex sex,string Stat){
-        var a = new List<StudentSit>();
+        var students = new List<StudentSit>();
         foreach(StudentSit studentSit in NoEmptySitList){
             // Compares level by string, so Stat must match GetCurrentStatLevel text exactly.
             if(studentSit.studentInfo.sex.Equals(sex) && studentSit.statCommander.GetCurrentStatLevel() == Stat){
-                a.Add(studentSit);
+                students.Add(studentSit);
             }
         }
-        return a;
+        return students;
     }
 
     public bool IsCardSelectable(){
