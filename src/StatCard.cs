@@ -231,34 +231,34 @@ public class StatCard : MonoBehaviour
                 case Temdency.变坏:
                     // A higher statType means a worse state. When no state exists at the target
                     // level, the current state stays and the card still animates.
-                    int i2 = (int)CurrentStat.statType + 1;
-                    List<StudentStat> list2 = new List<StudentStat>();
-                    foreach (StudentStat data2 in StatList)
+                    int targetLevel = (int)CurrentStat.statType + 1;
+                    List<StudentStat> worseStats = new List<StudentStat>();
+                    foreach (StudentStat data in StatList)
                     {
-                        if ((int)data2.statType == i2)
+                        if ((int)data.statType == targetLevel)
                         {
-                            list2.Add(data2);
+                            worseStats.Add(data);
                         }
                     }
-                    if (list2.Count > 0)
+                    if (worseStats.Count > 0)
                     {
-                        CurrentStat = list2[Random.Range(0, list2.Count)];
+                        CurrentStat = worseStats[Random.Range(0, worseStats.Count)];
                     }
                     yield return StartCoroutine(CardAnimate());
                     break;
                 case Temdency.变好:
-                    i2 = (int)CurrentStat.statType - 1;
-                    List<StudentStat> list3 = new List<StudentStat>();
-                    foreach (StudentStat data2 in StatList)
+                    targetLevel = (int)CurrentStat.statType - 1;
+                    List<StudentStat> betterStats = new List<StudentStat>();
+                    foreach (StudentStat data in StatList)
                     {
-                        if ((int)data2.statType == i2)
+                        if ((int)data.statType == targetLevel)
                         {
-                            list3.Add(data2);
+                            betterStats.Add(data);
                         }
                     }
-                    if (list3.Count > 0)
+                    if (betterStats.Count > 0)
                     {
-                        CurrentStat = list3[Random.Range(0, list3.Count)];
+                        CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
                     }
                     yield return StartCoroutine(CardAnimate());
 
@@ -351,34 +351,34 @@ public class StatCard : MonoBehaviour
                     yield return null;
                     break;
                 case Temdency.变坏:
-                    int i = (int)CurrentStat.statType + 1;
-                    List<StudentStat> list = new List<StudentStat>();
+                    int worseLevel = (int)CurrentStat.statType + 1;
+                    List<StudentStat> worseStats = new List<StudentStat>();
                     foreach (StudentStat data in StatList)
                     {
-                        if ((int)data.statType == i)
+                        if ((int)data.statType == worseLevel)
                         {
-                            list.Add(data);
+                            worseStats.Add(data);
                         }
                     }
-                    if (list.Count > 0)
+                    if (worseStats.Count > 0)
                     {
-                        CurrentStat = list[Random.Range(0, list.Count)];
+                        CurrentStat = worseStats[Random.Range(0, worseStats.Count)];
                     }
                     yield return StartCoroutine(CardAnimate());
                     break;
                 case Temdency.变好:
-                    int every = (int)CurrentStat.statType - 1;
-                    List<StudentStat> list2 = new List<StudentStat>();
+                    int betterLevel = (int)CurrentStat.statType - 1;
+                    List<StudentStat> betterStats = new List<StudentStat>();
                     foreach (StudentStat data in StatList)
                     {
-                        if ((int)data.statType == every)
+                        if ((int)data.statType == betterLevel)
                         {
-                            list2.Add(data);
+                            betterStats.Add(data);
                         }
                     }
-                    if (list2.Count > 0)
+                    if (betterStats.Count > 0)
                     {
-                        CurrentStat = list2[Random.Range(0, list2.Count)];
+                        CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
                     }
                     yield return StartCoroutine(CardAnimate());
 
@@ -408,18 +408,18 @@ public class StatCard : MonoBehaviour
     public IEnumerator ChangeCardStatToBetter()
     {
         // Steps one level better with no random roll, then refills patience.
-        int every = (int)CurrentStat.statType - 1;
-        List<StudentStat> list = new List<StudentStat>();
+        int betterLevel = (int)CurrentStat.statType - 1;
+        List<StudentStat> betterStats = new List<StudentStat>();
         foreach (StudentStat data in StatList)
         {
-            if ((int)data.statType == every)
+            if ((int)data.statType == betterLevel)
             {
-                list.Add(data);
+                betterStats.Add(data);
             }
         }
-        if (list.Count > 0)
+        if (betterStats.Count > 0)
         {
-            CurrentStat = list[Random.Range(0, list.Count)];
+            CurrentStat = betterStats[Random.Range(0, betterStats.Count)];
         }
         yield return StartCoroutine(CardAnimate());
         cardCoefficent.PatienceRecover();
