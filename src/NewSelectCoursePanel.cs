@@ -73,43 +73,43 @@ public class NewSelectCoursePanel : MonoBehaviour
     /// becomes A A B B C.
     /// </summary>
     void ArrangeCourse() {
-        List<TodaySelectCourse> tem1 = new List<TodaySelectCourse>();
-        List<TodaySelectCourse> tem2 = new List<TodaySelectCourse>();
-        List<TodaySelectCourse> tem3 = new List<TodaySelectCourse>();
+        List<TodaySelectCourse> firstTypeCourses = new List<TodaySelectCourse>();
+        List<TodaySelectCourse> secondTypeCourses = new List<TodaySelectCourse>();
+        List<TodaySelectCourse> otherCourses = new List<TodaySelectCourse>();
         foreach (TodaySelectCourse item in TodaySelectCourseList) {
-            if (tem1.Count == 0) {
-                tem1.Add(item);
+            if (firstTypeCourses.Count == 0) {
+                firstTypeCourses.Add(item);
                 continue;
             } else {
-                if (item.selectCourseType == tem1[0].selectCourseType) {
-                    tem1.Add(item);
+                if (item.selectCourseType == firstTypeCourses[0].selectCourseType) {
+                    firstTypeCourses.Add(item);
                     continue;
                 }
             }
-            if (tem2.Count == 0) {
-                tem2.Add(item);
+            if (secondTypeCourses.Count == 0) {
+                secondTypeCourses.Add(item);
                 continue;
             } else {
-                if (item.selectCourseType == tem2[0].selectCourseType) {
-                    tem2.Add(item);
+                if (item.selectCourseType == secondTypeCourses[0].selectCourseType) {
+                    secondTypeCourses.Add(item);
                     continue;
                 }
             }
 
-            tem3.Add(item);
+            otherCourses.Add(item);
         }
 
         TodaySelectCourseList.Clear();
 
-        foreach (TodaySelectCourse item in tem1) {
+        foreach (TodaySelectCourse item in firstTypeCourses) {
             TodaySelectCourseList.Add(item);
         }
 
-        foreach (TodaySelectCourse item in tem2) {
+        foreach (TodaySelectCourse item in secondTypeCourses) {
             TodaySelectCourseList.Add(item);
         }
 
-        foreach (TodaySelectCourse item in tem3) {
+        foreach (TodaySelectCourse item in otherCourses) {
             TodaySelectCourseList.Add(item);
         }
     }
@@ -117,26 +117,26 @@ public class NewSelectCoursePanel : MonoBehaviour
     //上课之前的安排复习
     public void ChooseReviewWay(SelectCourseType selectCourseType, string PaperName)
     {
-        List<ClassOverInfo> tem = new List<ClassOverInfo>();
+        List<ClassOverInfo> infoList = new List<ClassOverInfo>();
         switch (selectCourseType)
         {
             case SelectCourseType.复习:
-                DoStudent讲解(ref tem);
+                DoStudent讲解(ref infoList);
                 UIPanelManager.Instantce.LongTimeActivityAndShowCondition(null, delegate {
                     UIPanelManager.Instantce.DestroyAllPanel();
                 }, delegate {
-                    UIPanelManager.Instantce.ShowReviewOverPanel(tem);
+                    UIPanelManager.Instantce.ShowReviewOverPanel(infoList);
                 }, null, BlackCoverType.讲解);
                 break;
 
             case SelectCourseType.小测验:
-                DoStudentSmallExam(ref tem, PaperName);
+                DoStudentSmallExam(ref infoList, PaperName);
                 UIPanelManager.Instantce.LongTimeActivityAndShowCondition(null, delegate
                 {
                     UIPanelManager.Instantce.DestroyAllPanel();
                 }, delegate
                 {
-                    UIPanelManager.Instantce.ShowReviewOverPanel(tem);
+                    UIPanelManager.Instantce.ShowReviewOverPanel(infoList);
                 }, null, BlackCoverType.小测验);
                 break;
         }
@@ -149,9 +149,9 @@ public class NewSelectCoursePanel : MonoBehaviour
     /// </summary>
     List<string> DoStudent讲解(ref List<ClassOverInfo> infoList)
     {
-        string[] tem1 =  { "同学听懂了你的讲解，收获了不少知识，","同学觉得你讲解的挺有道理，" };
-        string[] tem2 = { "同学听了你的讲解，如同醍醐灌顶，", "同学听了你的讲解，似乎被打通了任督二脉，"};
-        string[] tem3 = { "同学听了你的讲解，觉得似懂非懂，", "同学觉得你讲得并没有啥道理，可能是他没理解透，" };
+        string[] normalResults =  { "同学听懂了你的讲解，收获了不少知识，","同学觉得你讲解的挺有道理，" };
+        string[] goodResults = { "同学听了你的讲解，如同醍醐灌顶，", "同学听了你的讲解，似乎被打通了任督二脉，"};
+        string[] badResults = { "同学听了你的讲解，觉得似懂非懂，", "同学觉得你讲得并没有啥道理，可能是他没理解透，" };
 
         List<string> result = new List<string>();
 
@@ -162,26 +162,26 @@ public class NewSelectCoursePanel : MonoBehaviour
             {
                 float exam = studentInfo.GainExamSkill(3);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                // Index bound comes from tem1; all three arrays have 2 entries, so this stays in
-                // range.
-                string tem = tem3[Random.Range(0, tem1.Length)];
-                result.Add(studentInfo.StudentName + tem + "考试技巧+" + exam.ToString());
+                // Index bound comes from normalResults; all three arrays have 2 entries, so this
+                // stays in range.
+                string resultText = badResults[Random.Range(0, normalResults.Length)];
+                result.Add(studentInfo.StudentName + resultText + "考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
             else if (ran > 80)
             {
                 float exam = studentInfo.GainExamSkill(5);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                string tem = tem2[Random.Range(0, tem1.Length)];
-                result.Add(studentInfo.StudentName +  tem + "考试技巧+" + exam.ToString());
+                string resultText = goodResults[Random.Range(0, normalResults.Length)];
+                result.Add(studentInfo.StudentName +  resultText + "考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
             else
             {
                 float exam = studentInfo.GainExamSkill(4);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                string tem = tem1[Random.Range(0, tem1.Length)];
-                result.Add(studentInfo.StudentName + tem +"考试技巧+" + exam.ToString());
+                string resultText = normalResults[Random.Range(0, normalResults.Length)];
+                result.Add(studentInfo.StudentName + resultText +"考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
         }
@@ -190,9 +190,9 @@ public class NewSelectCoursePanel : MonoBehaviour
 
     List<string> DoStudentSmallExam(ref List<ClassOverInfo> infoList, string PaperName)
     {
-        string[] tem1 = { "同学测验成绩不错，收获了不少知识，", "同学感觉从试题中获得了不少考试技巧，" };
-        string[] tem2 = { "同学觉得今天的题目很棒，完全填补了他的知识空缺，", "同学通过这次测试锻炼了考试心态，" };
-        string[] tem3 = { "同学今天状态不佳，做题做得有点犯困，", "同学可能今天状态不好，没有太多收获，" };
+        string[] normalResults = { "同学测验成绩不错，收获了不少知识，", "同学感觉从试题中获得了不少考试技巧，" };
+        string[] goodResults = { "同学觉得今天的题目很棒，完全填补了他的知识空缺，", "同学通过这次测试锻炼了考试心态，" };
+        string[] badResults = { "同学今天状态不佳，做题做得有点犯困，", "同学可能今天状态不好，没有太多收获，" };
 
         List<string> result = new List<string>();
 
@@ -205,24 +205,24 @@ public class NewSelectCoursePanel : MonoBehaviour
                 // +0 or +1. GetGood must return a Consumable for PaperName, or the cast fails.
                 float exam = studentInfo.GainExamSkill(((Consumable)InventoryManager.Instance.GetGood(PaperName)).EffectValue - 1);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                string tem = tem3[Random.Range(0, tem3.Length)];
-                result.Add(studentInfo.StudentName + tem + "考试技巧+" + exam.ToString());
+                string resultText = badResults[Random.Range(0, badResults.Length)];
+                result.Add(studentInfo.StudentName + resultText + "考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
             else if (ran > 80)
             {
                 float exam = studentInfo.GainExamSkill(((Consumable)InventoryManager.Instance.GetGood(PaperName)).EffectValue + 1);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                string tem = tem2[Random.Range(0, tem2.Length)];
-                result.Add(studentInfo.StudentName + tem + "考试技巧+" + exam.ToString());
+                string resultText = goodResults[Random.Range(0, goodResults.Length)];
+                result.Add(studentInfo.StudentName + resultText + "考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
             else
             {
                 float exam = studentInfo.GainExamSkill(((Consumable)InventoryManager.Instance.GetGood(PaperName)).EffectValue);
                 ClassOverInfo classOverInfo = new ClassOverInfo(studentInfo, 0, 0, 0, exam);
-                string tem = tem1[Random.Range(0, tem1.Length)];
-                result.Add(studentInfo.StudentName + tem + "考试技巧+" + exam.ToString());
+                string resultText = normalResults[Random.Range(0, normalResults.Length)];
+                result.Add(studentInfo.StudentName + resultText + "考试技巧+" + exam.ToString());
                 infoList.Add(classOverInfo);
             }
         }
