@@ -56,8 +56,7 @@ public class Course
     /// </summary>
     public void DoCourseEffect()
     {
-        string Str = CourseFinishReward;
-        string[] Array = Str.Split('：');
+        string[] Array = CourseFinishReward.Split('：');
         string Word = Array[0];
 
         switch (Word)
@@ -137,23 +136,23 @@ public class ClassProgress
         }
         // The cast binds before the division, so this is integer division: 3100 becomes 2. The
         // Chinese-course stage is clamped to 1..4, while the others are clamped to 0..4.
-        int tem1 = (int)TotalyuWen / 1500;
-        tem1 = Mathf.Clamp(tem1, 1, 4);
-        Current语文课阶段 = (语文课阶段)tem1;
+        int yuwenStage = (int)TotalyuWen / 1500;
+        yuwenStage = Mathf.Clamp(yuwenStage, 1, 4);
+        Current语文课阶段 = (语文课阶段)yuwenStage;
 
-        int tem2 = (int)totalMath / 1500;
-        tem2 = Mathf.Clamp(tem2, 0, 4);
-        Current数学课阶段 = (数学课阶段)tem2;
+        int mathStage = (int)totalMath / 1500;
+        mathStage = Mathf.Clamp(mathStage, 0, 4);
+        Current数学课阶段 = (数学课阶段)mathStage;
 
-        int tem3 = (int)totalEng / 1500;
-        tem3 = Mathf.Clamp(tem3, 0, 4);
-        Current英语课阶段 = (英语课阶段)tem3;
+        int engStage = (int)totalEng / 1500;
+        engStage = Mathf.Clamp(engStage, 0, 4);
+        Current英语课阶段 = (英语课阶段)engStage;
 
         // The Chinese, Math and English totals are averaged and then divided into stages of 1500
         // each.
-        int tem4 = (int)(totalMath + totalEng + TotalyuWen) / 3 / 1500;
-        tem4 = Mathf.Clamp(tem4, 0, 4);
-        Current综合课阶段 = (综合课阶段)tem4;
+        int combinedStage = (int)(totalMath + totalEng + TotalyuWen) / 3 / 1500;
+        combinedStage = Mathf.Clamp(combinedStage, 0, 4);
+        Current综合课阶段 = (综合课阶段)combinedStage;
 
     }
 
@@ -263,8 +262,8 @@ public class ClassArrangment : MonoBehaviour
         // as ClassBtnlist, and ChangeProgress supplies three.
         foreach (var btn in ClassBtnlist)
         {
-            Course tem = classProgress.CouseList[i];
-            btn.SetClassBtn(tem, () => { SelectThisClass(btn); });
+            Course course = classProgress.CouseList[i];
+            btn.SetClassBtn(course, () => { SelectThisClass(btn); });
             i++;
         }
 
