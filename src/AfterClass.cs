@@ -22,9 +22,9 @@ public class AfterClass : MonoBehaviour
 
         // Assumes StudentList holds at least as many displays as GameManager has students.
         int i = 0;
-        foreach (var temp in GameManager.Instance.StudentList)
+        foreach (var studentInfo in GameManager.Instance.StudentList)
         {
-            StudentList[i].SetMorningStudentDisplay(temp);
+            StudentList[i].SetMorningStudentDisplay(studentInfo);
             i++;
         }
     }
@@ -102,29 +102,29 @@ public class AfterClass : MonoBehaviour
         // Leftovers from an earlier selection are cleared before the new board opens.
         CurrentSelectStudent.Clear();
         // Activity buttons stay locked until the selection is cancelled.
-        foreach (var temp in ActivityButtons)
+        foreach (var button in ActivityButtons)
         {
-            temp.interactable = false;
+            button.interactable = false;
         }
         yield return StartCoroutine(Options.MoveOutFixDistance(MoveInDerection.从下, 0.3f, 250f));
         SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().SetSelectStudentComfirmBoard("谈话", "通过和学生谈话，增进感情，解决学生遇到的一些实际问题。", "-" + 10.ToString(), "请选择一名学生");
         SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().GoodConsumBox.SetActive(false);
         CurrentSelectActivity = AfterClassActivity.谈话;
-        foreach (var temp in StudentList)
+        foreach (var display in StudentList)
         {
-            temp.SetSelectStudentMode();
-            temp.CancleThis();
+            display.SetSelectStudentMode();
+            display.CancleThis();
             // Chatting keeps exactly one student: picking another deselects the previous one.
-            temp.SetClickAction(() =>
+            display.SetClickAction(() =>
             {
                 SoundManager.Instance.PlayComfirmSound();
-                foreach (var temp2 in CurrentSelectStudent)
+                foreach (var selected in CurrentSelectStudent)
                 {
-                    temp2.CancleThis();
+                    selected.CancleThis();
                 }
                 CurrentSelectStudent.Clear();
-                CurrentSelectStudent.Add(temp);
-                temp.ActiveThis();
+                CurrentSelectStudent.Add(display);
+                display.ActiveThis();
             });
         }
 
@@ -150,34 +150,34 @@ public class AfterClass : MonoBehaviour
         {
             CurrentSelectStudent.Clear();
 
-            foreach (var temp in ActivityButtons)
+            foreach (var button in ActivityButtons)
             {
-                temp.interactable = false;
+                button.interactable = false;
             }
             yield return StartCoroutine(Options.MoveOutFixDistance(MoveInDerection.从下, 0.3f, 250f));
 
             SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().SetSelectStudentComfirmBoard("补课", "补课能让同学们获取更多知识，但是需要消耗作业本。必须选择两名以上学生。", "-" + 5.ToString() + "每人", "请选择至少2名学生");
             SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().ShowGoodConsumBox(InventoryManager.Instance.GetInventory("作业本"));
             CurrentSelectActivity = AfterClassActivity.补习;
-            foreach (var temp in StudentList)
+            foreach (var display in StudentList)
             {
-                temp.SetSelectStudentMode();
-                temp.CancleThis();
+                display.SetSelectStudentMode();
+                display.CancleThis();
                 // Tutoring toggles each student; the shown book cost always equals the selected
                 // count.
-                temp.SetClickAction(() =>
+                display.SetClickAction(() =>
                 {
                     SoundManager.Instance.PlayComfirmSound();
-                    if (temp.IsActive == true)
+                    if (display.IsActive == true)
                     {
-                        temp.CancleThis();
-                        CurrentSelectStudent.Remove(temp);
+                        display.CancleThis();
+                        CurrentSelectStudent.Remove(display);
                         SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().SetGoodConsumNum(CurrentSelectStudent.Count);
                     }
                     else
                     {
-                        temp.ActiveThis();
-                        CurrentSelectStudent.Add(temp);
+                        display.ActiveThis();
+                        CurrentSelectStudent.Add(display);
                         SelectStudentComfirm.GetComponent<SelectStudentComfirmBoard>().SetGoodConsumNum(CurrentSelectStudent.Count);
                     }
 
@@ -227,9 +227,9 @@ public class AfterClass : MonoBehaviour
                         if (InventoryManager.Instance.LoseGood("作业本", CurrentSelectStudent.Count))
                         {
                             List<StudentInfo> students = new List<StudentInfo>();
-                            foreach (var temp in CurrentSelectStudent)
+                            foreach (var display in CurrentSelectStudent)
                             {
-                                students.Add(temp.student);
+                                students.Add(display.student);
                             }
                             SoundManager.Instance.MusicBegginAndFadeOut("在黑板上写字的声音", 0.7f, 4);
                             UIPanelManager.Instantce.GiveStudentLesson(students);
@@ -263,19 +263,19 @@ public class AfterClass : MonoBehaviour
 
     IEnumerator DoCancleSelectStudent()
     {
-        foreach (var temp in StudentList)
+        foreach (var display in StudentList)
         {
-            temp.CancleSelectStudentMode();
-            temp.CancleThis();
+            display.CancleSelectStudentMode();
+            display.CancleThis();
         }
         yield return StartCoroutine(SelectStudentComfirm.FadeOut(0.3f));
         // Slides in from 200 units below: the move out put the panel back at its origin as it hid
         // it, so it ends where it began.
         yield return StartCoroutine(Options.MoveInFixDistance(MoveInDerection.从下, 0.3f, 200f));
 
-        foreach (var temp in ActivityButtons)
+        foreach (var button in ActivityButtons)
         {
-            temp.interactable = true;
+            button.interactable = true;
         }
 
 
