@@ -144,11 +144,11 @@ public class ChattingWithStudentPanel:MonoBehaviour
         {
             // The event is copied into a local variable declared inside the loop. Each button's
             // callback then captures its own topic instead of a shared one.
-            ChattingEvent tem = TopicOptions[i];
-            option.SetChattingOption(tem.chattingEventType.ToString(),
-                () => { Chatting(tem); },
-                tem.ChattingEffectDescript,
-                currentChattingStudent.GetTopicTalkingTime(tem.chattingEventType));
+            ChattingEvent topic = TopicOptions[i];
+            option.SetChattingOption(topic.chattingEventType.ToString(),
+                () => { Chatting(topic); },
+                topic.ChattingEffectDescript,
+                currentChattingStudent.GetTopicTalkingTime(topic.chattingEventType));
 
             i++;
         }
@@ -319,11 +319,11 @@ public class ChattingWithStudentPanel:MonoBehaviour
         int i = 0;
         foreach (var option in ChattingOptionList)
         {
-            ChattingEvent tem = TopicOptions[i];
-            option.SetChattingOption(tem.chattingEventType.ToString(),
-                () => { Chatting(tem); },
-                tem.ChattingEffectDescript,
-                currentChattingStudent.GetTopicTalkingTime(tem.chattingEventType));
+            ChattingEvent topic = TopicOptions[i];
+            option.SetChattingOption(topic.chattingEventType.ToString(),
+                () => { Chatting(topic); },
+                topic.ChattingEffectDescript,
+                currentChattingStudent.GetTopicTalkingTime(topic.chattingEventType));
 
             i++;
 
