@@ -59,12 +59,12 @@ public class ClassAtmosphere : MonoBehaviour
 
     void DetermineAtmosphereDeclane()
     {
-        int tem = 0;
+        int total = 0;
         foreach (StudentInfo StudentInfo in GameManager.Instance.StudentList)
         {
-            tem += StudentInfo.Get氛围衰减();
+            total += StudentInfo.Get氛围衰减();
         }
-        AtmosphereDeclane = tem;
+        AtmosphereDeclane = total;
     }
 
     /// <summary>
@@ -100,13 +100,13 @@ public class ClassAtmosphere : MonoBehaviour
         float Distance = MaxRight - MaxLeft;
         // Maps -25..25 onto MaxRight..MaxLeft. A value of 0 lands halfway, 25 gives MaxLeft and
         // -25 gives MaxRight.
-        float temp = 1 - ((float)(ClassAtmosphereValue + 25) / 50.0f);
-        float tem = MaxLeft + (temp) * Distance;
+        float ratio = 1 - ((float)(ClassAtmosphereValue + 25) / 50.0f);
+        float newLeft = MaxLeft + ratio * Distance;
 
         AtmosphereDeclaneText.text = "氛围衰减:" + AtmosphereDeclane.ToString();
 
         StopAllCoroutines();
-        StartCoroutine(温度条ChangeAni(tem));
+        StartCoroutine(温度条ChangeAni(newLeft));
     }
 
     private IEnumerator 温度条ChangeAni(float NewLeft)
