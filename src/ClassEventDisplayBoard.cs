@@ -376,28 +376,28 @@ public class ClassEventDisplayBoard : MonoBehaviour
         // The options are assigned forward or in reverse at random so their screen order changes.
         if (UnityEngine.Random.value > 0.5f)
         {
-            int index1 = 0;
+            int optionIndex = 0;
             for (int index = OptionDisplaysList.Count - 1; index >= 0; index--)
             {
                 // OptionList must have at least as many entries as OptionDisplaysList or this
                 // index throws. Each lambda captures its own options local, so each display keeps
                 // its own choice.
-                Options options = OptionList[index1];
+                Options options = OptionList[optionIndex];
                 OptionDisplaysList[index].SetOption(options, () => { SetSelectOptionDisplay(options); });
-                if (index1 < OptionList.Count)
-                    index1++;
+                if (optionIndex < OptionList.Count)
+                    optionIndex++;
 
             }
         }
         else
         {
-            int index1 = 0;
+            int optionIndex = 0;
             for (int index = 0; index < OptionDisplaysList.Count; index++)
             {
-                Options options = OptionList[index1];
+                Options options = OptionList[optionIndex];
                 OptionDisplaysList[index].SetOption(options, () => { SetSelectOptionDisplay(options); });
-                if (index1 < OptionList.Count)
-                    index1++;
+                if (optionIndex < OptionList.Count)
+                    optionIndex++;
             }
         }
     }
