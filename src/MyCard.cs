@@ -81,15 +81,15 @@ public class MyCard:MonoBehaviour
     /// </summary>
     public void ClassHourComsum(int value)
     {
-        int a= ActionPoint;
+        int before= ActionPoint;
 
         ActionPoint -= value;
 
         // Compares quarter-hours crossed, not minutes spent, so small costs inside one four-minute
         // band add no drop.
-        if (a/4-ActionPoint/4>0)
+        if (before/4-ActionPoint/4>0)
         {
-            CardSystem.Instantce.classAtmosphere.CLassAtmosphereChangeByTime( a / 4 - ActionPoint / 4);
+            CardSystem.Instantce.classAtmosphere.CLassAtmosphereChangeByTime( before / 4 - ActionPoint / 4);
         }
         UpdateDisplay();
     }
