@@ -34,10 +34,10 @@ public class ChattingEvent
     /// </summary>
     public ChattingEventContent GetChattingContent(EventType eventType)
     {
-        foreach (var thing in classEventContentList)
+        foreach (var content in classEventContentList)
         {
-            if (thing.eventType == eventType)
-                return thing;
+            if (content.eventType == eventType)
+                return content;
         }
         Debug.LogError("SOmeThingWrong");
         return classEventContentList[0];

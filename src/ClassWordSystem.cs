@@ -26,9 +26,9 @@ public class ClassWordSystem : MonoBehaviour
 
     public IEnumerator DoSentence(string sentence)
     {
-        GameObject gameObject = Instantiate(TeacherWordPrefabs, transform);
-        gameObject.GetComponentInChildren<Text>().text = sentence;
-        StartCoroutine(gameObject.GetComponent<UIAnimation>().HeightUpAndDestroy(0.3f, 1.25f,0.3f));
+        GameObject bubble = Instantiate(TeacherWordPrefabs, transform);
+        bubble.GetComponentInChildren<Text>().text = sentence;
+        StartCoroutine(bubble.GetComponent<UIAnimation>().HeightUpAndDestroy(0.3f, 1.25f,0.3f));
         yield return new WaitForSeconds(1);
     }
 }

@@ -19,10 +19,10 @@ public class CourseUpgrade : MonoBehaviour
         if (CurrentCourse.CourseLevel < 4)
         {
             TeachOver.SetActive(false);
-            Course course = ClassEventManager.Instance.GetCourse(CurrentCourse.CourseLevel + 1, CurrentCourse.courseType);
+            Course nextCourse = ClassEventManager.Instance.GetCourse(CurrentCourse.CourseLevel + 1, CurrentCourse.courseType);
             Before.SetClassStatDisplay(CurrentCourse.courseType, CurrentCourse.CourseName, CurrentCourse.CourseLevel, "");
             After.gameObject.SetActive(true);
-            After.SetClassStatDisplay(CurrentCourse.courseType, course.CourseName, course.CourseLevel, "");
+            After.SetClassStatDisplay(CurrentCourse.courseType, nextCourse.CourseName, nextCourse.CourseLevel, "");
             FinishRewardText.text = "获得阶段奖励：" + CurrentCourse.GetCourseFinishRewardSTR();
             StartCoroutine(BGAnimation.MoveInFixDistance(MoveInDerection.从下, 0.2f, 200));
         }
