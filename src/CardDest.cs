@@ -23,15 +23,15 @@ public class CardDest : MonoBehaviour
     public void ArrangerCardDest(List<Card> Cards){
         CardDestCards.Clear();
         List<int> ints = new List<int>();
-        int a = 0;
+        int index = 0;
         foreach(Card c in Cards){
-          ints.Add(a);
-          a++;
+          ints.Add(index);
+          index++;
         }
         while(ints.Count>0){
-            int t = ints[Random.Range(0,ints.Count)];
-            CardDestCards.Add(Cards[t]);
-            ints.Remove(t);
+            int picked = ints[Random.Range(0,ints.Count)];
+            CardDestCards.Add(Cards[picked]);
+            ints.Remove(picked);
         }
 
         UpdateDisplay();
@@ -59,10 +59,10 @@ public class CardDest : MonoBehaviour
     {
         if (CardDestCards.Count > 0)
         {
-            Card a = CardDestCards[0];
+            Card topCard = CardDestCards[0];
             CardDestCards.Remove(CardDestCards[0]);
             UpdateDisplay();
-            return a;
+            return topCard;
         }
         else
         {
@@ -72,10 +72,10 @@ public class CardDest : MonoBehaviour
             // Cleared only after the shuffle has copied the cards, because ArrangerCardDest reads
             // this same list.
             DropCards.Clear();
-            Card b = CardDestCards[0];
+            Card topCard = CardDestCards[0];
             CardDestCards.Remove(CardDestCards[0]);
             UpdateDisplay();
-            return b;
+            return topCard;
         }
     }
 }
