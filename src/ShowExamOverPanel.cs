@@ -69,20 +69,20 @@ public class ShowExamOverPanel : MonoBehaviour
         int i = 0;
         // Cards are used in the same order as the results, so there must be at least as many cards
         // as results or the list indexer throws.
-        foreach (var ExamResult in ClassEventManager.Instance.examResults)
+        foreach (var examResult in ClassEventManager.Instance.examResults)
         {
-            totalMoney += ExamResult.Reward;
-            totalFame += ExamResult.FameReward;
+            totalMoney += examResult.Reward;
+            totalFame += examResult.FameReward;
             showExamStudents[i].gameObject.SetActive(true);
             // SetStudent also grants the fame and money to the player, so the totals here are only
             // for display.
-            showExamStudents[i].SetStudent(ExamResult);
+            showExamStudents[i].SetStudent(examResult);
             i++;
             SoundManager.Instance.PlaySound("同学收获知识", 0.5f);
             yield return new WaitForSeconds(0.4f);
         }
         ShowMoneyGain.text = "资金+" + totalMoney.ToString();
-        ShowFameGain.text = "名声+" + totalFame.ToString(); ;
+        ShowFameGain.text = "名声+" + totalFame.ToString();
         RewardText.gameObject.SetActive(true);
         SoundManager.Instance.PlaySound("同学收获知识", 0.5f);
         yield return StartCoroutine(ShowContinueText());
