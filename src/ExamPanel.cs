@@ -161,12 +161,12 @@ public class ExamPanel : MonoBehaviour
                     }
                     else
                     {
-                        int value = 225;
+                        int step = 225;
                         // The cast truncates the difference before dividing. Example: knowledge
                         // 900 gives (500 / 225) + 2 = 4, and 1300 or more reaches 5. The lower
                         // clamp bound of 1 is never reached on this branch, because rank here is
                         // at least 2.
-                        int rank = ((int)(studentInfo.Get考试知识() - 400f) / value) + 2;
+                        int rank = ((int)(studentInfo.Get考试知识() - 400f) / step) + 2;
                         rank = Mathf.Clamp(rank, 1, 5);
                         ClassEventManager.Instance.examResults.Add(new ExamResult(studentInfo, (ExamRank)rank));
                 
@@ -180,10 +180,10 @@ public class ExamPanel : MonoBehaviour
                     }
                     else
                     {
-                        int value = 750;
+                        int step = 750;
                         // Example: knowledge 2600 gives (1600 / 750) + 2 = 4, and 3250 or more
                         // reaches 5.
-                        int rank = ((int)(studentInfo.Get考试知识() - 1000f) / value) + 2;
+                        int rank = ((int)(studentInfo.Get考试知识() - 1000f) / step) + 2;
                         rank = Mathf.Clamp(rank, 1, 5);
                         ClassEventManager.Instance.examResults.Add(new ExamResult(studentInfo, (ExamRank)rank));
 
@@ -197,10 +197,10 @@ public class ExamPanel : MonoBehaviour
                     }
                     else
                     {
-                        int value = 1200;
+                        int step = 1200;
                         // Example: knowledge 5000 gives (1800 / 1200) + 2 = 3, and 6800 or more
                         // reaches 5.
-                        int rank = ((int)(studentInfo.Get考试知识() - 3200f) / value) + 2;
+                        int rank = ((int)(studentInfo.Get考试知识() - 3200f) / step) + 2;
                         rank = Mathf.Clamp(rank, 1, 5);
                         ClassEventManager.Instance.examResults.Add(new ExamResult(studentInfo, (ExamRank)rank));
 
