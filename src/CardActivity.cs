@@ -10,9 +10,9 @@ public class CardActivity : MonoBehaviour
         // a full-width colon, for example "知识：5，活跃：2".
         string[] strs = card.CardEffect.Split('，');
 
-        foreach (string StrP in strs)
+        foreach (string entry in strs)
         {
-            string[] thisStr = StrP.Split('：');
+            string[] thisStr = entry.Split('：');
             // Unknown keys are ignored; keys with a value need a second part after the colon or
             // int.Parse will throw.
             switch (thisStr[0])

@@ -48,13 +48,13 @@ public class NewAtmosphereDisplay : MonoBehaviour
 
     private void DetermineAtmosphereDeclane()
     {
-        int temValue = 0;
+        int total = 0;
 
-        foreach (var i in GameManager.Instance.StudentList)
+        foreach (var student in GameManager.Instance.StudentList)
         {
-            temValue+=i.Get氛围衰减();
+            total+=student.Get氛围衰减();
         }
-        AtmosphereDeclane = temValue;
+        AtmosphereDeclane = total;
     }
 
     /// <summary>
