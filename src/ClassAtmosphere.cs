@@ -100,7 +100,7 @@ public class ClassAtmosphere : MonoBehaviour
         float Distance = MaxRight - MaxLeft;
         // Maps -25..25 onto MaxRight..MaxLeft. A value of 0 lands halfway, 25 gives MaxLeft and
         // -25 gives MaxRight.
-        float ratio = 1 - ((float)(ClassAtmosphereValue + 25) / 50.0f);
+        float ratio = 1 - ((ClassAtmosphereValue + 25) / 50.0f);
         float newLeft = MaxLeft + ratio * Distance;
 
         AtmosphereDeclaneText.text = "氛围衰减:" + AtmosphereDeclane.ToString();
