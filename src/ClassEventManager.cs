@@ -434,22 +434,22 @@ public class ClassEventManager : MonoBehaviour
         testStudentValues.Clear();
         foreach (StudentInfo studentInfo in GameManager.Instance.StudentList)
         {
-            string[] s = course.CourseSingleReward.Split(new char[]{ '：' });
-            string KnowlegeNameStr = s[0];
+            string[] rewardParts = course.CourseSingleReward.Split(new char[]{ '：' });
+            string KnowlegeNameStr = rewardParts[0];
             switch (KnowlegeNameStr)
             {
                 case "理解力":
-                    float value = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.理解力);
+                    float value = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.理解力);
                     TestStudentValue KnowledgeTest = new TestStudentValue(studentInfo, KnowlegeType.理解力, value, -2, 0);
                     testStudentValues.Add(KnowledgeTest);
                     break;
                 case "运算力":
-                    float value2 = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.运算力);
+                    float value2 = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.运算力);
                     TestStudentValue KnowledgeTest2 = new TestStudentValue(studentInfo, KnowlegeType.运算力, value2, -2, 0);
                     testStudentValues.Add(KnowledgeTest2);
                     break;
                 case "记忆力":
-                    float value3 = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.记忆力);
+                    float value3 = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.记忆力);
                     TestStudentValue KnowledgeTest3 = new TestStudentValue(studentInfo, KnowlegeType.记忆力, value3, -2, 0);
                     testStudentValues.Add(KnowledgeTest3);
                     break;

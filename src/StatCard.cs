@@ -211,13 +211,13 @@ public class StatCard : MonoBehaviour
     /// <summary>
     /// 增加和扣除耐心，状态崩溃时，改变状态
     /// </summary>
-    /// <param name="i">耐心量</param>
+    /// <param name="amount">耐心量</param>
     /// <returns></returns>
-    public IEnumerator PatianceChange(int i) 
+    public IEnumerator PatianceChange(int amount) 
     {
         // Patience changes by a signed amount; once it falls below 1 it refills, and the state may
         // move by one level.
-        cardCoefficent.NowPatience = cardCoefficent.NowPatience + i;
+        cardCoefficent.NowPatience = cardCoefficent.NowPatience + amount;
         UpdateDisplay();
         if (cardCoefficent.NowPatience < 1)
         {
