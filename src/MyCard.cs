@@ -100,13 +100,13 @@ public class MyCard:MonoBehaviour
 
         List<CarDisplay> MoveList = new List<CarDisplay>();
         bool IsFind = false;
-        foreach (var i in MyCardList)
+        foreach (var card in MyCardList)
         {
             if (IsFind)
             {
-                MoveList.Add(i);
+                MoveList.Add(card);
             }
-            if (carDisplay==i)
+            if (carDisplay==card)
             {
                 IsFind = true;
             }
@@ -137,9 +137,9 @@ public class MyCard:MonoBehaviour
 
             while (Wide-Delta>0.1f)
             {
-                foreach (var i in MoveList)
+                foreach (var card in MoveList)
                 {
-                    i.transform.localPosition = Vector2.MoveTowards(i.transform.localPosition, new Vector2(CurrentCardLocalPositionX, i.transform.localPosition.y), Speed);
+                    card.transform.localPosition = Vector2.MoveTowards(card.transform.localPosition, new Vector2(CurrentCardLocalPositionX, card.transform.localPosition.y), Speed);
                 }
                 
                 Delta = OriginX - MoveList[0].transform.localPosition.x;
@@ -204,20 +204,20 @@ public class MyCard:MonoBehaviour
     private IEnumerator CardMove(int index)
     {
        
-        foreach (var i in MyCardList)
+        foreach (var card in MyCardList)
         {
-            if (i.GetComponentInParent<CardPos>().CardPosNum>index)
+            if (card.GetComponentInParent<CardPos>().CardPosNum>index)
             {
-                i.transform.SetParent(GetCardPos(index));
+                card.transform.SetParent(GetCardPos(index));
                 index++;
             }
         }
 
        while(!CheckAllCardPos())
         {
-            foreach (var i in MyCardList)
+            foreach (var card in MyCardList)
             {
-                i.transform.localPosition = Vector2.MoveTowards(i.transform.localPosition, Vector2.zero, Speed);
+                card.transform.localPosition = Vector2.MoveTowards(card.transform.localPosition, Vector2.zero, Speed);
             }
 
             yield return null;
@@ -231,9 +231,9 @@ public class MyCard:MonoBehaviour
     /// </summary>
     private bool CheckAllCardPos()
     {
-        foreach (var i in MyCardList)
+        foreach (var card in MyCardList)
         {
-            if (Vector2.Distance(i.transform.localPosition, Vector2.zero) > 0.001f)
+            if (Vector2.Distance(card.transform.localPosition, Vector2.zero) > 0.001f)
             {
                 return false;
             }
@@ -248,11 +248,11 @@ public class MyCard:MonoBehaviour
     /// </summary>
     private Transform GetCardPos(int index)
     {
-        foreach (var i in CardPosList)
+        foreach (var pos in CardPosList)
         {
-            if (i.CardPosNum == index)
+            if (pos.CardPosNum == index)
             {
-                return i.transform;
+                return pos.transform;
             }
         }
         return null;
@@ -340,14 +340,14 @@ public class MyCard:MonoBehaviour
     /// </summary>
     public void SelectableCarAnimate()
     {
-        foreach (var i in MyCardList)
+        foreach (var card in MyCardList)
         {
-            if (i.ThisCard.Cost<=ActionPoint)
+            if (card.ThisCard.Cost<=ActionPoint)
             {
                 if (!AlphaGoseUp)
                 {
                     Alpha -= Time.deltaTime / 3;
-                    i.Selectable.alpha = Alpha;
+                    card.Selectable.alpha = Alpha;
                     if (Alpha<0)
                     {
                         Alpha = 0;
@@ -357,7 +357,7 @@ public class MyCard:MonoBehaviour
                 else
                 {
                     Alpha += Time.deltaTime / 3;
-                    i.Selectable.alpha = Alpha;
+                    card.Selectable.alpha = Alpha;
                     if (Alpha>1)
                     {
                         Alpha = 1;
@@ -367,7 +367,7 @@ public class MyCard:MonoBehaviour
             }
             else
             {
-                i.Selectable.alpha = 0;
+                card.Selectable.alpha = 0;
             }
         }
     }
@@ -403,18 +403,18 @@ public class MyCard:MonoBehaviour
     { 
         if (MyCardList.Count>0)
         {
-            foreach (var i in MyCardList)
+            foreach (var card in MyCardList)
             {
-                CardSystem.Instantce.DropCardsAdd(i.ThisCard);
+                CardSystem.Instantce.DropCardsAdd(card.ThisCard);
             }
             float timer = 0.8f;
             float time = 0;
             while (time<timer)
             {
                 time += Time.deltaTime;
-                foreach (var i in MyCardList)
+                foreach (var card in MyCardList)
                 {
-                    i.transform.Translate(Vector2.left* CarMoveSpeed *5);
+                    card.transform.Translate(Vector2.left* CarMoveSpeed *5);
                 }
                 yield return null;
             }
@@ -438,9 +438,9 @@ public class MyCard:MonoBehaviour
     {
         if (MyCardList.Count > 0)
         {
-            foreach (var i in MyCardList)
+            foreach (var card in MyCardList)
             {
-                CardSystem.Instantce.DropCardsAdd(i.ThisCard);
+                CardSystem.Instantce.DropCardsAdd(card.ThisCard);
             }
 
             for (int i = MyCardList.Count - 1; i >= 0; i--)
