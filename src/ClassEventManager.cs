@@ -1421,22 +1421,22 @@ public class ClassEventManager : MonoBehaviour
                     // Tenths scale: a value of 10 gives 1.0 and shows "知识++", 15 gives 1.5 and
                     // shows "+++", 20 or more shows "++++", and anything below 10 shows a single
                     // "+".
-                    float bonusPercent = (singeStrings[1] == "小测验" ? ((Consumable)InventoryManager.Instance.GetGood(TodayReviewInfo.PaperName)).EffectValue * TodayReviewInfo.CourseNo : int.Parse(singeStrings[1])) / 10f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent < 1)
+                    float knowledgeBonus = (singeStrings[1] == "小测验" ? ((Consumable)InventoryManager.Instance.GetGood(TodayReviewInfo.PaperName)).EffectValue * TodayReviewInfo.CourseNo : int.Parse(singeStrings[1])) / 10f;//加成:1表示100% 1.2表示120%
+                    if (knowledgeBonus < 1)
                     {
                         builder.Append("知识+");
                     }
                     else
                     {
-                        if (bonusPercent == 1)
+                        if (knowledgeBonus == 1)
                         {
                             builder.Append("知识++");
                         }
-                        else if (bonusPercent > 1 && bonusPercent < 2)
+                        else if (knowledgeBonus > 1 && knowledgeBonus < 2)
                         {
                             builder.Append("知识+++");
                         }
-                        else if (bonusPercent >= 2)
+                        else if (knowledgeBonus >= 2)
                         {
                             builder.Append("知识++++");
                         }
@@ -1451,18 +1451,18 @@ public class ClassEventManager : MonoBehaviour
                 case "教学进度":
                     // The same tenths scale: a value under 10 shows one "+", from 10 to 19 shows
                     // "++", and 20 or more shows "+++".
-                    float bonusPercent2 = int.Parse(singeStrings[1]) / 10f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent2 < 1)
+                    float progressBonus = int.Parse(singeStrings[1]) / 10f;//加成:1表示100% 1.2表示120%
+                    if (progressBonus < 1)
                     {
                         builder.Append("教学进度+");
                     }
                     else
                     {
-                        if (bonusPercent2 >= 1 && bonusPercent2 < 2)
+                        if (progressBonus >= 1 && progressBonus < 2)
                         {
                             builder.Append("教学进度++");
                         }
-                        else if (bonusPercent2 >= 2)
+                        else if (progressBonus >= 2)
                         {
                             builder.Append("教学进度+++");
                         }
@@ -1476,28 +1476,28 @@ public class ClassEventManager : MonoBehaviour
                     // Mood uses halves: 1 gives 0.5 and shows "心情+", 2 or 3 shows "++", 4 or more
                     // shows "+++", and negative values mirror this with "-". A value of 0 appends
                     // nothing except the separator.
-                    float bonusPercent3 = int.Parse(singeStrings[1]) / 2f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent3 > 0 && bonusPercent3 < 1)
+                    float moodBonus = int.Parse(singeStrings[1]) / 2f;//加成:1表示100% 1.2表示120%
+                    if (moodBonus > 0 && moodBonus < 1)
                     {
                         builder.Append("心情+");
                     }
-                    else if (bonusPercent3 < 0 && bonusPercent3 > -1)
+                    else if (moodBonus < 0 && moodBonus > -1)
                     {
                         builder.Append("心情-");
                     }
-                    else if (bonusPercent3 <= -1 && bonusPercent3 > -2)
+                    else if (moodBonus <= -1 && moodBonus > -2)
                     {
                         builder.Append("心情--");
                     }
-                    else if (bonusPercent3 <= -2)
+                    else if (moodBonus <= -2)
                     {
                         builder.Append("心情---");
                     }
-                    else if (bonusPercent3 >= 1 && bonusPercent3 < 2)
+                    else if (moodBonus >= 1 && moodBonus < 2)
                     {
                         builder.Append("心情++");
                     }
-                    else if (bonusPercent3 >= 2)
+                    else if (moodBonus >= 2)
                     {
                         builder.Append("心情+++");
                     }
