@@ -188,7 +188,6 @@ public class ClassEventManager : MonoBehaviour
     private void LoadClassContent()
     {
 
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("ClassContentSetting");
         XmlNodeList Catogeries;
         Catogeries = XmlData.SelectNodes("descendant::Catogery");
@@ -246,7 +245,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadClassTarget()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("ClassTargetSetting");
         XmlNodeList writes;
         writes = XmlData.SelectNodes("descendant::Target");
@@ -284,7 +282,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadOutsideActivitySetting()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("OutsideActivitySetting");
         XmlNodeList activities;
         activities = XmlData.SelectNodes("descendant::Activity");
@@ -318,7 +315,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadCourse()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("CourseSetting");
         XmlNodeList courses;
         courses = XmlData.SelectNodes("descendant::Course");
@@ -335,7 +331,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadStudentMorningEvent()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("StudentMorningEvent");
         XmlNodeList studentMorningEvents;
         studentMorningEvents = XmlData.SelectNodes("descendant::StudentMorningEvent");
@@ -392,7 +387,6 @@ public class ClassEventManager : MonoBehaviour
     }
     private void LoadPoems()
     {
-        XmlDocument XmlDoc = new XmlDocument();
         XmlNode XmlData = GameManager.LoadXml("PoemsSetting");
         XmlNodeList works;
         works = XmlData.SelectNodes("descendant::Poem");
@@ -440,22 +434,22 @@ public class ClassEventManager : MonoBehaviour
         testStudentValues.Clear();
         foreach (StudentInfo studentInfo in GameManager.Instance.StudentList)
         {
-            string[] s = course.CourseSingleReward.Split(new char[]{ '：' });
-            string KnowlegeNameStr = s[0];
+            string[] rewardParts = course.CourseSingleReward.Split(new char[]{ '：' });
+            string KnowlegeNameStr = rewardParts[0];
             switch (KnowlegeNameStr)
             {
                 case "理解力":
-                    float value = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.理解力);
+                    float value = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.理解力);
                     TestStudentValue KnowledgeTest = new TestStudentValue(studentInfo, KnowlegeType.理解力, value, -2, 0);
                     testStudentValues.Add(KnowledgeTest);
                     break;
                 case "运算力":
-                    float value2 = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.运算力);
+                    float value2 = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.运算力);
                     TestStudentValue KnowledgeTest2 = new TestStudentValue(studentInfo, KnowlegeType.运算力, value2, -2, 0);
                     testStudentValues.Add(KnowledgeTest2);
                     break;
                 case "记忆力":
-                    float value3 = studentInfo.GainKownlege(float.Parse(s[1]), KnowlegeType.记忆力);
+                    float value3 = studentInfo.GainKownlege(float.Parse(rewardParts[1]), KnowlegeType.记忆力);
                     TestStudentValue KnowledgeTest3 = new TestStudentValue(studentInfo, KnowlegeType.记忆力, value3, -2, 0);
                     testStudentValues.Add(KnowledgeTest3);
                     break;
@@ -610,7 +604,7 @@ public class ClassEventManager : MonoBehaviour
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.假期第一天) || GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.假期最后一天))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -636,15 +630,15 @@ public class ClassEventManager : MonoBehaviour
                 happinessGain = student.Student.GainHappinessAndNoDisplay(happinessGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "心情+" + happinessGain.ToString() + "。自学知识+" + student.Student.GetSelfStudy().ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.新学年第一天))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -668,15 +662,15 @@ public class ClassEventManager : MonoBehaviour
                 student.Student.GainKownlege(knowledgeGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "知识+" + knowledgeGain.ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
         if (GameManager.Instance.Timer.GetCurrentDayTimeProcess().Equals(TimeProcess.中考日))
         {
 
-            List<OneSentenceEventStr> list1 = new List<OneSentenceEventStr>();
+            List<OneSentenceEventStr> list = new List<OneSentenceEventStr>();
             foreach (var student in StudentEventAndStudentList)
             {
                 string[] beffensFrontString = new string[]
@@ -697,10 +691,10 @@ public class ClassEventManager : MonoBehaviour
                 student.Student.GainKownlege(knowledgeGain);
                 str = frontStr + student.Student.StudentName + "同学" + backStr + "知识+" + knowledgeGain.ToString();
                 OneSentenceEventStr oneSentenceEventStr = new OneSentenceEventStr(str, EventType.好);
-                list1.Add(oneSentenceEventStr);
+                list.Add(oneSentenceEventStr);
 
             }
-            return list1;
+            return list;
         }
 
         else
@@ -845,12 +839,12 @@ public class ClassEventManager : MonoBehaviour
         List<SingleProcess> singles = new List<SingleProcess>();
         singles.Add(课前2介绍);
 
-        int i1 = 0;
+        int count = 0;
         foreach (var item in 课堂内容list)
         {
 
-            i1++;
-            UnityEngine.Debug.Log("a" + i1);
+            count++;
+            UnityEngine.Debug.Log("a" + count);
             singles.Add(item);
         }
 
@@ -929,15 +923,15 @@ public class ClassEventManager : MonoBehaviour
     private ClassTarget selectClassTarget(ClassCatogery classCatogery)//选择上课的诗文内容
     {
         Debug.Log(classCatogery.ToString());
-        List<ClassTarget> singleProcesses1 = new List<ClassTarget>();
+        List<ClassTarget> targets = new List<ClassTarget>();
         foreach (var item in AllClassTargetList)
         {
             if (item.targetType == classCatogery)
             {
-                singleProcesses1.Add(item);
+                targets.Add(item);
             }
         }
-        return singleProcesses1[UnityEngine.Random.Range(0, singleProcesses1.Count)];
+        return targets[UnityEngine.Random.Range(0, targets.Count)];
     }
     private AncientPoems RandomSelectPoems()//选择上课的诗文内容
     {
@@ -1290,10 +1284,10 @@ public class ClassEventManager : MonoBehaviour
         // full-width colon "："; ASCII separators are not split, so the whole pair would fail to
         // match any key and fall through to the not-found result.
         string[] strings = options.OptionEffect.Split(new char[] { '，' });
-        foreach (string str1 in strings)
+        foreach (string pair in strings)
         {
 
-            string[] singeStrings = str1.Split(new char[] { '：' });
+            string[] singeStrings = pair.Split(new char[] { '：' });
             if (singeStrings[0] == str)
             {
                 // The value "小测验" is not a number: it is replaced by the paper's EffectValue times
@@ -1427,22 +1421,22 @@ public class ClassEventManager : MonoBehaviour
                     // Tenths scale: a value of 10 gives 1.0 and shows "知识++", 15 gives 1.5 and
                     // shows "+++", 20 or more shows "++++", and anything below 10 shows a single
                     // "+".
-                    float bonusPercent = (singeStrings[1] == "小测验" ? ((Consumable)InventoryManager.Instance.GetGood(TodayReviewInfo.PaperName)).EffectValue * TodayReviewInfo.CourseNo : int.Parse(singeStrings[1])) / 10f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent < 1)
+                    float knowledgeBonus = (singeStrings[1] == "小测验" ? ((Consumable)InventoryManager.Instance.GetGood(TodayReviewInfo.PaperName)).EffectValue * TodayReviewInfo.CourseNo : int.Parse(singeStrings[1])) / 10f;//加成:1表示100% 1.2表示120%
+                    if (knowledgeBonus < 1)
                     {
                         builder.Append("知识+");
                     }
                     else
                     {
-                        if (bonusPercent == 1)
+                        if (knowledgeBonus == 1)
                         {
                             builder.Append("知识++");
                         }
-                        else if (bonusPercent > 1 && bonusPercent < 2)
+                        else if (knowledgeBonus > 1 && knowledgeBonus < 2)
                         {
                             builder.Append("知识+++");
                         }
-                        else if (bonusPercent >= 2)
+                        else if (knowledgeBonus >= 2)
                         {
                             builder.Append("知识++++");
                         }
@@ -1457,18 +1451,18 @@ public class ClassEventManager : MonoBehaviour
                 case "教学进度":
                     // The same tenths scale: a value under 10 shows one "+", from 10 to 19 shows
                     // "++", and 20 or more shows "+++".
-                    float bonusPercent2 = int.Parse(singeStrings[1]) / 10f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent2 < 1)
+                    float progressBonus = int.Parse(singeStrings[1]) / 10f;//加成:1表示100% 1.2表示120%
+                    if (progressBonus < 1)
                     {
                         builder.Append("教学进度+");
                     }
                     else
                     {
-                        if (bonusPercent2 >= 1 && bonusPercent2 < 2)
+                        if (progressBonus >= 1 && progressBonus < 2)
                         {
                             builder.Append("教学进度++");
                         }
-                        else if (bonusPercent2 >= 2)
+                        else if (progressBonus >= 2)
                         {
                             builder.Append("教学进度+++");
                         }
@@ -1482,28 +1476,28 @@ public class ClassEventManager : MonoBehaviour
                     // Mood uses halves: 1 gives 0.5 and shows "心情+", 2 or 3 shows "++", 4 or more
                     // shows "+++", and negative values mirror this with "-". A value of 0 appends
                     // nothing except the separator.
-                    float bonusPercent3 = int.Parse(singeStrings[1]) / 2f;//加成:1表示100% 1.2表示120%
-                    if (bonusPercent3 > 0 && bonusPercent3 < 1)
+                    float moodBonus = int.Parse(singeStrings[1]) / 2f;//加成:1表示100% 1.2表示120%
+                    if (moodBonus > 0 && moodBonus < 1)
                     {
                         builder.Append("心情+");
                     }
-                    else if (bonusPercent3 < 0 && bonusPercent3 > -1)
+                    else if (moodBonus < 0 && moodBonus > -1)
                     {
                         builder.Append("心情-");
                     }
-                    else if (bonusPercent3 <= -1 && bonusPercent3 > -2)
+                    else if (moodBonus <= -1 && moodBonus > -2)
                     {
                         builder.Append("心情--");
                     }
-                    else if (bonusPercent3 <= -2)
+                    else if (moodBonus <= -2)
                     {
                         builder.Append("心情---");
                     }
-                    else if (bonusPercent3 >= 1 && bonusPercent3 < 2)
+                    else if (moodBonus >= 1 && moodBonus < 2)
                     {
                         builder.Append("心情++");
                     }
-                    else if (bonusPercent3 >= 2)
+                    else if (moodBonus >= 2)
                     {
                         builder.Append("心情+++");
                     }
@@ -1677,12 +1671,12 @@ public class ClassEventManager : MonoBehaviour
     /// </summary>
     public void SitStudentImmidiatly()
     {
-        int value = 0;
+        int seatIndex = 0;
         foreach (var item in GameManager.Instance.StudentList)
         {
-            SitList[value].SitStudentImmidiatly(item);
-            NoEmptySit.Add(SitList[value]);
-            value++;
+            SitList[seatIndex].SitStudentImmidiatly(item);
+            NoEmptySit.Add(SitList[seatIndex]);
+            seatIndex++;
         }
     }
     private void LoadChattingEvent()
@@ -1721,8 +1715,8 @@ public class ClassEventManager : MonoBehaviour
         if (ActivityName != "无")
         {
             Type t = Type.GetType("Activity");
-            MethodInfo m1 = t.GetMethod(ActivityName);
-            m1.Invoke(activity, null);
+            MethodInfo method = t.GetMethod(ActivityName);
+            method.Invoke(activity, null);
         }
 
     }
