@@ -78,10 +78,10 @@ public class FarmVegetable
         }
         // The daily gain is a base of 5 plus the growth buff, plus 8 plus the watering buff if
         // watered, plus the fertilizer effect.
-        int Value = 5 + (int)Player.Instance.buffValue.作物自然生长量;
+        int Value = AllConst.每日营养自然增加 + (int)Player.Instance.buffValue.作物自然生长量;
         if (isWatering)
         {
-            Value += 8 + (int)Player.Instance.buffValue.浇水效果;
+            Value += AllConst.浇水基础营养值 + (int)Player.Instance.buffValue.浇水效果;
         }
         Value += fertilizerEffect;
         // Caps one day's gain at a third of HealthNeed, so a crop can advance at most one stage

@@ -101,7 +101,7 @@ public class FarmPanel : MonoBehaviour
                  }
                  UIPanelManager.Instantce.ShowSelectOneTypeGoodPanel(InventoryManager.Instance.GetOneTypeInventory(ConsumableType.种子), (Inventory Inventory) =>
                  {
-                     operatePanel.SetFarmOperatePanel(Inventory, "点击空位种植，体力消耗" + 3 + "点", true);
+                     operatePanel.SetFarmOperatePanel(Inventory, "点击空位种植，体力消耗" + AllConst.种植动作初始体力消耗 + "点", true);
                  }, "选择种子", () =>
                  {
                      // Cancelling seed selection restores the tool buttons and deselects all
@@ -125,7 +125,7 @@ public class FarmPanel : MonoBehaviour
             }
             UIPanelManager.Instantce.ShowSelectOneTypeGoodPanel(InventoryManager.Instance.GetOneTypeInventory(ConsumableType.种子), (Inventory Inventory) =>
             {
-                operatePanel.SetFarmOperatePanel(Inventory, "点击空位种植，体力消耗" + 3 + "点", true);
+                operatePanel.SetFarmOperatePanel(Inventory, "点击空位种植，体力消耗" + AllConst.种植动作初始体力消耗 + "点", true);
             }, "选择种子", () =>
             {
                 ShowAllToolBtn();
@@ -162,7 +162,7 @@ public class FarmPanel : MonoBehaviour
                  }
                  // The cost shown in this text includes the watering-cost buff. The other
                  // operations show a fixed 3.
-                 operatePanel.SetFarmOperatePanel("点击农作物浇水，体力消耗" + (3 + (int)Player.Instance.buffValue.浇水消耗).ToString() + "点");
+                 operatePanel.SetFarmOperatePanel("点击农作物浇水，体力消耗" + (AllConst.种植动作初始体力消耗 + (int)Player.Instance.buffValue.浇水消耗).ToString() + "点");
              });
             // Unlike sowing, the key is recorded right away, before the dialogue callback runs.
             GameManager.Instance.HasTalkList.Add("浇水");
@@ -176,7 +176,7 @@ public class FarmPanel : MonoBehaviour
                 IsOperated = false;
                 OperateCount = 0;
             }
-            operatePanel.SetFarmOperatePanel("点击农作物浇水，体力消耗" + (3 + (int)Player.Instance.buffValue.浇水消耗).ToString() + "点");
+            operatePanel.SetFarmOperatePanel("点击农作物浇水，体力消耗" + (AllConst.种植动作初始体力消耗 + (int)Player.Instance.buffValue.浇水消耗).ToString() + "点");
         }
 
     }
@@ -213,7 +213,7 @@ public class FarmPanel : MonoBehaviour
                       IsOperated = false;
                       OperateCount = 0;
                   }
-                  operatePanel.SetFarmOperatePanel("点击成熟农作物以收获，体力消耗" + 3.ToString() + "点");
+                  operatePanel.SetFarmOperatePanel("点击成熟农作物以收获，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点");
               });
             GameManager.Instance.HasTalkList.Add("收获");
         }else
@@ -226,7 +226,7 @@ public class FarmPanel : MonoBehaviour
                 IsOperated = false;
                 OperateCount = 0;
             }
-            operatePanel.SetFarmOperatePanel("点击成熟农作物以收获，体力消耗" + 3.ToString() + "点");
+            operatePanel.SetFarmOperatePanel("点击成熟农作物以收获，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点");
         }
 
     }
@@ -253,7 +253,7 @@ public class FarmPanel : MonoBehaviour
                      }
                      UIPanelManager.Instantce.ShowSelectOneTypeGoodPanel(InventoryManager.Instance.GetOneTypeInventory(ConsumableType.肥料), (Inventory Inventory) =>
                      {
-                         operatePanel.SetFarmOperatePanel(Inventory, "点击作物进行施肥，体力消耗" + 3.ToString() + "点", false);
+                         operatePanel.SetFarmOperatePanel(Inventory, "点击作物进行施肥，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点", false);
                      }, "选择肥料", () =>
                      {
                          ShowAllToolBtn();
@@ -273,7 +273,7 @@ public class FarmPanel : MonoBehaviour
                 }
                 UIPanelManager.Instantce.ShowSelectOneTypeGoodPanel(InventoryManager.Instance.GetOneTypeInventory(ConsumableType.肥料), (Inventory Inventory) =>
                 {
-                    operatePanel.SetFarmOperatePanel(Inventory, "点击作物进行施肥，体力消耗" + 3.ToString() + "点", false);
+                    operatePanel.SetFarmOperatePanel(Inventory, "点击作物进行施肥，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点", false);
                 }, "选择肥料", () =>
                 {
                     ShowAllToolBtn();
@@ -303,7 +303,7 @@ public class FarmPanel : MonoBehaviour
                      farmVegetableDisplay.ActiveThis(CurrentOperationType);
                      IsOperated = false;
                  }
-                 operatePanel.SetFarmOperatePanel("点击农作物以铲除，体力消耗" + 3.ToString() + "点");
+                 operatePanel.SetFarmOperatePanel("点击农作物以铲除，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点");
                  GameManager.Instance.HasTalkList.Add("铲除");
              });
         }else
@@ -315,7 +315,7 @@ public class FarmPanel : MonoBehaviour
                 farmVegetableDisplay.ActiveThis(CurrentOperationType);
                 IsOperated = false;
             }
-            operatePanel.SetFarmOperatePanel("点击农作物以铲除，体力消耗" + 3.ToString() + "点");
+            operatePanel.SetFarmOperatePanel("点击农作物以铲除，体力消耗" + AllConst.种植动作初始体力消耗.ToString() + "点");
         }
 
     }

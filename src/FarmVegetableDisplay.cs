@@ -200,7 +200,7 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
     {
         if (CurrentOperation.Equals(FarmOperationType.浇水))
         {
-            if (Player.Instance.TryConsumAction(3+(int)Player.Instance.buffValue.浇水消耗))
+            if (Player.Instance.TryConsumAction(AllConst.种植动作初始体力消耗+(int)Player.Instance.buffValue.浇水消耗))
             {
                 CurrentVegetable.WarterIt();
                 UpdateDisplay();
@@ -214,7 +214,7 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
         }
         else
         {
-            if (Player.Instance.TryConsumAction(3))
+            if (Player.Instance.TryConsumAction(AllConst.种植动作初始体力消耗))
             {
                 switch (CurrentOperation)
                 {
