@@ -43,7 +43,7 @@ public class FishingManager : MonoBehaviour
                 }
             }
         }
-        int FishingValue = BaitValue+40+(int)(Random.Range(((int)Player.Instance.buffValue.钓鱼值)/2, 70f+(int)Player.Instance.buffValue.钓鱼值)*Strength);
+        int FishingValue = BaitValue+40+(int)(Random.Range(((int)Player.Instance.buffValue.钓鱼值)/2, AllConst.钓鱼随机值+(int)Player.Instance.buffValue.钓鱼值)*Strength);
         Debug.Log(FishingValue);
         List<string> GetedFish = new List<string>();
         foreach (Fish fish in AllFish)

@@ -78,12 +78,12 @@ public class FoodBox : MonoBehaviour
                         // CookingValue plus a flat 5 to the cooking gain.
                         vegeTemp += item.Amout;
                         NutriTemp += farmProduce.NutritiveValue * item.Amout;
-                        cookingSkillTemp += (farmProduce.CookingValue+5) * item.Amout;
+                        cookingSkillTemp += (farmProduce.CookingValue+AllConst.基础厨艺增加) * item.Amout;
                         break;
                     case FarmProduceType.肉类:
                         meatTemp += item.Amout;
                         NutriTemp += farmProduce.NutritiveValue * item.Amout;
-                        cookingSkillTemp += (farmProduce.CookingValue+5) * item.Amout;
+                        cookingSkillTemp += (farmProduce.CookingValue+AllConst.基础厨艺增加) * item.Amout;
                         break;
                     // Fish counts toward the meat slot.
                     case FarmProduceType.鱼类:
@@ -91,7 +91,7 @@ public class FoodBox : MonoBehaviour
                         // Fish nutrition is scaled by the stored fish weight rather than by
                         // amount, so a 1.5 weight with NutritiveValue 40 gives 60.
                         NutriTemp += (int)(farmProduce.NutritiveValue*float.Parse(FishingManager.Instance.GetFishWeight(item.GoodName)));
-                        cookingSkillTemp += (farmProduce.CookingValue+5) * item.Amout;
+                        cookingSkillTemp += (farmProduce.CookingValue+AllConst.基础厨艺增加) * item.Amout;
                         break;
                     default:
                         break;
@@ -104,12 +104,12 @@ public class FoodBox : MonoBehaviour
         {
             case CookingMode.自己吃:
                 // These need texts double as the per-type caps in AddFood.
-                VegetableNeedText.text = 2.ToString();
-                MeatNeedText.text = 1.ToString();
+                VegetableNeedText.text = AllConst.个人最多蔬菜.ToString();
+                MeatNeedText.text = AllConst.个人最多肉类.ToString();
                 break;
             case CookingMode.和同学们一起吃:
-                VegetableNeedText.text = 9.ToString();
-                MeatNeedText.text = 4.ToString();
+                VegetableNeedText.text = AllConst.全体最多蔬菜.ToString();
+                MeatNeedText.text = AllConst.全体最多肉类.ToString();
                 break;
             default:
                 break;
@@ -125,7 +125,7 @@ public class FoodBox : MonoBehaviour
         MeatNowText.text = meatTemp.ToString();
         CookingSkillText.text = CookingSkillGain.ToString();
         // 300 is the full-bar nutrition scale.
-        NutritionBar.MoveBar(NutritiveValue, 300f);
+        NutritionBar.MoveBar(NutritiveValue, AllConst.营养值最高上线);
         DeterminRate();
     }
     //确定等级，评价，效果

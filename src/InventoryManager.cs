@@ -525,7 +525,7 @@ public class InventoryManager : MonoBehaviour
     {
         // The sell rate rises 0.0003 per fame point from 0.65 and is capped at 0.95; for example
         // 500 fame gives 0.65 + 0.15 = 0.80.
-        return Mathf.Clamp(0.65f + Player.Instance.Fame * 0.0003f, 0, 0.95f);
+        return Mathf.Clamp(AllConst.正常出售价格折扣 + Player.Instance.Fame * AllConst.名声提高售价率, 0, 0.95f);
     }
 
     public void BuyGood(Inventory good, int i)

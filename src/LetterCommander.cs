@@ -183,7 +183,7 @@ public class LetterCommander
         {
 
             // There is a 15% chance each ordinary day of a random letter.
-            if (UnityEngine.Random.value < 0.15f)
+            if (UnityEngine.Random.value < AllConst.每日寄信概率)
             {
                 DialogeManeger.Instance.SendTodayLetter();
                 Debug.Log("ArrangeTodayLetter2");

@@ -77,7 +77,7 @@ public class MapPanel : MonoBehaviour, IUIPanelOperater
             // 计算行动力消耗为距离的4倍，交通工具BUFF最多使行动力消耗减少60%
             float Distanse = Vector2.Distance(placeIcon.PlaceLocation, PlayerCurrentPlace.PlaceLocation);
             float buff = Mathf.Clamp(Player.Instance.buffValue.地图移动消耗, 0, 0.6f);
-            ActionPointConsum = (int)(Distanse * 4 * (1 - buff));
+            ActionPointConsum = (int)(Distanse * AllConst.每单位距离消耗体力 * (1 - buff));
 
             InfomationText.text = "目的地：" + placeIcon.TargetPlaceName;
             ActionPointRequireText.SetActive(true);

@@ -12,7 +12,7 @@ public class MyPropertyPanel : MonoBehaviour
     private void SetMyPropertyDisplayPanel()
     {
         // Each point of fame raises sale prices by 0.03%. Example: 100 fame shows 3%.
-        FameText.text = "名声：" + Player.Instance.Fame + "  出售物品的价格提高"+ Player.Instance.Fame*0.0003f*100f+"%";
+        FameText.text = "名声：" + Player.Instance.Fame + "  出售物品的价格提高"+ Player.Instance.Fame*AllConst.名声提高售价率*100f+"%";
         // Needs at least four entries, in the order 教, 农, 渔, 厨.
         playerPropertyDisplayList[0].SetPlayerPropertyDisplay(Player.Instance.GetPlayerProperty(PlayerPropertyType.教));
         playerPropertyDisplayList[1].SetPlayerPropertyDisplay(Player.Instance.GetPlayerProperty(PlayerPropertyType.农));

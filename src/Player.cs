@@ -108,8 +108,8 @@ public class Player : MonoBehaviour
         // Bonuses are new and zero here, so the starting stamina is always 100.
         this.buffValue = new BuffValue();
         // Maximum stamina is 100 plus the truncated 最大体力 bonus, e.g. 100 + 20.7 gives 120.
-        ActionPoint = 100 + (int)this.buffValue.最大体力;       //玩家体力值
-        Money = 500;      //玩家金钱
+        ActionPoint = AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力;       //玩家体力值
+        Money = AllConst.玩家初始金钱;      //玩家金钱
         Fame = 0;       //玩家名声
 
     }
@@ -153,7 +153,7 @@ public class Player : MonoBehaviour
     //玩家体力回复
     public void ActionPointRecoverAll()
     {
-        this.ActionPoint = 100 + (int)this.buffValue.最大体力 ;
+        this.ActionPoint = AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力 ;
     }
 
     //玩家体力回复
@@ -162,15 +162,15 @@ public class Player : MonoBehaviour
         // Recovery is capped at the maximum; the displayed amount is the requested value, not what
         // was actually gained.
         this.ActionPoint += value;
-        if (ActionPoint > (100 + (int)this.buffValue.最大体力))
-            ActionPoint = 100 + (int)this.buffValue.最大体力;
+        if (ActionPoint > (AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力))
+            ActionPoint = AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力;
     }
 
     public void ActionPointRecoverAndDisplay(int value)
     {
         this.ActionPoint += value;
-        if (ActionPoint > (100 + (int)this.buffValue.最大体力))
-            ActionPoint = 100 + (int)this.buffValue.最大体力;
+        if (ActionPoint > (AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力))
+            ActionPoint = AllConst.玩家初始最大体力 + (int)this.buffValue.最大体力;
         DialogeManeger.Instance.RewardStackAdd("体力回复" + value.ToString() + "点");
     }
     
