@@ -101,7 +101,7 @@ public class FishingManager : MonoBehaviour
     {
         int x = FishingValue - fish.MinGetValue;
         int y = (fish.MaxGetValue - fish.MinGetValue);
-        float f = (float)x / (float)y;
+        float f = (float)x / y;
         float w = (fish.MaxWeight - fish.MinWeight);
         float r =f*w+ fish.MinWeight;
         return fish.GoodName+"："+ r.ToString("f2");
@@ -120,7 +120,7 @@ public class FishingManager : MonoBehaviour
     public int GetFishNutrition(string currentFish)
     {
         string[] x = currentFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
         // Nutrition scales with weight and is truncated. For example, 2.00 kg at 15 per kg gives
         // 30.
         return (int)(float.Parse(x[1])*fish.NutritiveValue);
@@ -147,14 +147,14 @@ public class FishingManager : MonoBehaviour
     public int GetCurrentFishNutrition()
     {
         string[] x = CurrentFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
         return (int)(float.Parse(x[1]) * fish.NutritiveValue);
     }
 
     public string GetFishDescritption(string thisFish)
     {
         string[] x = thisFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
         return fish.Descript.Replace("[重量]", "重"+GetFishWeight(thisFish) +"Kg").Replace("[营养]", "营养+" + GetFishNutrition(thisFish));
     }
 }

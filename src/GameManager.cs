@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
     public void LoadStudentQuality()
     {
         XmlNodeList nodeList =
-            ((XmlNode) LoadXml("StudentQualitySetting")).SelectNodes("descendant::StudentQuality");
+            LoadXml("StudentQualitySetting").SelectNodes("descendant::StudentQuality");
         foreach (XmlNode node in nodeList)
         {
             XmlElement element = (XmlElement) node;
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
 
     private void LoadStudentType()
     {
-        XmlNodeList categoryNodeList = ((XmlNode) LoadXml("StudentTypeSetting")).SelectNodes("descendant::StudentType");
+        XmlNodeList categoryNodeList = LoadXml("StudentTypeSetting").SelectNodes("descendant::StudentType");
         foreach (XmlNode categoryNode in categoryNodeList)
         {
             StudentTypeCategory studentTypeCategory =
@@ -335,7 +335,7 @@ public class GameManager : MonoBehaviour
 
     private void LoadStudentInfo()
     {
-        XmlNodeList nodeList = ((XmlNode) LoadXml("StudentSetting")).SelectNodes("descendant::Student");
+        XmlNodeList nodeList = LoadXml("StudentSetting").SelectNodes("descendant::Student");
         foreach (XmlNode node in nodeList)
         {
             string studentName = ((XmlElement) node).GetAttribute("Name");

@@ -82,7 +82,7 @@ public class ItemDislplay : MonoBehaviour, IPointerClickHandler
             {
                 ItemAmoutText.text = "20";
                 this.Cost.SetActive(true);
-                this.Cost.GetComponentInChildren<Text>().text = ((int)(Cost*20)).ToString();
+                this.Cost.GetComponentInChildren<Text>().text = (Cost*20).ToString();
             }
             else
             {

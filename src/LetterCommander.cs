@@ -149,7 +149,7 @@ public class LetterCommander
             // higher ratio. For example, two exams with ranks 1 and 2 give 10 / 3 ≈ 3.33, which is
             // above 2.5. With no exam results the ratio is 0 / 0 = NaN, which fails both
             // comparisons and falls to the last branch.
-            float Rank = (float)TotalPossibilePoint / (float)TotalActualPoint;
+            float Rank = (float)TotalPossibilePoint / TotalActualPoint;
             if (Rank > 2.5f)
             {
                 DialogeManeger.Instance.SendLetterByName("永远滴基金会", "新学年第一天差");
