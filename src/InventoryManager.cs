@@ -68,56 +68,56 @@ public class InventoryManager : MonoBehaviour
             string goodClassType = ((XmlElement)nodeClass).GetAttribute("Type");
 
             //寻找当前类型的Good子标签的节点
-            XmlNodeList nodestudentList = nodeClass.SelectNodes("descendant::Good");
-            foreach (XmlNode studentnode in nodestudentList)
+            XmlNodeList goodNodeList = nodeClass.SelectNodes("descendant::Good");
+            foreach (XmlNode goodNode in goodNodeList)
             {
                 // Category names are matched exactly; a Catogery with any other Type is skipped
                 // without notice.
                 switch (goodClassType)
                 {
                     case "FarmProduce":
-                        XmlElement element = (XmlElement)studentnode;
+                        XmlElement element = (XmlElement)goodNode;
                         string GoodName = element.GetAttribute("GoodName");
                         GoodType goodType = (GoodType)Enum.Parse(typeof(GoodType), element.GetAttribute("GoodType"));
                         int Price = int.Parse(element.GetAttribute("Price"));
-                        string GoodDescript = studentnode.SelectSingleNode("./Descript").InnerText;
-                        FarmProduceType farmProduceType = (FarmProduceType)Enum.Parse(typeof(FarmProduceType), studentnode.SelectSingleNode("./FarmProduceType").InnerText);
+                        string GoodDescript = goodNode.SelectSingleNode("./Descript").InnerText;
+                        FarmProduceType farmProduceType = (FarmProduceType)Enum.Parse(typeof(FarmProduceType), goodNode.SelectSingleNode("./FarmProduceType").InnerText);
                         // Fish need four extra child nodes for catch and weight ranges; a missing
                         // node throws instead of falling back to a plain produce item.
                         if (farmProduceType == FarmProduceType.鱼类)
                         {
-                            int NutritiveValue = int.Parse(studentnode.SelectSingleNode("./NutritiveValue").InnerText);
-                            int CookingValue = int.Parse(studentnode.SelectSingleNode("./CookingValue").InnerText);
-                            int MinGetValue = int.Parse(studentnode.SelectSingleNode("./MinGetValue").InnerText);
-                            int MaxGetValue = int.Parse(studentnode.SelectSingleNode("./MaxGetValue").InnerText);
-                            float MinWeight = float.Parse(studentnode.SelectSingleNode("./MinWeight").InnerText, CultureInfo.InvariantCulture);
-                            float MaxWeight = float.Parse(studentnode.SelectSingleNode("./MaxWeight").InnerText, CultureInfo.InvariantCulture);
+                            int NutritiveValue = int.Parse(goodNode.SelectSingleNode("./NutritiveValue").InnerText);
+                            int CookingValue = int.Parse(goodNode.SelectSingleNode("./CookingValue").InnerText);
+                            int MinGetValue = int.Parse(goodNode.SelectSingleNode("./MinGetValue").InnerText);
+                            int MaxGetValue = int.Parse(goodNode.SelectSingleNode("./MaxGetValue").InnerText);
+                            float MinWeight = float.Parse(goodNode.SelectSingleNode("./MinWeight").InnerText, CultureInfo.InvariantCulture);
+                            float MaxWeight = float.Parse(goodNode.SelectSingleNode("./MaxWeight").InnerText, CultureInfo.InvariantCulture);
                             Fish fish = new Fish(goodType, GoodName, Price, GoodDescript, farmProduceType, NutritiveValue, CookingValue, MinGetValue, MaxGetValue, MinWeight, MaxWeight);
                             GoodList.Add(fish);  
                         }
                         else
                         {
-                            int NutritiveValue = int.Parse(studentnode.SelectSingleNode("./NutritiveValue").InnerText);
-                            int CookingValue = int.Parse(studentnode.SelectSingleNode("./CookingValue").InnerText);
+                            int NutritiveValue = int.Parse(goodNode.SelectSingleNode("./NutritiveValue").InnerText);
+                            int CookingValue = int.Parse(goodNode.SelectSingleNode("./CookingValue").InnerText);
                             FarmProduce farmProduce = new FarmProduce(goodType, GoodName, Price, GoodDescript, farmProduceType, NutritiveValue, CookingValue);
                             GoodList.Add(farmProduce);
                         }
                         break;
                     case "ConsumableType":
-                        XmlElement element2 = (XmlElement)studentnode;
+                        XmlElement element2 = (XmlElement)goodNode;
                         string GoodName2 = element2.GetAttribute("GoodName");
                         GoodType goodType2 = (GoodType)Enum.Parse(typeof(GoodType), element2.GetAttribute("GoodType"));
                         int Price2 = int.Parse(element2.GetAttribute("Price"));
-                        string GoodDescript2 = studentnode.SelectSingleNode("./Descript").InnerText;
-                        ConsumableType consumableType = (ConsumableType)Enum.Parse(typeof(ConsumableType), studentnode.SelectSingleNode("./ConsumableType").InnerText);
-                        int EffectValue = int.Parse(studentnode.SelectSingleNode("./EffectValue").InnerText);
+                        string GoodDescript2 = goodNode.SelectSingleNode("./Descript").InnerText;
+                        ConsumableType consumableType = (ConsumableType)Enum.Parse(typeof(ConsumableType), goodNode.SelectSingleNode("./ConsumableType").InnerText);
+                        int EffectValue = int.Parse(goodNode.SelectSingleNode("./EffectValue").InnerText);
                         // Seeds also need TargetVegetable, HealthNeed and MaxHealthIncrease; every
                         // other consumable needs only EffectValue.
                         if (consumableType == ConsumableType.种子)
                         {
-                            string TargetVegetable = studentnode.SelectSingleNode("./TargetVegetable").InnerText;
-                            int HealthNeed = int.Parse(studentnode.SelectSingleNode("./HealthNeed").InnerText);
-                            int MaxHealthIncrease = int.Parse(studentnode.SelectSingleNode("./MaxHealthIncrease").InnerText);
+                            string TargetVegetable = goodNode.SelectSingleNode("./TargetVegetable").InnerText;
+                            int HealthNeed = int.Parse(goodNode.SelectSingleNode("./HealthNeed").InnerText);
+                            int MaxHealthIncrease = int.Parse(goodNode.SelectSingleNode("./MaxHealthIncrease").InnerText);
                             Seed seed = new Seed(goodType2, GoodName2, Price2, GoodDescript2, consumableType, EffectValue, TargetVegetable, HealthNeed, MaxHealthIncrease);
                             GoodList.Add(seed);
                         }
@@ -128,12 +128,12 @@ public class InventoryManager : MonoBehaviour
                         }
                         break;
                     case "UsableProduct":
-                        XmlElement element3 = (XmlElement)studentnode;
+                        XmlElement element3 = (XmlElement)goodNode;
                         string GoodName3 = element3.GetAttribute("GoodName");
                         GoodType goodType3 = (GoodType)Enum.Parse(typeof(GoodType), element3.GetAttribute("GoodType"));
                         int Price3 = int.Parse(element3.GetAttribute("Price"));
-                        string GoodDescript3 = studentnode.SelectSingleNode("./Descript").InnerText;
-                        string UseEffect = studentnode.SelectSingleNode("./UseEffect").InnerText;
+                        string GoodDescript3 = goodNode.SelectSingleNode("./Descript").InnerText;
+                        string UseEffect = goodNode.SelectSingleNode("./UseEffect").InnerText;
 
                         UsableProduct usableProduct = new UsableProduct(goodType3, GoodName3, Price3, GoodDescript3,UseEffect);
                         GoodList.Add(usableProduct);
@@ -141,13 +141,13 @@ public class InventoryManager : MonoBehaviour
                     // The category is spelled "Colection" here, so the settings file has to use
                     // the same spelling.
                     case "Colection":
-                        XmlElement element4 = (XmlElement)studentnode;
+                        XmlElement element4 = (XmlElement)goodNode;
                         string GoodName4 = element4.GetAttribute("GoodName");
                         GoodType goodType4 = (GoodType)Enum.Parse(typeof(GoodType), element4.GetAttribute("GoodType"));
                         int Price4 = int.Parse(element4.GetAttribute("Price"));
-                        string GoodDescript4 = studentnode.SelectSingleNode("./Descript").InnerText;
+                        string GoodDescript4 = goodNode.SelectSingleNode("./Descript").InnerText;
 
-                        string ColectionEffect = studentnode.SelectSingleNode("./ColectionEffect").InnerText;
+                        string ColectionEffect = goodNode.SelectSingleNode("./ColectionEffect").InnerText;
 
                         Colection colection = new Colection(goodType4, GoodName4, Price4, GoodDescript4, ColectionEffect);
                         GoodList.Add(colection);
