@@ -868,9 +868,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -918,9 +918,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -949,9 +949,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -980,9 +980,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -1023,9 +1023,9 @@ public class GameManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                 {
                     bool hasThisQulity = false;
-                    foreach (var studentQualityicon in studentQualityList)
+                    foreach (var studentQuality in studentQualityList)
                     {
-                        if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                        if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                     }
 
                     if (!hasThisQulity)
@@ -1372,26 +1372,26 @@ public class GameManager : MonoBehaviour
         }
 
         gameSaver.TodayDelegateList = new List<CharacterDelegate>();
-        foreach (var delegateIcom in CharacterManager.Instance.TodayDelegate)
+        foreach (var characterDelegate in CharacterManager.Instance.TodayDelegate)
         {
-            gameSaver.TodayDelegateList.Add(delegateIcom);
+            gameSaver.TodayDelegateList.Add(characterDelegate);
         }
 
         gameSaver.characterSaverList = new List<CharacterSaver>();
-        foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+        foreach (var character in CharacterManager.Instance.CharacterList)
         {
-            if (characterIcon.IsFavorite)
+            if (character.IsFavorite)
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName,
-                    characterIcon.GetRelationship, characterIcon.CharacterFetters.CurrentLevel,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName,
+                    character.GetRelationship, character.CharacterFetters.CurrentLevel,
+                    character.CurrentCharacterStat);
 
                 gameSaver.characterSaverList.Add(characterSaver);
             }
             else
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName, 0, 0,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName, 0, 0,
+                    character.CurrentCharacterStat);
                 gameSaver.characterSaverList.Add(characterSaver);
             }
         }
@@ -1554,26 +1554,26 @@ public class GameManager : MonoBehaviour
         }
 
         gameSaver.TodayDelegateList = new List<CharacterDelegate>();
-        foreach (var delegateIcom in CharacterManager.Instance.TodayDelegate)
+        foreach (var characterDelegate in CharacterManager.Instance.TodayDelegate)
         {
-            gameSaver.TodayDelegateList.Add(delegateIcom);
+            gameSaver.TodayDelegateList.Add(characterDelegate);
         }
 
         gameSaver.characterSaverList = new List<CharacterSaver>();
-        foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+        foreach (var character in CharacterManager.Instance.CharacterList)
         {
-            if (characterIcon.IsFavorite)
+            if (character.IsFavorite)
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName,
-                    characterIcon.GetRelationship, characterIcon.CharacterFetters.CurrentLevel,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName,
+                    character.GetRelationship, character.CharacterFetters.CurrentLevel,
+                    character.CurrentCharacterStat);
 
                 gameSaver.characterSaverList.Add(characterSaver);
             }
             else
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName, 0, 0,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName, 0, 0,
+                    character.CurrentCharacterStat);
                 gameSaver.characterSaverList.Add(characterSaver);
             }
         }
@@ -1643,9 +1643,9 @@ public class GameManager : MonoBehaviour
             using (FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open))
                 loadedGameSaver = (GameSaver) bf.Deserialize(file);
             StudentList.Clear();
-            foreach (var studentIcon in loadedGameSaver.CurrentTeachingStudentList)
+            foreach (var studentInfo in loadedGameSaver.CurrentTeachingStudentList)
             {
-                StudentList.Add(studentIcon);
+                StudentList.Add(studentInfo);
             }
 
             Timer = loadedGameSaver.timeSystem;
@@ -1712,14 +1712,14 @@ public class GameManager : MonoBehaviour
             }
 
             CharacterManager.Instance.TodayDelegate = loadedGameSaver.TodayDelegateList;
-            foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+            foreach (var character in CharacterManager.Instance.CharacterList)
             {
-                foreach (var saverCharacterIcon in loadedGameSaver.characterSaverList)
+                foreach (var characterSaver in loadedGameSaver.characterSaverList)
                 {
                     
-                    if (characterIcon.GetCharacterName == saverCharacterIcon.CharacterName)
+                    if (character.GetCharacterName == characterSaver.CharacterName)
                     {
-                        characterIcon.LoadCharacter(saverCharacterIcon);
+                        character.LoadCharacter(characterSaver);
                     }
                 }
             }
