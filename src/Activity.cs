@@ -71,24 +71,24 @@ public class Activity
     {
         // The sell list is built in a fixed order: vegetables, fish, meat, then usable goods. Each
         // category query's results are copied in as returned.
-        List<Inventory> l = new List<Inventory>();
+        List<Inventory> sellList = new List<Inventory>();
         foreach (Inventory i in InventoryManager.Instance.GetOneTypeInventory(FarmProduceType.蔬菜))
         {
-            l.Add(i);
+            sellList.Add(i);
         }
         foreach (Inventory i in InventoryManager.Instance.GetOneTypeInventory(FarmProduceType.鱼类))
         {
-            l.Add(i);
+            sellList.Add(i);
         }
         foreach (Inventory i in InventoryManager.Instance.GetOneTypeInventory(FarmProduceType.肉类))
         {
-            l.Add(i);
+            sellList.Add(i);
         }
         foreach (Inventory i in InventoryManager.Instance.GetOneTypeInventory(GoodType.可使用品))
         {
-            l.Add(i);
+            sellList.Add(i);
         }
-        InventoryManager.Instance.ShowSellStore(l, SellGoodType.普通出售);
+        InventoryManager.Instance.ShowSellStore(sellList, SellGoodType.普通出售);
     }
     public void 刘大妈聊天()
     {
@@ -515,24 +515,24 @@ public class Activity
                 // below is given only after payment.
                 if (CheckDelegateInventory(v.Need))
                 {
-                    int num = 0;
+                    int persimmonCount = 0;
                     // Need is "name：count". Only the name part decides the persimmon count: 禾花鱼
                     // gives 1, 鲫鱼 gives 2, 鲈鱼 gives 3, and any other name gives 0.
                     switch (v.Need.Split('：')[0])
                     {
                         case "禾花鱼":
-                            num = 1;
+                            persimmonCount = 1;
                             break;
                         case "鲫鱼":
-                            num = 2;
+                            persimmonCount = 2;
                             break;
                         case "鲈鱼":
-                            num = 3;
+                            persimmonCount = 3;
                             break;
                     }
                     // The displayed loss uses NeedStr, while the actual removal used Need.
                     DialogeManeger.Instance.RewardStackAdd("失去" + v.NeedStr);
-                    InventoryManager.Instance.GainGoodAndDisplay("柿子", num);
+                    InventoryManager.Instance.GainGoodAndDisplay("柿子", persimmonCount);
 
                     Player.Instance.GainFameAndDisplay(5);
                     DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.NPCWord, "哎哟，真是怪新鲜的鱼呢！；来来，不会白拿你的鱼，这些柿子果都是自家种的，拿去！", "刘大妈");
