@@ -177,7 +177,7 @@ public class FoodBox : MonoBehaviour
             default:
                 break;
         }
-        bool d = false;
+        bool isInCookingList = false;
         Inventory inventory = null;
         // Fish entries are tagged with the fish inventory type so ReturnAllCookingMetial gives
         // them back through GainFish.
@@ -196,7 +196,7 @@ public class FoodBox : MonoBehaviour
         {
             if (Cooking.GoodName == From.GoodName)
             {
-                d = true;
+                isInCookingList = true;
                 inventory = Cooking;
                 break;
             }
@@ -207,7 +207,7 @@ public class FoodBox : MonoBehaviour
         {
             inventory.Amout += 1;
         }
-        if (!d)
+        if (!isInCookingList)
         {
             CookingMetarials.Add(inventory);
         }
@@ -223,8 +223,8 @@ public class FoodBox : MonoBehaviour
         {
             // Values are captured before the delegates run, because the finish delegate clears the
             // materials.
-            int temp = NutritiveValue/2;
-            int temp1 = CookingSkillGain;
+            int recoverValue = NutritiveValue/2;
+            int skillGain = CookingSkillGain;
             UIPanelManager.Instantce.LongTimeActivity(delegate 
             {
                 SoundManager.Instance.MusicBegginAndFadeOut("做菜声",0.7f,1f);
@@ -234,8 +234,8 @@ public class FoodBox : MonoBehaviour
                 GameManager.Instance.AddGlobalTime(GlobalString.做过饭了 ,1);
                 CookingMetarials.Clear();
                 UIPanelManager.Instantce.ClosetAndDestroyAllPanel();
-                Player.Instance.ActionPointRecoverAndDisplay(temp);
-                Player.Instance.GainPlayerPropertyExperience(PlayerPropertyType.厨,temp1,true);
+                Player.Instance.ActionPointRecoverAndDisplay(recoverValue);
+                Player.Instance.GainPlayerPropertyExperience(PlayerPropertyType.厨,skillGain,true);
             }, delegate 
             {
                 DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword ,"吃饱饱了，干去找点事干了。","我");
