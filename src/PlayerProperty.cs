@@ -72,13 +72,13 @@ public class PlayerProperty
     private void UpGrade()
     {
         // Caps the level at 6, or 5 for 厨; MaxLevel is not consulted here.
-        int X = 6;
+        int levelCap = 6;
         if(this.propertyType == PlayerPropertyType.厨)
         {
-            X = 5;
+            levelCap = 5;
         }
 
-        if(CurrentLevel < X)
+        if(CurrentLevel < levelCap)
         {
             // Experience is reduced by the old level's threshold before the level rises, e.g. 130
             // of 100 leaves 30.
@@ -111,40 +111,40 @@ public class PlayerProperty
     private void DoUpGradeEffect()
     {
         // EffectStr is "key：value" split on the full-width colon; a value without that colon
-        // throws on temp[1] for the keys that read it.
-        string[] temp = this.GetCurrentLevelInfo().EffectStr.Split('：');
-        switch (temp[0])
+        // throws on effect[1] for the keys that read it.
+        string[] effect = this.GetCurrentLevelInfo().EffectStr.Split('：');
+        switch (effect[0])
         {
             case "上课体力消耗":
-                Player.Instance.buffValue.上课体力消耗减少 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.上课体力消耗减少 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "开启功能":
-                Player.Instance.buffValue.开启功能记录.Add(temp[1]);
+                Player.Instance.buffValue.开启功能记录.Add(effect[1]);
                 break;
             case "教学进度获取":
-                Player.Instance.buffValue.教学进度获取 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.教学进度获取 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "教学知识获取":
-                Player.Instance.buffValue.教学知识获取 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.教学知识获取 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "最大体力":
-                Player.Instance.buffValue.最大体力 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.最大体力 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "浇水消耗":
-                Player.Instance.buffValue.浇水消耗 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.浇水消耗 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "种子获取量":
-                Player.Instance.buffValue.种子获取量 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.种子获取量 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "营养价值":
                 // This key adds a fixed 0.1 and ignores the value in the string.
                 Player.Instance.buffValue.营养价值 += 0.1f;
                 break;
             case "作物自然生长量":
-                Player.Instance.buffValue.作物自然生长量 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.作物自然生长量 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             case "钓鱼值":
-                Player.Instance.buffValue.钓鱼值 += float.Parse(temp[1], CultureInfo.InvariantCulture);
+                Player.Instance.buffValue.钓鱼值 += float.Parse(effect[1], CultureInfo.InvariantCulture);
                 break;
             default:
                 break;

@@ -17,13 +17,13 @@ public class PlayerPropertyDisplay : MonoBehaviour
         CurrentLevelText.text = "等级" + playerProperty.CurrentLevel.ToString();
 
         // Same cap as PlayerProperty.UpGrade: 6 levels, 5 for 厨.
-        int X = 6;
+        int levelCap = 6;
         if (playerProperty.propertyType == PlayerPropertyType.厨)
         {
-            X = 5;
+            levelCap = 5;
         }
         // At the cap the bar and experience text are left untouched from the previous display.
-        if (playerProperty.CurrentLevel == X)
+        if (playerProperty.CurrentLevel == levelCap)
         {
             NextLevelText.text = "Max";
             NextLevelDescript.text = "属性已经满级";
