@@ -119,11 +119,11 @@ public class FishingManager : MonoBehaviour
 
     public int GetFishNutrition(string currentFish)
     {
-        string[] x = currentFish.Split('：');
-        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
+        string[] fishInfo = currentFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
         // Nutrition scales with weight and is truncated. For example, 2.00 kg at 15 per kg gives
         // 30.
-        return (int)(float.Parse(x[1])*fish.NutritiveValue);
+        return (int)(float.Parse(fishInfo[1])*fish.NutritiveValue);
         
     }
 
@@ -139,22 +139,22 @@ public class FishingManager : MonoBehaviour
 
     public float GetFishPrice(string currentFish)
     {
-        string[] x = currentFish.Split('：');
-        int p = InventoryManager.Instance.GetGood(x[0]).Price;
-        return float.Parse(x[1])*p;
+        string[] fishInfo = currentFish.Split('：');
+        int price = InventoryManager.Instance.GetGood(fishInfo[0]).Price;
+        return float.Parse(fishInfo[1])*price;
     }
 
     public int GetCurrentFishNutrition()
     {
-        string[] x = CurrentFish.Split('：');
-        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
-        return (int)(float.Parse(x[1]) * fish.NutritiveValue);
+        string[] fishInfo = CurrentFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
+        return (int)(float.Parse(fishInfo[1]) * fish.NutritiveValue);
     }
 
     public string GetFishDescritption(string thisFish)
     {
-        string[] x = thisFish.Split('：');
-        Fish fish = (Fish)InventoryManager.Instance.GetGood(x[0]);
+        string[] fishInfo = thisFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
         return fish.Descript.Replace("[重量]", "重"+GetFishWeight(thisFish) +"Kg").Replace("[营养]", "营养+" + GetFishNutrition(thisFish));
     }
 }
