@@ -260,12 +260,12 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
                         farmPanel.ShowComfirmPanel(WipeOutThisVegetable);
                         break;
                     case FarmOperationType.收获:
-                        int Num=CurrentVegetable.HavestThis();
-                        GameObject Obj=Instantiate(HavestAniPrefabs, AnimationPos);
-                        Obj.GetComponentInChildren<Text>().text="+"+ Num;
+                        int harvestCount=CurrentVegetable.HavestThis();
+                        GameObject harvestAni=Instantiate(HavestAniPrefabs, AnimationPos);
+                        harvestAni.GetComponentInChildren<Text>().text="+"+ harvestCount;
                         // The crop name is read here, before CurrentVegetable is cleared just
                         // below.
-                        Obj.GetComponentInChildren<Image>().sprite = GameManager.Instance.GetGoodImg(CurrentVegetable.TargetVegetable);
+                        harvestAni.GetComponentInChildren<Image>().sprite = GameManager.Instance.GetGoodImg(CurrentVegetable.TargetVegetable);
                         CurrentVegetable = null;
                         SetEmpty();
                         break;

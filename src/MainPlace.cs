@@ -612,8 +612,8 @@ public class CharacterManager : MonoBehaviour
         string itemTryingToSell = itemList[UnityEngine.Random.Range(0, itemList.Length)];
         string[] itemInfo = itemTryingToSell.Split('：');
         //留言显示
-        Node la = new Node("刘大妈", "今天咱那孙女想吃<color=red>" + itemInfo[0] + "</color>了，哪位父老乡亲家里有<color=red>" + itemInfo[0] + itemInfo[1] + "条</color>的，记得来湖边找咱啊，不会亏待你的！");
-        DialogeManeger.Instance.TodayNoteList.Add(la);
+        Node note = new Node("刘大妈", "今天咱那孙女想吃<color=red>" + itemInfo[0] + "</color>了，哪位父老乡亲家里有<color=red>" + itemInfo[0] + itemInfo[1] + "条</color>的，记得来湖边找咱啊，不会亏待你的！");
+        DialogeManeger.Instance.TodayNoteList.Add(note);
         //实现
         CharacterDelegate getFish = new CharacterDelegate("刘大妈", "刘大妈要鱼", itemTryingToSell, "$" + itemInfo[0] + itemInfo[1] + "$");
         TodayDelegate.Add(getFish);

@@ -84,13 +84,13 @@ public class ReturnLetterDisplay : MonoBehaviour
     IEnumerator DoShowTheRestOption(string Content)
     {
         string[] ContentArray = Content.Split('；');
-        // Tem is where this part started; with 2 lines already written and 3 new parts, slots 3 to
+        // startOrder is where this part started; with 2 lines already written and 3 new parts, slots 3 to
         // 5 are filled.
-        int Tem = showTextOrder;
-        while (showTextOrder < ContentArray.Length + Tem)
+        int startOrder = showTextOrder;
+        while (showTextOrder < ContentArray.Length + startOrder)
         {
             VerticalTextList[showTextOrder + 1].CancelTextAnimate();
-            VerticalTextList[showTextOrder + 1].SetText(ContentArray[showTextOrder - Tem]);
+            VerticalTextList[showTextOrder + 1].SetText(ContentArray[showTextOrder - startOrder]);
             VerticalTextList[showTextOrder + 1].ActiveWrittingIcon();
             VerticalTextList[showTextOrder].CancelWrittingIcon();
             yield return StartCoroutine(VerticalTextList[showTextOrder + 1].LineText.GetComponent<UIAnimation>().FadeIn(0.5f));
