@@ -174,11 +174,11 @@ public class RandomEventBtn : MonoBehaviour
             // button hidden even if the dialogue is interrupted.
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("野草莓", 1);
-            string[] powerButds ={"哇，好鲜艳的野草莓啊，肯定很甜吧！",
+            string[] words ={"哇，好鲜艳的野草莓啊，肯定很甜吧！",
             "这次把熟的都摘下来了，下次可以再来看看有没有。",
             "新鲜的野草莓，娇艳欲滴好诱人啊。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 // Hidden only in the reward dialogue's callback, so the button stays visible until
                 // the player closes the reward.
@@ -207,10 +207,10 @@ public class RandomEventBtn : MonoBehaviour
             GameSceanManager.Instance.GetRandomEvenInfo(this).IsAccurate = true;
             SoundManager.Instance.PlaySound("铲除",0.5f);
             InventoryManager.Instance.GainGoodAndDisplay("蚯蚓", 1);
-            string[] powerButds ={"额，蚯蚓有点恶心啊。",
+            string[] words ={"额，蚯蚓有点恶心啊。",
             "把蚯蚓装进盒子里，下次钓鱼的时候就可以用了。", "下次钓鱼还是去买鱼饵吧，蚯蚓真是有点恶心。。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -236,10 +236,10 @@ public class RandomEventBtn : MonoBehaviour
             // Int Random.Range excludes the upper bound, so 2 to 4 wood is given.
             int randomMount = Random.Range(2,5);
             InventoryManager.Instance.GainGoodAndDisplay("木材", randomMount);
-            string[] powerButds ={"木材还是得多收集啊，又可以当柴火，又可以用来修葺。",
+            string[] words ={"木材还是得多收集啊，又可以当柴火，又可以用来修葺。",
             "呼，这捆木材不少了，可累到我了。","希望这些木材做饭的时候用的上。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -265,10 +265,10 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("采摘",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("枇杷", 1);
-            string[] powerButds ={"爬枇杷树可不简单，还好我身手敏捷着。",
+            string[] words ={"爬枇杷树可不简单，还好我身手敏捷着。",
             "看这枇杷黄澄澄的，感觉都开始口舌生津了。","这枇杷也能在市场卖个好价钱，吃不完就拿去卖了也好。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -294,11 +294,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("采摘",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("柿子", 1);
-            string[] powerButds ={"好饱满的柿子啊，放在外头晒两天更甜更好吃。",
+            string[] words ={"好饱满的柿子啊，放在外头晒两天更甜更好吃。",
             "差点从树上摔下来。。。下次爬树得小心点了。。",
             "柿子挺值钱的，要不把摘下来这些拿去卖吧。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -324,11 +324,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("采摘",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("枸杞", 1);
-            string[] powerButds ={"枸杞拿来煲汤最好了，特别养生。",
+            string[] words ={"枸杞拿来煲汤最好了，特别养生。",
             "采了好多枸杞，下次做饭可以加进去。",
             "嗯，今天就采这些吧，下次如果还能见着再说了。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -354,11 +354,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("铲除",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("蘑菇", 1);
-            string[] powerButds ={"这蘑菇是全黑的，应该不会有毒吧？",
+            string[] words ={"这蘑菇是全黑的，应该不会有毒吧？",
             "好大只的蘑菇，看来今天的伙食不愁了。",
             "摘蘑菇好开心啊，可能是因为轻松吧，人人都想不劳而获不是吗。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -384,11 +384,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("铲除",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("竹笋", 1);
-            string[] powerButds ={"割竹笋可真累啊，但是想到人家那么好吃，累就累吧。",
+            string[] words ={"割竹笋可真累啊，但是想到人家那么好吃，累就累吧。",
             "竹笋估计是在野外能发现的营养最丰富的植物了，找到一棵不容易啊。",
             "那么棒的野生竹笋，应该也能卖个好价钱吧，吃不完就拿去卖了吧。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -414,11 +414,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("采摘",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("紫苏", 1);
-            string[] powerButds ={"嗯~~~好香的味道，能和石螺一起炒就最棒了。",
+            string[] words ={"嗯~~~好香的味道，能和石螺一起炒就最棒了。",
             "下次做菜加点紫苏，也别有一番风味呢。",
             "虽然紫苏没什么营养，但是可以用它来简单调味。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -444,11 +444,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("钓上鱼了",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("田鸡", 1);
-            string[] powerButds ={"哈哈，今晚的荤菜有着落了。",
+            string[] words ={"哈哈，今晚的荤菜有着落了。",
             "要说田鸡的话，和紫苏一起才是绝配呢。",
             "呼，花了好大的力气才抓到。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
@@ -474,11 +474,11 @@ public class RandomEventBtn : MonoBehaviour
             SoundManager.Instance.PlaySound("钓上鱼了",0.5f);
             randomEvent.IsAccurate = true;
             InventoryManager.Instance.GainGoodAndDisplay("泥鳅", 1);
-            string[] powerButds ={"泥鳅很补的呢，甚至有一定药用价值。",
+            string[] words ={"泥鳅很补的呢，甚至有一定药用价值。",
             "为了抓只泥鳅，把自己弄得都是泥。。。",
             "呼，下次找个渔网来，分分钟网一大堆。"};
-            string powerBud= powerButds[Random.Range(0, powerButds.Length)];
-            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, powerBud, "我",()=>
+            string word= words[Random.Range(0, words.Length)];
+            DialogeManeger.Instance.ShowDialogueAndShowReward(WordType.Myword, word, "我",()=>
             {
                 gameObject.SetActive(false);
             });  
