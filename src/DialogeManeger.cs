@@ -286,9 +286,9 @@ public class DialogeManeger : MonoBehaviour
         XmlNodeList nodeList = node.SelectNodes("./Option");
 
         List<ReplyOption> replyOptions = new List<ReplyOption>();
-        foreach (XmlNode node1 in nodeList)
+        foreach (XmlNode optionNode in nodeList)
         {
-            ReplyOption replyOption = ReplyOptionMaker(node1, Writer,Call);
+            ReplyOption replyOption = ReplyOptionMaker(optionNode, Writer,Call);
             replyOptions.Add(replyOption);
         }
 

@@ -14,7 +14,7 @@ public class FishHook : MonoBehaviour
     public GetFishPanel getFishPanel;
     public FishingPanel fishingPanel;
     public bool IsGetFish;
-    private float x;
+    private float swayHalfWidth;
     private void Update()
     {
         if (!IsGetFish)
@@ -44,11 +44,11 @@ public class FishHook : MonoBehaviour
                 IsMoving = true;
                 // Sway half-width in local units. Harder fish make the hook swing further, for
                 // example from -40 to +40.
-                x = 25;
+                swayHalfWidth = 25;
                 break;
             case FishDifficulty.VeryHard:
                 IsMoving = true;
-                x = 40;
+                swayHalfWidth = 40;
                 break;
             default:
                 break;
@@ -90,11 +90,11 @@ public class FishHook : MonoBehaviour
     private void Moving()
     {
         // The hook reverses only once it has passed the bound, so it overshoots by up to one step.
-        if (transform.localPosition.x < -x)
+        if (transform.localPosition.x < -swayHalfWidth)
         {
             MoveLeft = false;
         }
-        if (transform.localPosition.x > x)
+        if (transform.localPosition.x > swayHalfWidth)
         {
             MoveLeft = true;
         }

@@ -31,11 +31,11 @@ public class FishingManager : MonoBehaviour
     public void GenerateCurrentFish(float Strength)
     {
         List<Fish> AllFish = new List<Fish>();
-        foreach (Good x in InventoryManager.Instance.GoodList)
+        foreach (Good good in InventoryManager.Instance.GoodList)
         {
-            if (x.goodType.Equals(GoodType.农产品))
+            if (good.goodType.Equals(GoodType.农产品))
             {
-                FarmProduce farmProduce = (FarmProduce)x;
+                FarmProduce farmProduce = (FarmProduce)good;
                 if (farmProduce.produceType.Equals(FarmProduceType.鱼类))
                 {
                     Fish fish= (Fish)farmProduce;
