@@ -56,31 +56,31 @@ public class TimeSystem
         {
             return Global.TimeProcess.新学年第一天;
         }
-        else if((7-this.Day > 1 && 7-this.Day <= 4)&&Year == 3)
+        else if((AllConst.MaxSemesterDay-this.Day > 1 && AllConst.MaxSemesterDay-this.Day <= 4)&&Year == AllConst.MaxSemester)
         {
             return Global.TimeProcess.临近中考;
         }
-        else if((7 - this.Day == 1)&&Year == 3)
+        else if((AllConst.MaxSemesterDay - this.Day == 1)&&Year == AllConst.MaxSemester)
         {
             return Global.TimeProcess.中考前一天;
         }
-        else if((7 == this.Day) &&Year == 3)
+        else if((AllConst.MaxSemesterDay == this.Day) &&Year == AllConst.MaxSemester)
         {
             return Global.TimeProcess.中考日;
         }
-        else if(7 - this.Day == 1)
+        else if(AllConst.MaxSemesterDay - this.Day == 1)
         {
             return Global.TimeProcess.考试前一天;
         }
-        else if(7 > this.Day && 7-this.Day <= 2)
+        else if(AllConst.MaxSemesterDay > this.Day && AllConst.MaxSemesterDay-this.Day <= 2)
         {
             return Global.TimeProcess.临近考试;
         }
-        else if(7 == this.Day)
+        else if(AllConst.MaxSemesterDay == this.Day)
         {
             return Global.TimeProcess.考试日;
         }
-        else if((7 - this.Day) == -1)
+        else if((AllConst.MaxSemesterDay - this.Day) == -1)
         {
             return Global.TimeProcess.假期第一天;
         }
@@ -100,9 +100,9 @@ public class TimeSystem
         AbsuluteYear++;
         Year++;
         // Year stops at 3, while AbsuluteYear keeps counting.
-        if (Year>3)
+        if (Year>AllConst.MaxSemester)
         {
-            Year = 3;
+            Year = AllConst.MaxSemester;
         }
         Day = 1;
     }
@@ -124,7 +124,7 @@ public class TimeSystem
     }
     void CheckSemesterTime()
     {
-        if (SemesterDay == 7)
+        if (SemesterDay == AllConst.MaxSemesterDay)
         {
             SemesterDay = 0;
         }
