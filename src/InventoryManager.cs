@@ -317,20 +317,20 @@ public class InventoryManager : MonoBehaviour
     public bool LoseGood(string GoodName, int i)
     {
 
-        Inventory Good = GetInventory(GoodName);
+        Inventory inventory = GetInventory(GoodName);
 
-        if (Good != null)
+        if (inventory != null)
         {
-            if (MyInventoryList.Contains(Good))
+            if (MyInventoryList.Contains(inventory))
             {
-                if (Good.Amout < i)
+                if (inventory.Amout < i)
                 {
                     return false;
                 }
-                Good.Amout -= i;
-                if (Good.Amout == 0)
+                inventory.Amout -= i;
+                if (inventory.Amout == 0)
                 {
-                    MyInventoryList.Remove(Good);
+                    MyInventoryList.Remove(inventory);
                 }
                 return true;
             }
