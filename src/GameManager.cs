@@ -1208,26 +1208,26 @@ public class GameManager : MonoBehaviour
     public List<int> GetRandomQualityLevelList(StudentRank studentRank)
     {
         int idealLevel = (int) studentRank;
-        int num = 0;
+        int qualityCount = 0;
         if (idealLevel < 2)
         {
-            num = UnityEngine.Random.Range(1, 3);
+            qualityCount = UnityEngine.Random.Range(1, 3);
         }
         else if (idealLevel < 5 && idealLevel >= 2)
         {
-            num = UnityEngine.Random.Range(2, 4);
+            qualityCount = UnityEngine.Random.Range(2, 4);
         }
         else
         {
-            num = 3;
+            qualityCount = 3;
         }
 
-        Debug.Log("studentRank" + studentRank + "QualityNum" + num);
+        Debug.Log("studentRank" + studentRank + "QualityNum" + qualityCount);
         List<int> resultLevel = new List<int>();
 
         int totalResultLevel = 0;
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < qualityCount; i++)
         {
             int[] resultList = {3, 2, 1, 0, -1, -2};
             int itemReuslt = resultList[UnityEngine.Random.Range(0, resultList.Length)];
