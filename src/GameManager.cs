@@ -1408,10 +1408,10 @@ public class GameManager : MonoBehaviour
         {
             BinaryFormatter bf2 = new BinaryFormatter();
             FileStream file2 = File.Open(Application.persistentDataPath + "/gamestatisticsave.save", FileMode.Open);
-            GameStatisticSaver loadedGameSaver2 = (GameStatisticSaver) bf2.Deserialize(file2);
+            GameStatisticSaver loadedStatisticSaver = (GameStatisticSaver) bf2.Deserialize(file2);
             file2.Close();
-            if (countDay) loadedGameSaver2.TotalDay++;
-            loadedGameSaver2.TotalMoneyGain += Player.Instance.MoneyGainStatistic;
+            if (countDay) loadedStatisticSaver.TotalDay++;
+            loadedStatisticSaver.TotalMoneyGain += Player.Instance.MoneyGainStatistic;
             Player.Instance.MoneyGainStatistic = 0;
             if (ClassEventManager.Instance.studentLastMiddleExamResultList.Count > 0)
             {
@@ -1419,47 +1419,47 @@ public class GameManager : MonoBehaviour
                 {
                     if (result.school == School.落榜)
                     {
-                        loadedGameSaver2.落榜++;
+                        loadedStatisticSaver.落榜++;
                     }
                     else if (result.school <= School.乡镇级重点中学)
                     {
-                        loadedGameSaver2.乡镇级中学++;
+                        loadedStatisticSaver.乡镇级中学++;
                     }
                     else if (result.school <= School.县级重点中学)
                     {
-                        loadedGameSaver2.县级中学++;
+                        loadedStatisticSaver.县级中学++;
                     }
                     else if (result.school <= School.市级高级中学)
                     {
-                        loadedGameSaver2.市级中学++;
+                        loadedStatisticSaver.市级中学++;
                     }
                     else if (result.school <= School.省级重点中学)
                     {
-                        loadedGameSaver2.省级中学++;
+                        loadedStatisticSaver.省级中学++;
                     }
                     else
                     {
-                        loadedGameSaver2.全国级中学++;
+                        loadedStatisticSaver.全国级中学++;
                     }
 
-                    if (result.Knowlege >loadedGameSaver2.学生最高知识)
+                    if (result.Knowlege >loadedStatisticSaver.学生最高知识)
                     {
-                        loadedGameSaver2.学生最高知识 = (int) result.Knowlege;
+                        loadedStatisticSaver.学生最高知识 = (int) result.Knowlege;
                     }
 
-                    if (result.Grade > loadedGameSaver2.中考最高分)
+                    if (result.Grade > loadedStatisticSaver.中考最高分)
                     {
-                        loadedGameSaver2.中考最高分 = result.Grade;
+                        loadedStatisticSaver.中考最高分 = result.Grade;
                     }
                 }
 
                 ClassEventManager.Instance.studentLastMiddleExamResultList.Clear();
-                loadedGameSaver2.GraduateStudent += 6;
+                loadedStatisticSaver.GraduateStudent += 6;
             }
 
             BinaryFormatter bf3 = new BinaryFormatter();
             FileStream file3 = File.Create(Application.persistentDataPath + "/gamestatisticsave.save");
-            bf3.Serialize(file3, loadedGameSaver2);
+            bf3.Serialize(file3, loadedStatisticSaver);
             file3.Close();
         }
     }
