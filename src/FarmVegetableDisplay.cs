@@ -200,7 +200,7 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
     {
         if (CurrentOperation.Equals(FarmOperationType.浇水))
         {
-            if (Player.Instance.TryConsumAction(3+(int)Player.Instance.buffValue.浇水消耗))
+            if (Player.Instance.TryConsumAction(AllConst.种植动作初始体力消耗+(int)Player.Instance.buffValue.浇水消耗))
             {
                 CurrentVegetable.WarterIt();
                 UpdateDisplay();
@@ -214,7 +214,7 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
         }
         else
         {
-            if (Player.Instance.TryConsumAction(3))
+            if (Player.Instance.TryConsumAction(AllConst.种植动作初始体力消耗))
             {
                 switch (CurrentOperation)
                 {
@@ -260,12 +260,12 @@ public class FarmVegetableDisplay : MonoBehaviour, IPointerClickHandler {
                         farmPanel.ShowComfirmPanel(WipeOutThisVegetable);
                         break;
                     case FarmOperationType.收获:
-                        int Num=CurrentVegetable.HavestThis();
-                        GameObject Obj=Instantiate(HavestAniPrefabs, AnimationPos);
-                        Obj.GetComponentInChildren<Text>().text="+"+ Num;
+                        int harvestCount=CurrentVegetable.HavestThis();
+                        GameObject harvestAni=Instantiate(HavestAniPrefabs, AnimationPos);
+                        harvestAni.GetComponentInChildren<Text>().text="+"+ harvestCount;
                         // The crop name is read here, before CurrentVegetable is cleared just
                         // below.
-                        Obj.GetComponentInChildren<Image>().sprite = GameManager.Instance.GetGoodImg(CurrentVegetable.TargetVegetable);
+                        harvestAni.GetComponentInChildren<Image>().sprite = GameManager.Instance.GetGoodImg(CurrentVegetable.TargetVegetable);
                         CurrentVegetable = null;
                         SetEmpty();
                         break;

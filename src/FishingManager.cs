@@ -31,11 +31,11 @@ public class FishingManager : MonoBehaviour
     public void GenerateCurrentFish(float Strength)
     {
         List<Fish> AllFish = new List<Fish>();
-        foreach (Good x in InventoryManager.Instance.GoodList)
+        foreach (Good good in InventoryManager.Instance.GoodList)
         {
-            if (x.goodType.Equals(GoodType.农产品))
+            if (good.goodType.Equals(GoodType.农产品))
             {
-                FarmProduce farmProduce = (FarmProduce)x;
+                FarmProduce farmProduce = (FarmProduce)good;
                 if (farmProduce.produceType.Equals(FarmProduceType.鱼类))
                 {
                     Fish fish= (Fish)farmProduce;
@@ -43,7 +43,7 @@ public class FishingManager : MonoBehaviour
                 }
             }
         }
-        int FishingValue = BaitValue+40+(int)(Random.Range(((int)Player.Instance.buffValue.钓鱼值)/2, 70f+(int)Player.Instance.buffValue.钓鱼值)*Strength);
+        int FishingValue = BaitValue+40+(int)(Random.Range(((int)Player.Instance.buffValue.钓鱼值)/2, AllConst.钓鱼随机值+(int)Player.Instance.buffValue.钓鱼值)*Strength);
         Debug.Log(FishingValue);
         List<string> GetedFish = new List<string>();
         foreach (Fish fish in AllFish)
@@ -101,7 +101,7 @@ public class FishingManager : MonoBehaviour
     {
         int x = FishingValue - fish.MinGetValue;
         int y = (fish.MaxGetValue - fish.MinGetValue);
-        float f = (float)x / (float)y;
+        float f = (float)x / y;
         float w = (fish.MaxWeight - fish.MinWeight);
         float r =f*w+ fish.MinWeight;
         return fish.GoodName+"："+ r.ToString("f2");
@@ -119,11 +119,11 @@ public class FishingManager : MonoBehaviour
 
     public int GetFishNutrition(string currentFish)
     {
-        string[] x = currentFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
+        string[] fishInfo = currentFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
         // Nutrition scales with weight and is truncated. For example, 2.00 kg at 15 per kg gives
         // 30.
-        return (int)(float.Parse(x[1])*fish.NutritiveValue);
+        return (int)(float.Parse(fishInfo[1])*fish.NutritiveValue);
         
     }
 
@@ -139,22 +139,22 @@ public class FishingManager : MonoBehaviour
 
     public float GetFishPrice(string currentFish)
     {
-        string[] x = currentFish.Split('：');
-        int p = InventoryManager.Instance.GetGood(x[0]).Price;
-        return float.Parse(x[1])*p;
+        string[] fishInfo = currentFish.Split('：');
+        int price = InventoryManager.Instance.GetGood(fishInfo[0]).Price;
+        return float.Parse(fishInfo[1])*price;
     }
 
     public int GetCurrentFishNutrition()
     {
-        string[] x = CurrentFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
-        return (int)(float.Parse(x[1]) * fish.NutritiveValue);
+        string[] fishInfo = CurrentFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
+        return (int)(float.Parse(fishInfo[1]) * fish.NutritiveValue);
     }
 
     public string GetFishDescritption(string thisFish)
     {
-        string[] x = thisFish.Split('：');
-        Fish fish = (Fish)(FarmProduce)InventoryManager.Instance.GetGood(x[0]);
+        string[] fishInfo = thisFish.Split('：');
+        Fish fish = (Fish)InventoryManager.Instance.GetGood(fishInfo[0]);
         return fish.Descript.Replace("[重量]", "重"+GetFishWeight(thisFish) +"Kg").Replace("[营养]", "营养+" + GetFishNutrition(thisFish));
     }
 }

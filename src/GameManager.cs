@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
     public void LoadStudentQuality()
     {
         XmlNodeList nodeList =
-            ((XmlNode) LoadXml("StudentQualitySetting")).SelectNodes("descendant::StudentQuality");
+            LoadXml("StudentQualitySetting").SelectNodes("descendant::StudentQuality");
         foreach (XmlNode node in nodeList)
         {
             XmlElement element = (XmlElement) node;
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
 
     private void LoadStudentType()
     {
-        XmlNodeList categoryNodeList = ((XmlNode) LoadXml("StudentTypeSetting")).SelectNodes("descendant::StudentType");
+        XmlNodeList categoryNodeList = LoadXml("StudentTypeSetting").SelectNodes("descendant::StudentType");
         foreach (XmlNode categoryNode in categoryNodeList)
         {
             StudentTypeCategory studentTypeCategory =
@@ -335,7 +335,7 @@ public class GameManager : MonoBehaviour
 
     private void LoadStudentInfo()
     {
-        XmlNodeList nodeList = ((XmlNode) LoadXml("StudentSetting")).SelectNodes("descendant::Student");
+        XmlNodeList nodeList = LoadXml("StudentSetting").SelectNodes("descendant::Student");
         foreach (XmlNode node in nodeList)
         {
             string studentName = ((XmlElement) node).GetAttribute("Name");
@@ -868,9 +868,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -918,9 +918,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -949,9 +949,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -980,9 +980,9 @@ public class GameManager : MonoBehaviour
                     if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                     {
                         bool hasThisQulity = false;
-                        foreach (var studentQualityicon in studentQualityList)
+                        foreach (var studentQuality in studentQualityList)
                         {
-                            if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                            if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                         }
 
                         if (!hasThisQulity)
@@ -1023,9 +1023,9 @@ public class GameManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("三好学生", 0) != 0)
                 {
                     bool hasThisQulity = false;
-                    foreach (var studentQualityicon in studentQualityList)
+                    foreach (var studentQuality in studentQualityList)
                     {
-                        if(studentQualityicon.QualityName=="三好学生"){hasThisQulity = true;}
+                        if(studentQuality.QualityName=="三好学生"){hasThisQulity = true;}
                     }
 
                     if (!hasThisQulity)
@@ -1057,12 +1057,12 @@ public class GameManager : MonoBehaviour
 
     private int GenerateStudentPortraitNo(Sex sex)
     {
-        int portraitNo = UnityEngine.Random.Range(1, 90);
+        int portraitNo = UnityEngine.Random.Range(1, AllConst.学生肖像最大数量);
         int times = 0;
         while (CheckStudentPortraitNo(portraitNo, sex))
         {
             times++;
-            portraitNo = UnityEngine.Random.Range(1, 90);
+            portraitNo = UnityEngine.Random.Range(1, AllConst.学生肖像最大数量);
             if (times > 100)
             {
                 Debug.LogError("无法跳出循环");
@@ -1092,15 +1092,11 @@ public class GameManager : MonoBehaviour
         string[] studentNameList;
         if (sex.Equals(Sex.女))
         {
-            studentNameList = (
-                "郑媛；余亿；李湾；郭佳；钟珴；郭芯；孟红；陆宁；熊君；吕翠；田君；廖炅；于爽；段蕊；钟霞；方锦；杨妆；郝虹；陆荔；郑瑞；郝红；陈嘉；汪凡；萧冉；张儿；李瑗；邱琼；谭薇；卢筠；金娉；林瑛；孟烟；田馥；吴姗；钟茗；沈月；董妍；田彩；周容；周菡；田丝；沈渺；尹蕾；汪俞；石婷；金琼；汤纯；侯芯；廖卓；邵云；曾秋；熊绣；彭姯；漕星；沈柳；阎娉；易育；何蕊；侯妶；许雨；汪静；杜盈；姜姿；龙馥；叶然；方凤；易真；邱斐；尹妙；黎霓；尹缨；周宁；曹芝；龚夏；武波；常波；侯妃；邵珠；段蓉；曾依；孔炅；吴湾；漕然；谭枝；薛彨；汪文；程真；黎菊；苏冷；蔡妍；崔育；余清；郑平；段怜；夏黄；杜彨；萧妙；高昭；贺璇；戴炅；周姝艳；沃典丽；袁怡然；田水风；庾心悦；谷嫚儿；仰奚瑶；马傲儿；甄苏迷；利晓芬；弘晓星；边叶舞；容寻文；松湘灵；蓬颜英；赖沂秀；易暄妍；贺云岚；谢清芬；宫淑琳；汪莹然；易沛雯；咸晗雨；卓洋洋；聂秀如；满明轩；芮长丽；贡乃欣；阙箫吟；茹秀丽；殳笑晴；乜千凡；索寻文；籍艳芳；羿婧文；程丽思；毛书萱；相竹月；贾秀丽；燕爰爰；秦玉环；束白筠；游寻真；翟艳玲；关倡文；常半香；车修洁；段姝瑶；寇向彤；濮惠然；郁菁茹；莘新儿；屠翠柔；司问薇；从娅芳；冯钰彤；辛初雪；家望舒；夏端敏；邓舒怀；傅慧月；郏雨寒；冀代玉；通新晴；萧欣琳；龚冰凡；贡雅诗；汪夏蓉；黎嘉玉；满秀妮；薛紫蓝；黎芷蝶；红紊文；巢新雪；厉新波；越国政；羿丽雅；任语雪；郝小春；马新晴；劳西贝；苍小萱；厍朗丽；厉文丽；蔡梦丝；邴雅蕊；薛端丽；师韵诗；束伶俐；欧问枫；田芮欣；丁芊丽；乜优扬；金书怡；邴韫素；易赛玉；贺和美；劳婧瑶；莘红丽；高牧歌；訾谷玉；厍小星；寇童童；须芷蕾；向紫安；牧吉星；从悦恺；弓巧春；羿琳竣；乌以山；边娇然；程以南；通夏蓉；衡语晨；广漾漾；乜华芝；储南蓉；蒙人萍；戈词兮；桓芬馥；蔚雪枫；任柏颜；庄春娇；后天真；郜丽霞；常幼翠；马依娜；晃金文；廖凡波；石尔岚；蒙妙春；温琇芳；慎颖初；贺梓燕；融孒凡；步虹玉；高曼蔓；晃野雪；郏英媛；易诗双；隆清秋；乌忆雪；乔文心；祖美丽；邱梦菡；朱婀娜；堵燕桦；寿半莲；阴奚瑶；易春竹；辛彩妍；乔七瑾；邓映易；戈凤婷；甘燕明；杨芸英；广平霞；蓬恨松；马乐巧；戴雨彤；步语柔；乜谷蕊；刘盼山；苍千秋；梁云露；韶寄波；游霁芸；刘凌香；弓莉娉；闻平松；师芮婷；于映雪；郁云蔚；空茹云；江依风；桂荏苒；巢尤莲；沈燕桦；慎青槐；蔚书桃；邴东玲；丁代珊；芮珊珊；池芳懿；利娜娜；阙添智；茹羽洁；尚凝安；广蕴和；梁小春；厉青筠；白端懿；汲雪柳；刘真文；桂问丝；容叶农；鱼歌玲；朱春霞；后思萱；巴微月"
-            ).Split('；');
+            studentNameList = AllConst.StudentGirlName.Split('；');
         }
         else
         {
-            studentNameList = (
-                "蔡致；毛弘；毛振；高盈；毛利；张庭；高海；程滕；江文；范德；汪碫；沈渊；邵勘；江学；余镰；康铠；苏士；杨锋；刘舷；常棠；夏永；丁一；梁澜；谭琒；萧颇；方永；丁僖；罗若；钟实；赖波；孔前；杨敬；钟蒲；范僳；韩参；卢丕；邓前；贺社；姚飚；戴震；林国；谢任；程俊；任冠；张弼；段侃；杜彬；尹会；石煜；罗伯；孙炜；谭竣；许峙；孙晸；曹绍；贾轩；钟晋；董珹；田吏；袁朕；康学；程勇；吕瀚；邓成；汪朴；刘善；郭龙；何攀；李俟；范旭；杨魏；段侃；秦勘；蔡瀚；徐言；梁濯；姜喆；漕钢；袁函；梁昪；石储；冯延；武偿；于镰；曹杰；程宇；戴阳；胡稹；蔡辅；汤仓；熊操；郝棋；叶伟；徐濮；任劻；贾先；曾延；乔祥；胡鸿轩；孟鸿才；牧风华；弓俊茂；终宏茂；黎子明；融德义；居逸春；余锐翰；那明智；毛景曜；郜建树；尚烨伟；郝宏阔；慎和硕；燕和雅；从飞鹏；钟刚毅；权永春；钭宏大；农志新；燕逸明；邹晋鹏；宁丰羽；靳斌斌；许天纵；麴俊侠；辛嘉玉；赵正德；隗明诚；马英飙；益浦泽；宁修谨；饶嘉禧；苏阳州；向欣怡；谢嘉熙；苏信瑞；满高峻；莘俊迈；弓安邦；索德运；侯茂勋；董温茂；郜阳曦；习文康；彭乐水；江滨海；羿高兴；厉阳辉；漕新觉；许博易；弓文德；充成文；顾新霁；江勇捷；松乐游；庾正信；徐文德；终英华；宋恺乐；高和顺；空敏达；孙高驰；蒙嘉佑；郏正奇；耿明远；甘飞雨；牛元明；陆高飞；养志文；辛和顺；慎阳夏；李宜修；孟乐心；赖嘉慕；蔚勇锐；古英毅；宓浩广；索文星；慕俊才；关鸿煊；蔡锐立；蒙华彩；宿阳羽；卢凯风；郜景焕；阙溥心；訾玉山；古冠宇；毋修为；庾逸春；尚冠宇；容勇男；乔修真；蔚玉宇；桂皓轩；翟玉堂；国元魁；戴明亮；师俊哲；叶展鹏；白璞瑜；甘濮存；怀晋鹏；林鸿羲；茹安和；赖经亘；何季同；厍新霁；吴兴德；弓飞白；丁意智；宿阳平；吕英才；傅嘉茂；庾明珠；祖高峯；萧高原；郏景澄；侯志勇；郭飞龙；糜景天；史高寒；益瑾瑜；钭德宇；汲和同；符晗昱；后高轩；罗晟睿；白弘深；游永望；宦乐欣；傅雨石；史承业；瞿星波；戌阳炎；步涵润；余光亮；刘嘉运；姚安歌；居嘉年；冷锐泽；傅欣然；龙阳泽；辛彭勃；贡志国；阎宏博；任和雅；那宏博；董兴安；廖勇军；叶睿广；杜温文；牛斯伯；空作人；吕嘉熙；桓才捷；乜阳晖；相天禄；弘永嘉；胡元甲；寿新立；蔡安易；糜兴腾；丁炫明；蒲文石；蔚天韵；连天罡；逯星光；屠星剑；石永新；祖彭魄；白鸿彩；张泰宁；钟德海；周英达；耿鹏赋；劳乐天；蔚凯乐；汲康德；储睿诚；祖正谊；龚嘉许；蒯恺乐；怀嘉实；薛博厚；羿学文；常睿德；董文石；冉昂雄；桓翰翮；漕嘉纳；宫永贞；国修平；蓟英豪；宰烨华；秦开霁；文阳曜；段阳泽"
-            ).Split('；');
+            studentNameList = AllConst.StudentBoyName.Split('；');
         }
         var name = studentNameList[UnityEngine.Random.Range(0, studentNameList.Length)];
         var times = 0;
@@ -1187,9 +1183,9 @@ public class GameManager : MonoBehaviour
     private StudentRank OldDeterminStudentRank()
     {
         float gainPer = UnityEngine.Random.Range(0, 100);
-        float aPer = 5 + Player.Instance.Fame * 0.08f * 0.7f;
-        float bPer = 10 + Player.Instance.Fame * 0.08f;
-        float ssPer = 0 + Player.Instance.Fame * 0.08f * 0.5f;
+        float aPer = AllConst.初始招聘A学生概率 + Player.Instance.Fame * AllConst.单名声概率增加 * 0.7f;
+        float bPer = AllConst.初始招聘B学生概率 + Player.Instance.Fame * AllConst.单名声概率增加;
+        float ssPer = AllConst.初始招聘S学生概率 + Player.Instance.Fame * AllConst.单名声概率增加 * 0.5f;
 
         if (gainPer < ssPer)
         {
@@ -1212,26 +1208,26 @@ public class GameManager : MonoBehaviour
     public List<int> GetRandomQualityLevelList(StudentRank studentRank)
     {
         int idealLevel = (int) studentRank;
-        int num = 0;
+        int qualityCount = 0;
         if (idealLevel < 2)
         {
-            num = UnityEngine.Random.Range(1, 3);
+            qualityCount = UnityEngine.Random.Range(1, 3);
         }
         else if (idealLevel < 5 && idealLevel >= 2)
         {
-            num = UnityEngine.Random.Range(2, 4);
+            qualityCount = UnityEngine.Random.Range(2, 4);
         }
         else
         {
-            num = 3;
+            qualityCount = 3;
         }
 
-        Debug.Log("studentRank" + studentRank + "QualityNum" + num);
+        Debug.Log("studentRank" + studentRank + "QualityNum" + qualityCount);
         List<int> resultLevel = new List<int>();
 
         int totalResultLevel = 0;
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < qualityCount; i++)
         {
             int[] resultList = {3, 2, 1, 0, -1, -2};
             int itemReuslt = resultList[UnityEngine.Random.Range(0, resultList.Length)];
@@ -1376,26 +1372,26 @@ public class GameManager : MonoBehaviour
         }
 
         gameSaver.TodayDelegateList = new List<CharacterDelegate>();
-        foreach (var delegateIcom in CharacterManager.Instance.TodayDelegate)
+        foreach (var characterDelegate in CharacterManager.Instance.TodayDelegate)
         {
-            gameSaver.TodayDelegateList.Add(delegateIcom);
+            gameSaver.TodayDelegateList.Add(characterDelegate);
         }
 
         gameSaver.characterSaverList = new List<CharacterSaver>();
-        foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+        foreach (var character in CharacterManager.Instance.CharacterList)
         {
-            if (characterIcon.IsFavorite)
+            if (character.IsFavorite)
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName,
-                    characterIcon.GetRelationship, characterIcon.CharacterFetters.CurrentLevel,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName,
+                    character.GetRelationship, character.CharacterFetters.CurrentLevel,
+                    character.CurrentCharacterStat);
 
                 gameSaver.characterSaverList.Add(characterSaver);
             }
             else
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName, 0, 0,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName, 0, 0,
+                    character.CurrentCharacterStat);
                 gameSaver.characterSaverList.Add(characterSaver);
             }
         }
@@ -1412,10 +1408,10 @@ public class GameManager : MonoBehaviour
         {
             BinaryFormatter bf2 = new BinaryFormatter();
             FileStream file2 = File.Open(Application.persistentDataPath + "/gamestatisticsave.save", FileMode.Open);
-            GameStatisticSaver loadedGameSaver2 = (GameStatisticSaver) bf2.Deserialize(file2);
+            GameStatisticSaver loadedStatisticSaver = (GameStatisticSaver) bf2.Deserialize(file2);
             file2.Close();
-            if (countDay) loadedGameSaver2.TotalDay++;
-            loadedGameSaver2.TotalMoneyGain += Player.Instance.MoneyGainStatistic;
+            if (countDay) loadedStatisticSaver.TotalDay++;
+            loadedStatisticSaver.TotalMoneyGain += Player.Instance.MoneyGainStatistic;
             Player.Instance.MoneyGainStatistic = 0;
             if (ClassEventManager.Instance.studentLastMiddleExamResultList.Count > 0)
             {
@@ -1423,47 +1419,47 @@ public class GameManager : MonoBehaviour
                 {
                     if (result.school == School.落榜)
                     {
-                        loadedGameSaver2.落榜++;
+                        loadedStatisticSaver.落榜++;
                     }
                     else if (result.school <= School.乡镇级重点中学)
                     {
-                        loadedGameSaver2.乡镇级中学++;
+                        loadedStatisticSaver.乡镇级中学++;
                     }
                     else if (result.school <= School.县级重点中学)
                     {
-                        loadedGameSaver2.县级中学++;
+                        loadedStatisticSaver.县级中学++;
                     }
                     else if (result.school <= School.市级高级中学)
                     {
-                        loadedGameSaver2.市级中学++;
+                        loadedStatisticSaver.市级中学++;
                     }
                     else if (result.school <= School.省级重点中学)
                     {
-                        loadedGameSaver2.省级中学++;
+                        loadedStatisticSaver.省级中学++;
                     }
                     else
                     {
-                        loadedGameSaver2.全国级中学++;
+                        loadedStatisticSaver.全国级中学++;
                     }
 
-                    if (result.Knowlege >loadedGameSaver2.学生最高知识)
+                    if (result.Knowlege >loadedStatisticSaver.学生最高知识)
                     {
-                        loadedGameSaver2.学生最高知识 = (int) result.Knowlege;
+                        loadedStatisticSaver.学生最高知识 = (int) result.Knowlege;
                     }
 
-                    if (result.Grade > loadedGameSaver2.中考最高分)
+                    if (result.Grade > loadedStatisticSaver.中考最高分)
                     {
-                        loadedGameSaver2.中考最高分 = result.Grade;
+                        loadedStatisticSaver.中考最高分 = result.Grade;
                     }
                 }
 
                 ClassEventManager.Instance.studentLastMiddleExamResultList.Clear();
-                loadedGameSaver2.GraduateStudent += 6;
+                loadedStatisticSaver.GraduateStudent += 6;
             }
 
             BinaryFormatter bf3 = new BinaryFormatter();
             FileStream file3 = File.Create(Application.persistentDataPath + "/gamestatisticsave.save");
-            bf3.Serialize(file3, loadedGameSaver2);
+            bf3.Serialize(file3, loadedStatisticSaver);
             file3.Close();
         }
     }
@@ -1558,26 +1554,26 @@ public class GameManager : MonoBehaviour
         }
 
         gameSaver.TodayDelegateList = new List<CharacterDelegate>();
-        foreach (var delegateIcom in CharacterManager.Instance.TodayDelegate)
+        foreach (var characterDelegate in CharacterManager.Instance.TodayDelegate)
         {
-            gameSaver.TodayDelegateList.Add(delegateIcom);
+            gameSaver.TodayDelegateList.Add(characterDelegate);
         }
 
         gameSaver.characterSaverList = new List<CharacterSaver>();
-        foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+        foreach (var character in CharacterManager.Instance.CharacterList)
         {
-            if (characterIcon.IsFavorite)
+            if (character.IsFavorite)
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName,
-                    characterIcon.GetRelationship, characterIcon.CharacterFetters.CurrentLevel,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName,
+                    character.GetRelationship, character.CharacterFetters.CurrentLevel,
+                    character.CurrentCharacterStat);
 
                 gameSaver.characterSaverList.Add(characterSaver);
             }
             else
             {
-                CharacterSaver characterSaver = new CharacterSaver(characterIcon.GetCharacterName, 0, 0,
-                    characterIcon.CurrentCharacterStat);
+                CharacterSaver characterSaver = new CharacterSaver(character.GetCharacterName, 0, 0,
+                    character.CurrentCharacterStat);
                 gameSaver.characterSaverList.Add(characterSaver);
             }
         }
@@ -1647,9 +1643,9 @@ public class GameManager : MonoBehaviour
             using (FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open))
                 loadedGameSaver = (GameSaver) bf.Deserialize(file);
             StudentList.Clear();
-            foreach (var studentIcon in loadedGameSaver.CurrentTeachingStudentList)
+            foreach (var studentInfo in loadedGameSaver.CurrentTeachingStudentList)
             {
-                StudentList.Add(studentIcon);
+                StudentList.Add(studentInfo);
             }
 
             Timer = loadedGameSaver.timeSystem;
@@ -1716,14 +1712,14 @@ public class GameManager : MonoBehaviour
             }
 
             CharacterManager.Instance.TodayDelegate = loadedGameSaver.TodayDelegateList;
-            foreach (var characterIcon in CharacterManager.Instance.CharacterList)
+            foreach (var character in CharacterManager.Instance.CharacterList)
             {
-                foreach (var saverCharacterIcon in loadedGameSaver.characterSaverList)
+                foreach (var characterSaver in loadedGameSaver.characterSaverList)
                 {
                     
-                    if (characterIcon.GetCharacterName == saverCharacterIcon.CharacterName)
+                    if (character.GetCharacterName == characterSaver.CharacterName)
                     {
-                        characterIcon.LoadCharacter(saverCharacterIcon);
+                        character.LoadCharacter(characterSaver);
                     }
                 }
             }
