@@ -165,15 +165,15 @@ public class InventoryDisplay : MonoBehaviour
 
         foreach (Good i in Goods)
         {
-            // Each row captures its own tem, so selection passes the clicked row rather than the
+            // Each row captures its own itemDisplay, so selection passes the clicked row rather than the
             // last one built.
-            ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-            tem.SetItem(i, () =>
+            ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+            itemDisplay.SetItem(i, () =>
             {
-                SelectDisplayItem(tem);
+                SelectDisplayItem(itemDisplay);
             },i.Price);
 
-            InventoryDisplayContent.AddItem(tem.transform);
+            InventoryDisplayContent.AddItem(itemDisplay.transform);
         }
     }
 
@@ -213,15 +213,15 @@ public class InventoryDisplay : MonoBehaviour
 
         foreach (Inventory i in Inventorys)
         {
-            ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
+            ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
             // Rows pass the manager's CurrentSellGoodType, read when the row is built, not when it
             // is clicked.
-            tem.SetItem(i, () =>
+            itemDisplay.SetItem(i, () =>
             {
-                SelectDisplayItem(tem);
+                SelectDisplayItem(itemDisplay);
             },InventoryManager.Instance.CurrentSellGoodType);
 
-            InventoryDisplayContent.AddItem(tem.transform);
+            InventoryDisplayContent.AddItem(itemDisplay.transform);
         }
     }
 
@@ -264,13 +264,13 @@ public class InventoryDisplay : MonoBehaviour
 
         foreach (Inventory i in Inventorys)
         {
-            ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-            tem.SetItem(i, () =>
+            ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+            itemDisplay.SetItem(i, () =>
             {
-                SelectDisplayItem(tem);
+                SelectDisplayItem(itemDisplay);
             });
 
-            InventoryDisplayContent.AddItem(tem.transform);
+            InventoryDisplayContent.AddItem(itemDisplay.transform);
         }
 
     }
@@ -294,13 +294,13 @@ public class InventoryDisplay : MonoBehaviour
                     // GetGood must find every name listed here.
                     if (i.Amout > 0 && InventoryManager.Instance.GetGood(i.GoodName).goodType.Equals(GoodType.物品))
                     {
-                        ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-                        tem.SetItem(i, () =>
+                        ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+                        itemDisplay.SetItem(i, () =>
                         {
-                            SelectDisplayItem(tem);
+                            SelectDisplayItem(itemDisplay);
                         });
 
-                        InventoryDisplayContent.AddItem(tem.transform);
+                        InventoryDisplayContent.AddItem(itemDisplay.transform);
                     }
                 }
 
@@ -319,13 +319,13 @@ public class InventoryDisplay : MonoBehaviour
                             FarmProduce farm = (FarmProduce)good;
                             if (farm.produceType.Equals(FarmProduceType.肉类))
                             {
-                                ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-                                tem.SetItem(i, () =>
+                                ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+                                itemDisplay.SetItem(i, () =>
                                 {
-                                    SelectDisplayItem(tem);
+                                    SelectDisplayItem(itemDisplay);
                                 });
 
-                                InventoryDisplayContent.AddItem(tem.transform);
+                                InventoryDisplayContent.AddItem(itemDisplay.transform);
                             }
                         }
                     }
@@ -344,13 +344,13 @@ public class InventoryDisplay : MonoBehaviour
                             FarmProduce farm = (FarmProduce)good;
                             if (farm.produceType.Equals(FarmProduceType.蔬菜))
                             {
-                                ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-                                tem.SetItem(i, () =>
+                                ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+                                itemDisplay.SetItem(i, () =>
                                 {
-                                    SelectDisplayItem(tem);
+                                    SelectDisplayItem(itemDisplay);
                                 });
 
-                                InventoryDisplayContent.AddItem(tem.transform);
+                                InventoryDisplayContent.AddItem(itemDisplay.transform);
                             }
                         }
                     }
@@ -364,13 +364,13 @@ public class InventoryDisplay : MonoBehaviour
                 foreach (string i in InventoryManager.Instance.MeatStore)
                 {
                     Good good = InventoryManager.Instance.GetGood(i);
-                    ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-                    tem.SetItem(good, () =>
+                    ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+                    itemDisplay.SetItem(good, () =>
                     {
-                        SelectDisplayItem(tem);
+                        SelectDisplayItem(itemDisplay);
                     }, good.Price);
 
-                    InventoryDisplayContent.AddItem(tem.transform);
+                    InventoryDisplayContent.AddItem(itemDisplay.transform);
                 }
 
                 break;
@@ -379,13 +379,13 @@ public class InventoryDisplay : MonoBehaviour
                 foreach (string i in InventoryManager.Instance.VegetableStore)
                 {
                     Good good = InventoryManager.Instance.GetGood(i);
-                    ItemDislplay tem = Instantiate(this.ItemDisplayPrefabs);
-                    tem.SetItem(good, () =>
+                    ItemDislplay itemDisplay = Instantiate(this.ItemDisplayPrefabs);
+                    itemDisplay.SetItem(good, () =>
                     {
-                        SelectDisplayItem(tem);
+                        SelectDisplayItem(itemDisplay);
                     }, good.Price);
 
-                    InventoryDisplayContent.AddItem(tem.transform);
+                    InventoryDisplayContent.AddItem(itemDisplay.transform);
                 }
 
                 break;

@@ -381,11 +381,11 @@ public class InventoryManager : MonoBehaviour
     public void GainGood(string goodName, int i)
     {
         bool isContain = false;
-        foreach (Inventory tem in MyInventoryList)
+        foreach (Inventory inventory in MyInventoryList)
         {
-            if (tem.GoodName == goodName)
+            if (inventory.GoodName == goodName)
             {
-                tem.Amout += i;
+                inventory.Amout += i;
                 isContain = true;
             }
         }
@@ -502,11 +502,11 @@ public class InventoryManager : MonoBehaviour
     public void GainGoodAndDisplay(string goodName, int i)
     {
         bool isContain = false;
-        foreach (Inventory tem in MyInventoryList)
+        foreach (Inventory inventory in MyInventoryList)
         {
-            if (tem.GoodName == goodName)
+            if (inventory.GoodName == goodName)
             {
-                tem.Amout += i;
+                inventory.Amout += i;
                 isContain = true;
             }
         }

@@ -35,12 +35,12 @@ public class MyInventoryPanel : MonoBehaviour
 
         foreach (var i in temlist)
         {
-            var tem = Instantiate(goodDisplayPrefabs);
+            var goodDisplay = Instantiate(goodDisplayPrefabs);
 
             // The lambda captures this cell so a click selects exactly it.
-            tem.ShowInventory(i, () => { SelectInventory(tem); });
+            goodDisplay.ShowInventory(i, () => { SelectInventory(goodDisplay); });
 
-            GridDisplay.AddItem(tem.transform);
+            GridDisplay.AddItem(goodDisplay.transform);
 
         }
 
@@ -62,22 +62,22 @@ public class MyInventoryPanel : MonoBehaviour
 
         foreach (var i in temlist)
         {
-            var tem = Instantiate(goodDisplayPrefabs);
+            var goodDisplay = Instantiate(goodDisplayPrefabs);
 
-            tem.ShowInventory(i, () => { SelectInventory(tem); });
+            goodDisplay.ShowInventory(i, () => { SelectInventory(goodDisplay); });
 
-            GridDisplay.AddItem(tem.transform);
+            GridDisplay.AddItem(goodDisplay.transform);
         }
 
          temlist = InventoryManager.Instance.GetOneTypeInventory(GoodType.消耗品);
 
         foreach (var i in temlist)
         {
-            var tem = Instantiate(goodDisplayPrefabs);
+            var goodDisplay = Instantiate(goodDisplayPrefabs);
 
-            tem.ShowInventory(i, () => { SelectInventory(tem); });
+            goodDisplay.ShowInventory(i, () => { SelectInventory(goodDisplay); });
 
-            GridDisplay.AddItem(tem.transform);
+            GridDisplay.AddItem(goodDisplay.transform);
         }
 
 
@@ -85,11 +85,11 @@ public class MyInventoryPanel : MonoBehaviour
 
         foreach (var i in temlist)
         {
-            var tem = Instantiate(goodDisplayPrefabs);
+            var goodDisplay = Instantiate(goodDisplayPrefabs);
 
-            tem.ShowInventory(i, () => { SelectInventory(tem); });
+            goodDisplay.ShowInventory(i, () => { SelectInventory(goodDisplay); });
 
-            GridDisplay.AddItem(tem.transform);
+            GridDisplay.AddItem(goodDisplay.transform);
         }
         myCurrentSelectInventory.SetEmpty();
     }
@@ -106,11 +106,11 @@ public class MyInventoryPanel : MonoBehaviour
 
         foreach (var i in temlist)
         {
-            var tem = Instantiate(goodDisplayPrefabs);
+            var goodDisplay = Instantiate(goodDisplayPrefabs);
 
-            tem.ShowInventory(i, () => { SelectInventory(tem); });
+            goodDisplay.ShowInventory(i, () => { SelectInventory(goodDisplay); });
 
-            GridDisplay.AddItem(tem.transform);
+            GridDisplay.AddItem(goodDisplay.transform);
         }
         myCurrentSelectInventory.SetEmpty();
     }

@@ -35,13 +35,13 @@ public class SelectOneTypeGoodPanel : MonoBehaviour
         Content.ClearItem();
         foreach (Inventory inventory in inventoryList)
         {
-            ShowGood tem = Instantiate(ShowGoodPrefabs);
-            tem.SetShowGood(inventory);
-            tem.GetComponent<Button>().onClick.AddListener(() =>
+            ShowGood goodDisplay = Instantiate(ShowGoodPrefabs);
+            goodDisplay.SetShowGood(inventory);
+            goodDisplay.GetComponent<Button>().onClick.AddListener(() =>
             {
-                SelectGood(tem);
+                SelectGood(goodDisplay);
             });
-            Content.AddItem(tem.transform);
+            Content.AddItem(goodDisplay.transform);
         }
         this.Event = Event;
         SelectGoodName.text = "";
@@ -64,13 +64,13 @@ public class SelectOneTypeGoodPanel : MonoBehaviour
         Content.ClearItem();
         foreach (Inventory inventory in inventoryList)
         {
-            ShowGood tem = Instantiate(ShowGoodPrefabs);
-            tem.SetShowGood(inventory);
-            tem.GetComponent<Button>().onClick.AddListener(() =>
+            ShowGood goodDisplay = Instantiate(ShowGoodPrefabs);
+            goodDisplay.SetShowGood(inventory);
+            goodDisplay.GetComponent<Button>().onClick.AddListener(() =>
             {
-                SelectGood(tem);
+                SelectGood(goodDisplay);
             });
-            Content.AddItem(tem.transform);
+            Content.AddItem(goodDisplay.transform);
         }
         this.Event = Event;
         SelectGoodName.text = "";

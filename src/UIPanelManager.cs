@@ -103,9 +103,9 @@ public class UIPanelManager : MonoBehaviour
         // The scene is switched instantly with no cover, which suits loading directly into the
         // after-class state.
         GameSceanManager.Instance.MovePlaceImmidiatly("教室早晨");
-        AfterClass Tem = UnityEngine.Object.Instantiate(AfterClassPrefabs,transform);
-        Tem.SetAfterClass();
-        Tem.ShowLoadGame();
+        AfterClass afterClass = UnityEngine.Object.Instantiate(AfterClassPrefabs,transform);
+        afterClass.SetAfterClass();
+        afterClass.ShowLoadGame();
            
     }         
     public void SetClassMorningUI()
@@ -185,15 +185,15 @@ public class UIPanelManager : MonoBehaviour
         yield return StartCoroutine(GameManager.Instance.BlackCover.ShowNomalBlackCover(0.4f));
         DestroyAllPanel();
 
-        AfterClass Tem = UnityEngine.Object.Instantiate(AfterClassPrefabs,this.transform);
+        AfterClass afterClass = UnityEngine.Object.Instantiate(AfterClassPrefabs,this.transform);
 
-        Tem.SetAfterClass();
+        afterClass.SetAfterClass();
 
         
         
         yield return StartCoroutine(GameManager.Instance.BlackCover.uIAnimation.FadeOut(0.4f));
 
-        Tem.ShowOptions();
+        afterClass.ShowOptions();
     }
     public void DestroyAllPanel()
     {
@@ -376,32 +376,32 @@ public class UIPanelManager : MonoBehaviour
         // the entry count are left as they were. For example, 3 entries and 5 slots fill 3 slots
         // in 1.5 seconds.
         int Count=0;
-        foreach(Text tem in BlackCover.StudentConditionText)
+        foreach(Text conditionText in BlackCover.StudentConditionText)
         {
-            tem.text=OneSentenceEventStrLIst[Count].Str;
+            conditionText.text=OneSentenceEventStrLIst[Count].Str;
             // The entry's event type picks the line colour: near-white for 一般, light red for 坏 and
             // light green for 好. Any other type keeps the text's current colour.
             switch (OneSentenceEventStrLIst[Count].eventType)
             {
                 case EventType.一般:
                 {
-                    tem.color=new Color(0.9411f,0.9411f,0.9411f,1f);
+                    conditionText.color=new Color(0.9411f,0.9411f,0.9411f,1f);
                 }
                 break;
                 case EventType.坏:
                 {
-                    tem.color=new Color(1f,0.7216981f,0.7216981f,1f);
+                    conditionText.color=new Color(1f,0.7216981f,0.7216981f,1f);
                 }
                 break;
                 case EventType.好:
                 {
-                    tem.color=new Color(0.8079515f,1f,0.7877358f,1f);
+                    conditionText.color=new Color(0.8079515f,1f,0.7877358f,1f);
                 }
                 break;
 
             } 
             SoundManager.Instance.PlayTapSound();
-            tem.gameObject.SetActive(true); 
+            conditionText.gameObject.SetActive(true); 
             yield return new WaitForSeconds(0.5f);
 
             Count++;
@@ -625,35 +625,35 @@ public class UIPanelManager : MonoBehaviour
         if(Player.Instance.TryConsumAction(AllConst.补课花费体力*studentList.Count))
         {
             List<OneSentenceEventStr> OneSentenceEventStrLIst=new List<OneSentenceEventStr>();
-            foreach(StudentInfo tem in studentList)
+            foreach(StudentInfo student in studentList)
             {
                 // Each student's single-event roll sets the knowledge multiplier (6, 5 or 7 times
                 // the per-lesson gain) and the happiness loss (6, 7 or 5). The text is built from
                 // these values before the cover appears.
-                EventType eventType =tem.Get单独事件();
+                EventType eventType =student.Get单独事件();
                 string EventString="";
                 switch(eventType)
                 {
                     case EventType.一般:
                     {
-                        tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*6);
-                        tem.GainHappinessAndNoDisplay(-6);
-                        EventString=tem.StudentName+"同学补课的时候大部分时间都在听课。知识+"+(ClassEventManager.Instance.Get单次知识获取()*6).ToString()+ "。心情-6";
+                        student.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*6);
+                        student.GainHappinessAndNoDisplay(-6);
+                        EventString=student.StudentName+"同学补课的时候大部分时间都在听课。知识+"+(ClassEventManager.Instance.Get单次知识获取()*6).ToString()+ "。心情-6";
 
                     }
                     break;
                     case EventType.坏:
                     {
-                        tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*5);
-                        tem.GainHappinessAndNoDisplay(-7);
-                        EventString=tem.StudentName+"同学对补课感到烦躁，没怎么认真听。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*5).ToString()+ "。心情-7";
+                        student.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*5);
+                        student.GainHappinessAndNoDisplay(-7);
+                        EventString=student.StudentName+"同学对补课感到烦躁，没怎么认真听。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*5).ToString()+ "。心情-7";
                     }
                     break;
                     case EventType.好:
                     {
-                        tem.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*7);
-                        tem.GainHappinessAndNoDisplay(-5);
-                        EventString=tem.StudentName+"同学对补课很上心，非常认真地听讲。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*7).ToString()+ "。心情-5";
+                        student.GainKownlege(ClassEventManager.Instance.Get单次知识获取()*7);
+                        student.GainHappinessAndNoDisplay(-5);
+                        EventString=student.StudentName+"同学对补课很上心，非常认真地听讲。"+"知识+"+(ClassEventManager.Instance.Get单次知识获取()*7).ToString()+ "。心情-5";
                     }
                     break;
                 }
@@ -757,11 +757,11 @@ public class UIPanelManager : MonoBehaviour
         OutsideActivity ToDoOutsideActivity = null;
         // The activity is looked up by name across the whole list, and a later entry with the same
         // name overrides an earlier one.
-        foreach(OutsideActivity tem in ClassEventManager.Instance.OutsideActivityList)
+        foreach(OutsideActivity activity in ClassEventManager.Instance.OutsideActivityList)
         {   
-            if(tem.ActivityName==OutsideActivityName)
+            if(activity.ActivityName==OutsideActivityName)
             {
-                ToDoOutsideActivity=tem;
+                ToDoOutsideActivity=activity;
                 
             } 
 
@@ -776,9 +776,9 @@ public class UIPanelManager : MonoBehaviour
                 // Every student in GameManager.Instance.StudentList gets the activity applied
                 // before any of it is shown. The stats change even though the condition screen
                 // comes later.
-                foreach(StudentInfo tem in GameManager.Instance.StudentList)
+                foreach(StudentInfo student in GameManager.Instance.StudentList)
                 {
-                    OneSentenceEventStr temOneSentenceEventStr =ToDoOutsideActivity.DoThisActivity(tem);
+                    OneSentenceEventStr temOneSentenceEventStr =ToDoOutsideActivity.DoThisActivity(student);
                     OneSentenceEventStrLIst.Add(temOneSentenceEventStr);      
                     Debug.Log("tem.ActivityName"+ ToDoOutsideActivity.ActivityName+temOneSentenceEventStr.Str);
                 }
@@ -814,8 +814,8 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowStudentTextList(List<string> textlist)
     {
-        TextShower tem = UnityEngine.Object.Instantiate(TextShowerPrefabs,AboveCover);
-        tem.ShowTexts(textlist);
+        TextShower textShower = UnityEngine.Object.Instantiate(TextShowerPrefabs,AboveCover);
+        textShower.ShowTexts(textlist);
     }
     public void ShowTodayLetter()
     {
@@ -879,8 +879,8 @@ public class UIPanelManager : MonoBehaviour
     public void ShowRepairPanel()
     {
         DestroyAllPanel();
-        RepairSchoolPanel tem =UnityEngine.Object.Instantiate(RepairPanelPrefabs,this.transform);
-        tem.ShowRepairPanel();
+        RepairSchoolPanel repairPanel =UnityEngine.Object.Instantiate(RepairPanelPrefabs,this.transform);
+        repairPanel.ShowRepairPanel();
     }
     public void FinalExamSendStudentEnd()
     {
@@ -914,13 +914,13 @@ public class UIPanelManager : MonoBehaviour
     }
     public void ShowSelectOneTypeGoodPanel(List<Inventory> inventories,SelectGoodPanelDelegate Event,string Title)
     {
-        SelectOneTypeGoodPanel tem = UnityEngine.Object.Instantiate(selectOneTypeGoodPanelPrefabs,AbovePanel);
-        tem.SetThisPanel(inventories,Event,Title);
+        SelectOneTypeGoodPanel goodPanel = UnityEngine.Object.Instantiate(selectOneTypeGoodPanelPrefabs,AbovePanel);
+        goodPanel.SetThisPanel(inventories,Event,Title);
     }
     public void ShowSelectOneTypeGoodPanel(List<Inventory> inventories,SelectGoodPanelDelegate Event,string Title,Action CloseEvent)
     {
-        SelectOneTypeGoodPanel tem = UnityEngine.Object.Instantiate(selectOneTypeGoodPanelPrefabs,AbovePanel);
-        tem.SetThisPanel(inventories,Event,Title,CloseEvent);
+        SelectOneTypeGoodPanel goodPanel = UnityEngine.Object.Instantiate(selectOneTypeGoodPanelPrefabs,AbovePanel);
+        goodPanel.SetThisPanel(inventories,Event,Title,CloseEvent);
     }
     public void ShowReviewOverPanel(List<ClassOverInfo> classOverInfos)
     {
